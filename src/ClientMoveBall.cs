@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using LitJSON;
+using LitJson;
 
 public class Worker{
     public bool issleep = false;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Threading;
-using LitJSON;
+using LitJson;
 using UnityPluginForWindowsPhone;
 using Message = UnityPluginForWindowsPhone.Message;
 

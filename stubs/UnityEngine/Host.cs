@@ -1,0 +1,496 @@
+// Stand-in for the Unity engine's player loop (not part of Unity's API): builds a scene from a
+// table of script classes, fills the inspector fields the unwritten scene would have filled,
+// and drives Awake/OnEnable/Start/FixedUpdate/Update/OnDisable, coroutines and Invoke timers
+// at a fixed time step, headless. What a user would see change is written to Host.Out.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+
+namespace UnityEngine
+{
+	public static class Host
+	{
+		public class Timer
+		{
+			internal MonoBehaviour owner;
+			internal string method;
+			internal Action action;
+			internal float due, repeat;
+			internal bool cancelled;
+		}
+
+		// Scene name -> script classes; "Class" sits on its own active object, "Class@Object" on
+		// the named object, which starts hidden (the scene shows it when its turn comes).
+		public static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]> ();
+		public static TextWriter Out = Console.Out;
+		public static readonly List<string> Errors = new List<string> ();
+		public static string CurrentScene { get; private set; }
+		public static bool QuitRequested { get; internal set; }
+		public const float Step = 0.02f;
+		// Game seconds run per real second; frames are paced so replies from sockets arrive in
+		// game time a device would see. Setting HOST_SPEED.
+		public static float Speed = float.TryParse (Environment.GetEnvironmentVariable ("HOST_SPEED"), out float s) && s > 0 ? s : 10f;
+
+		static readonly List<GameObject> objects = new List<GameObject> ();
+		static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour> ();
+		static readonly List<Coroutine> running = new List<Coroutine> ();
+		static readonly List<Timer> timers = new List<Timer> ();
+		static readonly Dictionary<string, GameObject> named = new Dictionary<string, GameObject> ();
+		static readonly object mainQueueLock = new object ();
+		static readonly List<Action> mainQueue = new List<Action> ();
+		static string pendingScene;
+		static bool building;
+		static readonly Stopwatch clock = Stopwatch.StartNew ();
+		static double realAtFrame;
+		internal static float time;
+		internal static event Action EachFrame;
+		internal static int frameCount;
+
+		public static void Log (string line)
+		{
+			lock (Out) Out.WriteLine (line);
+		}
+
+		// ---- scenes ----
+		public static void LoadLevel (string name)
+		{
+			if (!Scenes.ContainsKey (name)) throw new ArgumentException ("unknown scene " + name);
+			pendingScene = name;
+		}
+
+		public static void Start (string firstScene)
+		{
+			LoadLevel (firstScene);
+			DoLoad ();
+		}
+
+		static void DoLoad ()
+		{
+			string name = pendingScene;
+			pendingScene = null;
+			foreach (GameObject go in objects.ToArray ())
+				if (go.transform.parent == null && !go.destroyed) DestroyNow (go);
+			objects.Clear (); behaviours.Clear (); running.Clear (); timers.Clear (); named.Clear ();
+			Camera.main = null;
+			CurrentScene = name;
+			Log ("[scene] " + name);
+			building = true;
+			List<MonoBehaviour> scripts = new List<MonoBehaviour> ();
+			List<string> absent = new List<string> ();
+			foreach (string entry in Scenes[name]) {
+				string[] parts = entry.Split ('@');
+				Type t = FindType (parts[0]);
+				if (t == null) { absent.Add (parts[0]); continue; }
+				GameObject owner = parts.Length > 1 ? SceneObject (parts[1], false) : SceneObject (parts[0], true);
+				scripts.Add ((MonoBehaviour)owner.AddComponent (t));
+			}
+			if (absent.Count > 0) Log ("[host] not in the build yet: " + string.Join (", ", absent));
+			for (int i = 0; i < scripts.Count; i++) FillFields (scripts[i]);
+			building = false;
+			foreach (MonoBehaviour b in behaviours.ToArray ()) Awaken (b);
+			foreach (MonoBehaviour b in behaviours.ToArray ()) EnableIfLive (b);
+		}
+
+		// The game's scripts; set by the start before the first scene.
+		public static Assembly Scripts;
+
+		public static Type FindType (string name)
+		{
+			Type own = Scripts == null ? null : Scripts.GetType (name, false);
+			if (own != null) return own;
+			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies ()) {
+				Type t = a.GetType (name, false);
+				if (t != null) return t;
+			}
+			return null;
+		}
+
+		// One object per name in a scene: two scripts that name the same object share it.
+		internal static GameObject SceneObject (string name, bool active)
+		{
+			GameObject go;
+			if (!named.TryGetValue (name, out go) || go.destroyed) {
+				go = new GameObject (name, active);
+				named[name] = go;
+			}
+			return go;
+		}
+
+		static void FillFields (MonoBehaviour mb)
+		{
+			foreach (FieldInfo f in mb.GetType ().GetFields (BindingFlags.Public | BindingFlags.Instance)) {
+				if (f.GetValue (mb) != null || f.DeclaringType.Assembly == typeof(Host).Assembly) continue;
+				object v = SceneValue (f.FieldType, f.Name, mb.gameObject);
+				if (v != null) f.SetValue (mb, v);
+			}
+		}
+
+		static object SceneValue (Type type, string name, GameObject host)
+		{
+			if (type == typeof(GameObject)) {
+				bool known = named.ContainsKey (name);
+				GameObject go = SceneObject (name, false);
+				if (!known) go.transform.parent = host.transform;
+				return go;
+			}
+			if (typeof(Component).IsAssignableFrom (type)) {
+				bool known = named.ContainsKey (name);
+				if (typeof(MonoBehaviour).IsAssignableFrom (type) && type.Assembly != typeof(Host).Assembly) {
+					foreach (MonoBehaviour b in behaviours)
+						if (type.IsInstanceOfType (b)) return b;
+				}
+				GameObject go = SceneObject (name, true);
+				if (!known) go.transform.parent = host.transform;
+				Component c = go.FindComponent (type) ?? go.AddComponent (type);
+				if (c is MonoBehaviour && type.Assembly != typeof(Host).Assembly) FillFields ((MonoBehaviour)c);
+				if (c is Camera && Camera.main == null) Camera.main = (Camera)c;
+				return c;
+			}
+			if (typeof(Object).IsAssignableFrom (type) && !type.IsAbstract) {
+				Object o = (Object)Activator.CreateInstance (type);
+				o.name = name;
+				return o;
+			}
+			return null;
+		}
+
+		internal static void Register (GameObject go)
+		{
+			objects.Add (go);
+		}
+
+		internal static GameObject FindObject (string name)
+		{
+			if (name.Contains ("/")) {
+				// A path from a root object; the scene would hold every step of it.
+				string[] steps = name.Trim ('/').Split ('/');
+				Transform t = FindObject (steps[0]).transform;
+				for (int i = 1; i < steps.Length; i++) t = t.Find (steps[i]);
+				return t.gameObject;
+			}
+			GameObject found = null;
+			foreach (GameObject go in objects)
+				if (go.name == name && !go.destroyed) {
+					if (go.activeInHierarchy) return go;
+					if (found == null) found = go;
+				}
+			return found ?? SceneObject (name, true);
+		}
+
+		// ---- life cycle ----
+		internal static void ComponentAdded (Component c)
+		{
+			MonoBehaviour b = c as MonoBehaviour;
+			if (b == null || c.gameObject.cloning) return;
+			behaviours.Add (b);
+			if (building) return;
+			Awaken (b);
+			EnableIfLive (b);
+		}
+
+		internal static void ResetBehaviour (MonoBehaviour b)
+		{
+			b.awoken = b.started = false;
+			typeof(MonoBehaviour).GetField ("coroutines", BindingFlags.NonPublic | BindingFlags.Instance).SetValue (b, new List<Coroutine> ());
+			typeof(MonoBehaviour).GetField ("invokes", BindingFlags.NonPublic | BindingFlags.Instance).SetValue (b, new List<Timer> ());
+		}
+
+		static void Awaken (MonoBehaviour b)
+		{
+			if (b.awoken || !b.gameObject.activeInHierarchy) return;
+			b.awoken = true;
+			Call (b, "Awake");
+		}
+
+		static void EnableIfLive (MonoBehaviour b)
+		{
+			if (b.enabled && b.awoken && b.gameObject.activeInHierarchy) Call (b, "OnEnable");
+		}
+
+		internal static void ActiveChanged (GameObject go, bool active)
+		{
+			Log ((active ? "[show] " : "[hide] ") + go.transform.Path ());
+			List<MonoBehaviour> list = new List<MonoBehaviour> ();
+			Collect (go, list);
+			foreach (MonoBehaviour b in list) {
+				if (!b.enabled) continue;
+				if (active) {
+					if (!b.awoken) { b.awoken = true; Call (b, "Awake"); }
+					Call (b, "OnEnable");
+				} else {
+					Call (b, "OnDisable");
+					b.StopAllCoroutines ();
+				}
+			}
+		}
+
+		static void Collect (GameObject go, List<MonoBehaviour> list)
+		{
+			foreach (Component c in go.components.ToArray ())
+				if (c is MonoBehaviour) list.Add ((MonoBehaviour)c);
+			foreach (Transform t in go.transform.children.ToArray ())
+				if (t.gameObject.activeSelf) Collect (t.gameObject, list);
+		}
+
+		internal static void EnabledChanged (Behaviour b)
+		{
+			MonoBehaviour mb = b as MonoBehaviour;
+			if (mb == null || !mb.gameObject.activeInHierarchy) return;
+			if (b.enabled) { Awaken (mb); Call (mb, "OnEnable"); } else Call (mb, "OnDisable");
+		}
+
+		internal static void DestroyNow (Object obj)
+		{
+			GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
+			if (go == null || go.destroyed) return;
+			if (go.activeInHierarchy) {
+				List<MonoBehaviour> list = new List<MonoBehaviour> ();
+				Collect (go, list);
+				foreach (MonoBehaviour b in list) if (b.enabled && b.awoken) Call (b, "OnDisable");
+			}
+			MarkDestroyed (go);
+			if (go.transform.parent != null) go.transform.parent.children.Remove (go.transform);
+		}
+
+		static void MarkDestroyed (GameObject go)
+		{
+			go.destroyed = true;
+			foreach (Component c in go.components) if (c is MonoBehaviour) { behaviours.Remove ((MonoBehaviour)c); ((MonoBehaviour)c).StopAllCoroutines (); }
+			foreach (Transform t in go.transform.children) MarkDestroyed (t.gameObject);
+			if (named.TryGetValue (go.name, out GameObject n) && n == go) named.Remove (go.name);
+		}
+
+		static bool Live (MonoBehaviour b)
+		{
+			return b.enabled && b.awoken && !b.gameObject.destroyed && b.gameObject.activeInHierarchy;
+		}
+
+		// ---- frames ----
+		public static void Frame ()
+		{
+			// pace: a frame takes Step/Speed real seconds at least
+			double target = realAtFrame + Step / Speed;
+			double now = clock.Elapsed.TotalSeconds;
+			if (now < target) Thread.Sleep (TimeSpan.FromSeconds (target - now));
+			realAtFrame = Math.Max (target, clock.Elapsed.TotalSeconds - 0.5);
+
+			Action[] queued;
+			lock (mainQueueLock) { queued = mainQueue.ToArray (); mainQueue.Clear (); }
+			foreach (Action a in queued) Guard ("queued call", a);
+
+			foreach (MonoBehaviour b in behaviours.ToArray ())
+				if (Live (b) && !b.started) { b.started = true; Call (b, "Start"); }
+			foreach (MonoBehaviour b in behaviours.ToArray ())
+				if (Live (b)) Call (b, "FixedUpdate");
+			foreach (MonoBehaviour b in behaviours.ToArray ())
+				if (Live (b)) Call (b, "Update");
+			RunTimers ();
+			RunCoroutines ();
+			if (EachFrame != null) EachFrame ();
+			Input.EndFrame ();
+			time += Step;
+			frameCount++;
+			if (pendingScene != null) DoLoad ();
+		}
+
+		public static void Wait (float seconds)
+		{
+			int frames = (int)Math.Round (seconds / Step);
+			for (int i = 0; i < frames && !QuitRequested; i++) Frame ();
+		}
+
+		// Runs frames until the condition holds or the game time runs out; true if it held.
+		public static bool WaitUntil (Func<bool> condition, float seconds)
+		{
+			int frames = (int)Math.Round (seconds / Step);
+			for (int i = 0; i < frames && !QuitRequested; i++) {
+				if (condition ()) return true;
+				Frame ();
+			}
+			return condition ();
+		}
+
+		// For socket threads: run an action on the main loop at the next frame.
+		public static void RunOnMainThread (Action a)
+		{
+			lock (mainQueueLock) mainQueue.Add (a);
+		}
+
+		// ---- timers and Invoke ----
+		internal static Timer Schedule (MonoBehaviour mb, string method, float time0, float repeat)
+		{
+			Timer t = new Timer { owner = mb, method = method, due = time + time0, repeat = repeat };
+			timers.Add (t);
+			return t;
+		}
+
+		internal static void After (float seconds, Action a)
+		{
+			timers.Add (new Timer { action = a, due = time + seconds, repeat = -1f });
+		}
+
+		static void RunTimers ()
+		{
+			foreach (Timer t in timers.ToArray ()) {
+				if (t.cancelled) { timers.Remove (t); continue; }
+				if (t.due > time + 1e-4f) continue;
+				if (t.action != null) Guard ("timer", t.action);
+				else if (!t.owner.gameObject.destroyed && t.owner.gameObject.activeInHierarchy) CallByName (t.owner, t.method, new object[0]);
+				if (t.repeat > 0 && !t.cancelled) t.due += t.repeat;
+				else timers.Remove (t);
+			}
+		}
+
+		// ---- coroutines ----
+		internal static Coroutine StartCoroutine (MonoBehaviour mb, IEnumerator routine, string name)
+		{
+			Coroutine c = new Coroutine { owner = mb, methodName = name };
+			c.stack.Push (routine);
+			mb.coroutines.Add (c);
+			running.Add (c);
+			Advance (c);
+			return c;
+		}
+
+		static void RunCoroutines ()
+		{
+			foreach (Coroutine c in running.ToArray ()) {
+				if (c.done) { running.Remove (c); continue; }
+				if (c.waitUntil > time + 1e-4f) continue;
+				if (c.waitFor != null && !c.waitFor.done) continue;
+				c.waitFor = null;
+				Advance (c);
+			}
+		}
+
+		static void Advance (Coroutine c)
+		{
+			while (!c.done && c.stack.Count > 0) {
+				IEnumerator top = c.stack.Peek ();
+				bool more;
+				try { more = top.MoveNext (); }
+				catch (Exception e) { Report (c.owner.GetType ().Name + " coroutine", e); more = false; c.stack.Clear (); }
+				if (!more) { if (c.stack.Count > 0) c.stack.Pop (); continue; }
+				object y = top.Current;
+				if (y is IEnumerator) { c.stack.Push ((IEnumerator)y); continue; }
+				if (y is WaitForSeconds) c.waitUntil = time + ((WaitForSeconds)y).seconds;
+				else if (y is Coroutine) c.waitFor = (Coroutine)y;
+				else c.waitUntil = time + Step / 2;
+				return;
+			}
+			c.done = true;
+			running.Remove (c);
+			c.owner.coroutines.Remove (c);
+		}
+
+		// ---- calls by name ----
+		internal static MethodInfo FindMethod (Type t, string name, int args)
+		{
+			for (Type k = t; k != null; k = k.BaseType) {
+				foreach (MethodInfo m in k.GetMethods (BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+					if (m.Name == name && m.GetParameters ().Length == args) return m;
+			}
+			return null;
+		}
+
+		static void Call (MonoBehaviour b, string message)
+		{
+			MethodInfo m = FindMethod (b.GetType (), message, 0);
+			if (m == null || m.DeclaringType.Assembly == typeof(Host).Assembly) return;
+			Invoke (b, m, new object[0]);
+		}
+
+		// Calls a method by name with arguments converted from strings where needed; false if none.
+		public static bool CallByName (object target, string method, object[] args)
+		{
+			MethodInfo m = FindMethod (target.GetType (), method, args.Length);
+			if (m == null) return false;
+			ParameterInfo[] ps = m.GetParameters ();
+			object[] conv = new object[args.Length];
+			for (int i = 0; i < args.Length; i++)
+				conv[i] = args[i] is string && ps[i].ParameterType != typeof(string) && ps[i].ParameterType != typeof(object)
+					? Convert.ChangeType (args[i], ps[i].ParameterType) : args[i];
+			Invoke (target, m, conv);
+			return true;
+		}
+
+		static void Invoke (object target, MethodInfo m, object[] args)
+		{
+			try {
+				object r = m.Invoke (target, args);
+				if (r is IEnumerator && target is MonoBehaviour) StartCoroutine ((MonoBehaviour)target, (IEnumerator)r, m.Name);
+			} catch (TargetInvocationException e) {
+				Report (target.GetType ().Name + "." + m.Name, e.InnerException);
+			}
+		}
+
+		static void Guard (string what, Action a)
+		{
+			try { a (); } catch (Exception e) { Report (what, e); }
+		}
+
+		// A script's exception is logged and the frame goes on, as on a device.
+		static void Report (string where, Exception e)
+		{
+			string line = "[error] " + where + ": " + e.GetType ().Name + ": " + e.Message;
+			Errors.Add (line + "\n" + e.StackTrace);
+			Log (line);
+		}
+
+		// ---- what the start and the tests use ----
+		public static IEnumerable<T> FindAll<T> () where T : class
+		{
+			return objects.Where (o => !o.destroyed).SelectMany (o => o.components).OfType<T> ();
+		}
+
+		public static object FindScript (string className)
+		{
+			Type t = FindType (className);
+			if (t == null) return null;
+			object any = null;
+			foreach (Component c in objects.Where (o => !o.destroyed).SelectMany (o => o.components))
+				if (t.IsInstanceOfType (c)) {
+					if (c.gameObject.activeInHierarchy) return c;
+					if (any == null) any = c;
+				}
+			return any;
+		}
+
+		// click Class.Method [arg]: an NGUI button bound to that handler.
+		public static bool Click (string target, params object[] args)
+		{
+			int dot = target.LastIndexOf ('.');
+			object script = FindScript (target.Substring (0, dot));
+			if (script == null) { Log ("[host] no " + target.Substring (0, dot) + " in scene " + CurrentScene); return false; }
+			if (!CallByName (script, target.Substring (dot + 1), args)) { Log ("[host] no handler " + target); return false; }
+			return true;
+		}
+
+		public static IEnumerable<UILabel> CollectLabels (GameObject root)
+		{
+			List<UILabel> list = new List<UILabel> ();
+			Stack<Transform> todo = new Stack<Transform> ();
+			todo.Push (root.transform);
+			while (todo.Count > 0) {
+				Transform t = todo.Pop ();
+				if (!t.gameObject.activeSelf) continue;
+				foreach (Component c in t.gameObject.components) if (c is UILabel) list.Add ((UILabel)c);
+				foreach (Transform ch in t.children) todo.Push (ch);
+			}
+			return list;
+		}
+
+		public static void Show ()
+		{
+			foreach (GameObject go in objects.ToArray ())
+				if (go.transform.parent == null && go.activeSelf && !go.destroyed)
+					foreach (UILabel l in CollectLabels (go))
+						if (!string.IsNullOrEmpty (l.text)) Log ("  " + l.transform.Path () + ": " + l.text);
+		}
+	}
+}

@@ -1,0 +1,66 @@
+// Stand-in for the Unity engine (UnityEngine): WWW and WWWForm make real HTTP requests.
+// The hosts the game names for its own services (the game server's fixed address, the ID
+// provider and the feedback host) are sent to GAME_SERVER_IP (default 127.0.0.1) instead, on
+// GAME_WEB_PORT when that is set, else on the port the URL names. Other hosts (pictures on
+// the social network) answer with an error, as on a device with no route to them.
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Text;
+
+namespace UnityEngine
+{
+	public class WWWForm
+	{
+		internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>> ();
+		public void AddField (string fieldName, string value) { fields.Add (new KeyValuePair<string, string> (fieldName, value)); }
+		public void AddField (string fieldName, int i) { AddField (fieldName, i.ToString ()); }
+	}
+
+	// The request runs to its end when made (the scripts always yield on it next), so a
+	// request costs one frame of game time whatever the real time it takes.
+	public class WWW
+	{
+		public static readonly string[] OwnHosts = { "203.0.113.10", "ids.idprovider.example", "feedback.example" };
+		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds (10) };
+
+		public string url { get; private set; }
+		public string text { get; private set; } = string.Empty;
+		public string error { get; private set; }
+		public byte[] bytes { get; private set; } = new byte[0];
+		public bool isDone { get { return true; } }
+
+		public WWW (string url) : this (url, null) { }
+
+		public WWW (string url, WWWForm form)
+		{
+			this.url = url;
+			try {
+				Uri u = Route (new Uri (url));
+				if (u == null) { error = "Could not resolve host"; return; }
+				HttpResponseMessage r = form == null ? client.GetAsync (u).Result
+					: client.PostAsync (u, new FormUrlEncodedContent (form.fields)).Result;
+				bytes = r.Content.ReadAsByteArrayAsync ().Result;
+				text = Encoding.UTF8.GetString (bytes);
+				if (!r.IsSuccessStatusCode) error = (int)r.StatusCode + " " + r.ReasonPhrase;
+			} catch (Exception e) {
+				error = (e.InnerException ?? e).Message;
+			}
+		}
+
+		// Where a request for one of the game's own hosts goes on this machine; null for others.
+		public static Uri Route (Uri u)
+		{
+			if (Array.IndexOf (OwnHosts, u.Host) < 0) return null;
+			UriBuilder b = new UriBuilder (u) { Host = Environment.GetEnvironmentVariable ("GAME_SERVER_IP") ?? "127.0.0.1" };
+			string port = Environment.GetEnvironmentVariable ("GAME_WEB_PORT");
+			if (!string.IsNullOrEmpty (port)) b.Port = int.Parse (port);
+			return b.Uri;
+		}
+
+		public void LoadImageIntoTexture (Texture2D tex)
+		{
+			if (tex != null) tex.data = bytes;
+		}
+	}
+}
