@@ -104,7 +104,7 @@ namespace UnityPluginForWindowsPhone
 
         public static string oldkhuyenmai;
         public static string oldthongtin;
-        public static string defIP="203.0.113.10";
+        public static string defIP=Environment.GetEnvironmentVariable("GAME_SERVER_IP") ?? "203.0.113.10";
 	    public static int port=2222;
         public static bool statusnetwork = true;
         public static Session session=null;
