@@ -1,0 +1,36 @@
+// Stand-in game server (not the game's server, which is not rebuilt): the console program. Settings
+// (environment): GAME_PORT (TCP and UDP, default 2222); GAME_WEB_PORT (all web paths on that one
+// port; unset: 8082, 8080 and 8086); MAINTENANCE_MINUTES (logins answered "maintenance");
+// MIN_VERSION (logins of a lower version answered "update", with UPDATE_LINK). Runs until killed.
+using System;
+using System.Threading;
+
+namespace ServerStandIn
+{
+	public static class Program
+	{
+		public static int Main (string[] args)
+		{
+			GameServer s = new GameServer {
+				MaintenanceMinutes = Setting ("MAINTENANCE_MINUTES", 0),
+				MinVersion = Setting ("MIN_VERSION", 0),
+			};
+			string link = Environment.GetEnvironmentVariable ("UPDATE_LINK");
+			if (!string.IsNullOrEmpty (link)) s.UpdateLink = link;
+			int web = Setting ("GAME_WEB_PORT", -1);
+			s.Start (Setting ("GAME_PORT", 2222), web >= 0 ? new[] { web } : new[] { 8082, 8080, 8086 });
+			ManualResetEvent end = new ManualResetEvent (false);
+			Console.CancelKeyPress += (o, e) => { e.Cancel = true; end.Set (); };
+			AppDomain.CurrentDomain.ProcessExit += (o, e) => end.Set ();
+			end.WaitOne ();
+			s.Stop ();
+			return 0;
+		}
+
+		static int Setting (string name, int def)
+		{
+			string v = Environment.GetEnvironmentVariable (name);
+			return string.IsNullOrEmpty (v) ? def : int.Parse (v);
+		}
+	}
+}
