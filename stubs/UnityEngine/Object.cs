@@ -287,7 +287,7 @@ namespace UnityEngine
 			return go.transform;
 		}
 
-		public void Rotate (float xAngle, float yAngle, float zAngle, Space relativeTo)
+		public void Rotate (float xAngle, float yAngle, float zAngle, Space relativeTo = Space.Self)
 		{
 			localEulerAngles = new Vector3 (localEulerAngles.x + xAngle, localEulerAngles.y + yAngle, localEulerAngles.z + zAngle);
 		}

@@ -11,7 +11,8 @@ namespace UnityEngine
 	{
 		public static float time { get { return Host.time; } }
 		public static float deltaTime { get { return Host.Step; } }
-		public static float fixedDeltaTime { get { return Host.Step; } }
+		// Scripts may set it; the host still runs one FixedUpdate a frame.
+		public static float fixedDeltaTime { get; set; } = Host.Step;
 	}
 
 	public enum KeyCode { None, Escape, Return, Space }
