@@ -8,7 +8,7 @@ public static class Scenes
 	public static void Register ()
 	{
 		Host.Scenes["Game"] = new[] {
-			"Control", "AckControl", "ListAudio", "ScrollTextOnGame", "DialogControl",
+			"Control", "AckControl@ackcontrol", "ListAudio", "ScrollTextOnGame", "DialogControl",
 			"PublicControl@FramePublic", "LoginControl@FrameLogin", "MenuControl@FrameMenu",
 			"Reconnect@FrameReconnect", "SelectSimpleTour@FrameSimple", "SelectTour@FrameTour",
 			"Luckybox@FrameLuckyBox", "MatchInvite@PanelInvite", "MatchInviteFriend@FrameInviteFriend",

@@ -474,15 +474,15 @@ namespace UnityEngine
 		public static IEnumerable<UILabel> CollectLabels (GameObject root)
 		{
 			List<UILabel> list = new List<UILabel> ();
-			Stack<Transform> todo = new Stack<Transform> ();
-			todo.Push (root.transform);
-			while (todo.Count > 0) {
-				Transform t = todo.Pop ();
-				if (!t.gameObject.activeSelf) continue;
-				foreach (Component c in t.gameObject.components) if (c is UILabel) list.Add ((UILabel)c);
-				foreach (Transform ch in t.children) todo.Push (ch);
-			}
+			AddLabels (root.transform, list);
 			return list;
+		}
+
+		static void AddLabels (Transform t, List<UILabel> list)
+		{
+			if (!t.gameObject.activeSelf) return;
+			foreach (Component c in t.gameObject.components) if (c is UILabel) list.Add ((UILabel)c);
+			foreach (Transform ch in t.children) AddLabels (ch, list);
 		}
 
 		public static void Show ()
