@@ -239,7 +239,7 @@ public class OfflineVirUserClientMoveBall : MonoBehaviour
 		}
 		// A placed cue ball is written into the core only while no shot is pending or being sent.
 		// This keeps a drag from moving the ball mid-shot.
-		if (setposforcueball&&!shoted&&!Stick.stickshot&&!Stick.sticksend)
+		if (setposforcueball&&!shoted&&!OfflineVirUserStick.stickshot&&!OfflineVirUserStick.sticksend)
 		{
 			OfflineVirUserAssemblyCSharp.myProgram.balls.ball[0].r=OfflineVirUserAssemblyCSharp.vmath.getCoreCorFromGame(OfflineVirUserEightBallClientGamePlay.cueballpos);
 			OfflineVirUserAssemblyCSharp.myProgram.balls.ball[0].v=OfflineVirUserAssemblyCSharp.vmath.vec_xyz(0,0,0);

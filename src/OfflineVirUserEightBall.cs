@@ -443,6 +443,69 @@ public class OfflineVirUserEightBall : MonoBehaviour
 				}
 				return -1;
 		}
+		// findgoodball: added for this build (the first commit calls it from OfflineVirUserCallHoleAI
+		// but does not have it).
+		/// <summary>
+		/// The computer's choice of a shot. For every ball of collection bc (numbered as in
+		/// findallballtobroke: -1 every ball but the 8, 0 the balls 1..7, 1 the balls 9..15, any other
+		/// value the 8) still on the table and every pocket in aimpos order, it keeps the ones whose
+		/// way to the pocket is clear, whose contact point the cue ball reaches from cueballpos along
+		/// a clear line and whose cut is under 75 degrees. The easiest wins: the smallest cut, then the
+		/// shortest way. Returns the cue angle (as getAnglefromcueballtodestball measures it), or -1
+		/// when there is no such shot; cueballdest is where the cue ball meets the ball, aimindex the
+		/// pocket's index in aimpos and ballnumber the ball.
+		/// </summary>
+		public static float findgoodball (int bc, Vector3 cueballpos, out Vector3 cueballdest, out int aimindex, out int ballnumber)
+		{
+				float best = -1;
+				float bestscore = float.MaxValue;
+				cueballdest = new Vector3 (float.NaN, float.NaN, float.NaN);
+				aimindex = -1;
+				ballnumber = -1;
+				cueballpos.z = 0;
+				int first = 1, last = 15;
+				if (bc == 0) {
+						last = 7;
+				} else if (bc == 1) {
+						first = 9;
+				} else if (bc != -1) {
+						first = last = 8;
+				}
+				float maxcut = (float)OfflineVirUserAssemblyCSharp.vmath.M_PI * 75 / 180;
+				for (int i = first; i <= last; i++) {
+						if ((bc == -1 && i == 8) || OfflineVirUserAssemblyCSharp.myProgram.balls.ball [i].in_game == 0)
+								continue;
+						Vector3 ball = OfflineVirUserAssemblyCSharp.vmath.getTableCorFromCore (OfflineVirUserAssemblyCSharp.myProgram.balls.ball [i].r);
+						ball.z = 0;
+						for (int k = 0; k < 6; k++) {
+								Vector3 hole = aimpos [k];
+								if (checkAIballcollision (ball, i, hole))
+										continue;
+								float tohole = getanglefromballtohole (ball, hole);
+								Vector3 contact = getpointfromcueballtodestball (ball, tohole);
+								// The cue ball's centre must be able to stand at the contact point.
+								if (contact.x < -4.084f + RADIUS || contact.x > 6.584f - RADIUS || Math.Abs (contact.y) > 10.668f - RADIUS)
+										continue;
+								float cueangle = getAnglefromcueballtodestball (cueballpos, contact);
+								float cut = Math.Abs (cueangle - tohole) % (2 * (float)OfflineVirUserAssemblyCSharp.vmath.M_PI);
+								if (cut > (float)OfflineVirUserAssemblyCSharp.vmath.M_PI)
+										cut = 2 * (float)OfflineVirUserAssemblyCSharp.vmath.M_PI - cut;
+								if (cut > maxcut)
+										continue;
+								if (!checkcueballtodestballcollision (cueballpos, getphaptuyencueball (cueballpos, cueangle), contact, getphaptuyendestball (contact, cueangle), i))
+										continue;
+								float score = cut + 0.05f * (Vector3.Distance (cueballpos, contact) + Vector3.Distance (ball, hole));
+								if (score < bestscore) {
+										bestscore = score;
+										best = cueangle;
+										cueballdest = contact;
+										aimindex = k;
+										ballnumber = i;
+								}
+						}
+				}
+				return best;
+		}
 		/// <summary>
 		/// Every entry starts at -1 and none is ever assigned, so the returned array always holds
 		/// only -1.

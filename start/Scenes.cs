@@ -21,13 +21,15 @@ public static class Scenes
 			"MainListAudio", "RangoaiControl@FrameRangoai", "CheatGame", "EightBallClientGamePlay",
 			"ClientClickManager", "PhysicCore",
 		};
+		// The game play sits on the object OfflineVirUserClientMoveBall shows once the rack is on
+		// the table; the pocket caller runs all the time, as the virtual user calls through it.
 		Host.Scenes["GamePlayVirUserComputerScene"] = new[] {
 			"OfflineVirUserControl", "OfflineVirUserLoadingControl", "OfflineVirUserClientMoveBall",
-			"OfflineVirUserStick", "OfflineVirUserHitPoint", "OfflineVirUserCallHole@FrameCallHole",
+			"OfflineVirUserStick", "OfflineVirUserHitPoint", "OfflineVirUserCallHole",
 			"OfflineVirUserCallHoleAI", "OfflineVirUserEightBall", "OfflineVirUserEightBallMoveCueBall",
 			"OfflineVirUserEightBallTimeLine", "OfflineVirUserBallMenuManager", "OfflineVirUserTotalTimer",
 			"OfflineVirUserGoiYChat", "OfflineVirUserListAudio", "BuyStickOffline", "ChatInGameControl",
-			"OfflineDisConnectManager", "WindownControl", "OfflineVirUserEightBallClientGamePlay",
+			"OfflineDisConnectManager", "WindownControl", "OfflineVirUserEightBallClientGamePlay@gameplayscript",
 			"OfflineVirUserClientClickManager", "OfflineVirUserPhysicCore",
 		};
 		Host.Scenes["GamePlayComputerScene"] = new[] {

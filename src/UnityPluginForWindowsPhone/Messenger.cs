@@ -43,7 +43,8 @@
  * 4    UDP  f64 x; f64 y                                         moveballListner
  * 11   UDP  i32 tt1; i32 tt2; i32 code                           tt1, tt2, code, isrecvforendtimeline
  * 12   UDP  i32 winnerUserid; i64 newMoneys; i64 addxp; u8 levelUp   table.iwin (0 = won), moneys,
- *           addxp, islencaproikia / iskhonglencapdau
+ *           addxp, islencaproikia / iskhonglencapdau (newMoneys: the gold before the pot, which
+ *           GameOver adds itself when the player won)
  * 53   UDP  u8 ok; str nick; str mess                            choilaiListener
  * 54   UDP  str nick                                             noreplayListener
  * 121  UDP  str virtualNick                                      choilaivirtualListener

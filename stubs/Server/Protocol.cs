@@ -26,6 +26,14 @@
 // | 55   | TCP      | u8 k; k=0 nothing to resume (sent right after 1 r=0, and in answer to 58)  |
 // | 61   | TCP      | u8 ok; str mess (change password: 1 done, 0 refused)                       |
 // | 99   | TCP      | u8 ok; str mess (log out)                                                  |
+// | 52   | UDP      | u8 k; k=1 str mess (no table) · k=2 i32 tableId; i32 room; i64 pot; u8 1;  |
+// |      |          |   u8 2; 2 x (i32 userid; str nick; str name; i64 xp; i32 login; i32 idstick; |
+// |      |          |   i64 vip; u8 ishero); u8 isvirtual (the player first; Virtual.cs)          |
+// | 12   | UDP      | i32 winnerUserid; i64 moneys; i64 addxp; u8 levelUp — moneys is the gold    |
+// |      |          |   before the pot: GameOver adds table.money itself when the player won     |
+// | 53   | UDP      | u8 ok; str nick; str mess (replay wanted / refused)                        |
+// | 54   | UDP      | str nick (left the table)                                                  |
+// | 121  | UDP      | str virtualNick (the replay against the virtual user starts)               |
 // Client -> server ACK of a server datagram with id >= 0: cmd 126, UDP, id -1, i32 userid; i32 id.
 using System;
 using System.Collections.Generic;
@@ -297,6 +305,10 @@ namespace ServerStandIn
 				switch (f.Cmd) {
 				case 105: SendUdp (from, 105, -1, new Writer ().Byte (1)); break;
 				case 126: if (c != null) c.Pending.Remove (r.Int ()); break;
+				case 72: if (c != null) VirtualOpponent (c, r); break;
+				case 75: if (c != null) VirtualEnd (c, r); break;
+				case 121: if (c != null) VirtualReplay (c, r); break;
+				case 53: case 54: if (c == null || !VirtualAfterGame (c, f.Cmd, r)) goto default; break;
 				default: Say ("udp cmd " + f.Cmd + " from " + userid + " not handled"); break;
 				}
 			} catch (EndOfStreamException) {

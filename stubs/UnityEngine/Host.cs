@@ -148,7 +148,7 @@ namespace UnityEngine
 				if (!known) go.transform.parent = host.transform;
 				Component c = go.FindComponent (type) ?? go.AddComponent (type);
 				if (c is MonoBehaviour && type.Assembly != typeof(Host).Assembly) FillFields ((MonoBehaviour)c);
-				if (c is Camera && Camera.main == null) Camera.main = (Camera)c;
+				if (c is Camera && !Camera.HasMain) Camera.main = (Camera)c;
 				return c;
 			}
 			if (typeof(Object).IsAssignableFrom (type) && !type.IsAbstract) {

@@ -201,7 +201,10 @@ namespace UnityEngine
 		{
 			MethodInfo m = Host.FindMethod (GetType (), methodName, 0);
 			if (m == null) throw new MissingMethodException (GetType ().Name, methodName);
-			return Host.StartCoroutine (this, (IEnumerator)m.Invoke (this, null), methodName);
+			object r = m.Invoke (this, null);
+			// A method that is not a coroutine has just run: there is nothing to step.
+			if (!(r is IEnumerator)) return null;
+			return Host.StartCoroutine (this, (IEnumerator)r, methodName);
 		}
 
 		public void StopCoroutine (string methodName)

@@ -10,7 +10,27 @@ namespace UnityEngine
 	// An orthographic camera over the screen (Screen.width x Screen.height pixels).
 	public class Camera : Behaviour
 	{
-		public static Camera main { get; internal set; }
+		static Camera current;
+
+		// A scene always has a main camera. When no script of the scene names one, it is the
+		// game-play camera: it frames the table (scene units: the bed spans x -4.1..6.6 and
+		// y -10.7..10.7) with room for the cue's slider at its right.
+		public static Camera main
+		{
+			get
+			{
+				if (!HasMain) {
+					GameObject go = Host.SceneObject ("Main Camera", true);
+					go.transform.position = new Vector3 (1.25f, 0f, -10f);
+					current = go.GetComponent<Camera> ();
+					current.orthographicSize = 11f;
+				}
+				return current;
+			}
+			internal set { current = value; }
+		}
+
+		internal static bool HasMain { get { return current != null && !current.gameObject.destroyed; } }
 		public float orthographicSize { get; set; } = 3.83f;
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
 		public Rect rect { get; set; } = new Rect (0, 0, 1, 1);
