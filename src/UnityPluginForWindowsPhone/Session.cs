@@ -32,7 +32,7 @@ namespace UnityPluginForWindowsPhone
         private TcpClient tcp;
         private NetworkStream stream;
         private volatile UdpClient udp;
-        private bool closedtcp;
+        private volatile bool closedtcp;
 
         public Session(string ip, int port)
         {
@@ -49,10 +49,17 @@ namespace UnityPluginForWindowsPhone
         {
             TcpClient client = new TcpClient();
             client.NoDelay = nodelay;
-            if (!client.ConnectAsync(ip, port).Wait(5000))
+            try
+            {
+                if (!client.ConnectAsync(ip, port).Wait(5000))
+                {
+                    throw new SocketException((int)SocketError.TimedOut);
+                }
+            }
+            catch (Exception)
             {
                 client.Close();
-                throw new SocketException((int)SocketError.TimedOut);
+                throw;
             }
             tcp = client;
             stream = client.GetStream();
