@@ -1,6 +1,6 @@
 // Stand-in game server (not the game's server, which is not rebuilt): the console program. Settings
 // (environment): GAME_PORT (TCP and UDP, default 2222); GAME_WEB_PORT (all web paths on that one
-// port; unset: 8082, 8080 and 8086); MAINTENANCE_MINUTES (logins answered "maintenance");
+// port; default 8082, the port the game's own web requests go to); MAINTENANCE_MINUTES (logins answered "maintenance");
 // MIN_VERSION (logins of a lower version answered "update", with UPDATE_LINK). Runs until killed.
 using System;
 using System.Threading;
@@ -17,8 +17,7 @@ namespace ServerStandIn
 			};
 			string link = Environment.GetEnvironmentVariable ("UPDATE_LINK");
 			if (!string.IsNullOrEmpty (link)) s.UpdateLink = link;
-			int web = Setting ("GAME_WEB_PORT", -1);
-			s.Start (Setting ("GAME_PORT", 2222), web >= 0 ? new[] { web } : new[] { 8082, 8080, 8086 });
+			s.Start (Setting ("GAME_PORT", 2222), new[] { Setting ("GAME_WEB_PORT", 8082) });
 			ManualResetEvent end = new ManualResetEvent (false);
 			Console.CancelKeyPress += (o, e) => { e.Cancel = true; end.Set (); };
 			AppDomain.CurrentDomain.ProcessExit += (o, e) => end.Set ();

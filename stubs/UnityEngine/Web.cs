@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine): WWW and WWWForm make real HTTP requests.
 // The hosts the game names for its own services (the game server's fixed address, the ID
-// provider and the feedback host) are sent to GAME_SERVER_IP (default 127.0.0.1) instead, on
-// GAME_WEB_PORT when that is set, else on the port the URL names. Other hosts (pictures on
+// provider and the feedback host) are sent to GAME_SERVER_IP (default 127.0.0.1) instead, all on
+// one port, GAME_WEB_PORT (default 8082, where the server stand-in answers every web path). Other hosts (pictures on
 // the social network) answer with an error, as on a device with no route to them.
 using System;
 using System.Collections.Generic;
@@ -54,7 +54,7 @@ namespace UnityEngine
 			if (Array.IndexOf (OwnHosts, u.Host) < 0) return null;
 			UriBuilder b = new UriBuilder (u) { Host = Environment.GetEnvironmentVariable ("GAME_SERVER_IP") ?? "127.0.0.1" };
 			string port = Environment.GetEnvironmentVariable ("GAME_WEB_PORT");
-			if (!string.IsNullOrEmpty (port)) b.Port = int.Parse (port);
+			b.Port = string.IsNullOrEmpty (port) ? 8082 : int.Parse (port);
 			return b.Uri;
 		}
 
