@@ -134,7 +134,7 @@ namespace UnityEngine
 		{
 			if (type == typeof(GameObject)) {
 				bool known = named.ContainsKey (name);
-				GameObject go = SceneObject (name, false);
+				GameObject go = SceneObject (name, !HiddenAtLoad (name));
 				if (!known) go.transform.parent = host.transform;
 				return go;
 			}
@@ -157,6 +157,14 @@ namespace UnityEngine
 				return o;
 			}
 			return null;
+		}
+
+		// Frames, dialogs and panels wait hidden until the scripts show them; other objects of a
+		// scene (buttons, banners moved on and off screen, icons) are there from the start.
+		static bool HiddenAtLoad (string name)
+		{
+			string n = name.StartsWith ("s") && name.Length > 1 && char.IsUpper (name[1]) ? name.Substring (1) : name;
+			return n.StartsWith ("Frame") || n.StartsWith ("Dialog") || n.StartsWith ("Panel");
 		}
 
 		internal static void Register (GameObject go)
