@@ -65,6 +65,7 @@ namespace UnityEngine
 
 		public static void Start (string firstScene)
 		{
+			QuitRequested = false;
 			LoadLevel (firstScene);
 			DoLoad ();
 		}

@@ -1,4 +1,7 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using System.IO;
 using System.Reflection;
 using ServerStandIn;
@@ -13,6 +16,26 @@ using Xunit;
 public static class Harness
 {
 	static GameServer server;
+	static readonly Dictionary<FieldInfo, object> pristine = new Dictionary<FieldInfo, object> ();
+
+	// The game's statics as at process start, taken before any test runs.
+	[ModuleInitializer]
+	internal static void KeepPristineStatics ()
+	{
+		foreach (Type t in typeof(ShareNetWork).Assembly.GetTypes ()) {
+			if (t.IsGenericTypeDefinition) continue;
+			RuntimeHelpers.RunClassConstructor (t.TypeHandle);
+			foreach (FieldInfo f in t.GetFields (BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				if (!f.IsLiteral && !f.IsInitOnly) pristine[f] = Copy (f.GetValue (null));
+		}
+	}
+
+	static object Copy (object v)
+	{
+		if (v is Array) return ((Array)v).Clone ();
+		if (v is ICollection && v.GetType ().IsGenericType) return Activator.CreateInstance (v.GetType (), v);
+		return v;
+	}
 
 	public static GameServer Server
 	{
@@ -38,9 +61,7 @@ public static class Harness
 		}
 		PlayerPrefs.FilePath = Path.Combine (Path.GetTempPath (), "prefs-" + Guid.NewGuid ().ToString ("N") + ".txt");
 		PlayerPrefs.Reload ();
-		foreach (Type t in typeof(ShareNetWork).Assembly.GetTypes ())
-			if (!t.IsGenericTypeDefinition && t.TypeInitializer != null && t.GetFields (BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Length > 0)
-				t.TypeInitializer.Invoke (null, null);
+		foreach (KeyValuePair<FieldInfo, object> kv in pristine) kv.Key.SetValue (null, Copy (kv.Value));
 		Host.Speed = 40f;
 		Host.Scripts = typeof(ShareNetWork).Assembly;
 		if (Host.Scenes.Count == 0) Scenes.Register ();
