@@ -2,17 +2,20 @@ using UnityEngine;
 
 // The scenes the game loads, each with the scripts of src/ that belong to it. A script that
 // stands on a named object of the scene is written "Class@Object": that object starts hidden
-// until the scene's code shows it. Scripts not yet in the build are skipped when the scene loads.
+// until the scene's code shows it ("Class@Object/Child" for a script on a child of it, such as a
+// row of a list). "@Object" names an object the scene shows from the start (a label, a list, a
+// panel). Scripts not yet in the build are skipped when the scene loads.
 public static class Scenes
 {
 	public static void Register ()
 	{
 		Host.Scenes["Game"] = new[] {
-			"Control", "AckControl@ackcontrol", "ListAudio", "ScrollTextOnGame", "DialogControl",
+			"Control", "AckControl@ackcontrol", "ListAudio", "ScrollTextOnGame", "DialogControl@FrameReconnect",
 			"PublicControl@FramePublic", "LoginControl@FrameLogin", "MenuControl@FrameMenu",
 			"Reconnect@FrameReconnect", "SelectSimpleTour@FrameSimple", "SelectTour@FrameTour",
 			"Luckybox@FrameLuckyBox", "MatchInvite@PanelInvite", "MatchInviteFriend@FrameInviteFriend",
 			"GameOver@FrameGameOver", "GameOverTatTay@FrameGameOverTatTay", "ChatInGameOver@FrameChatGameOver",
+			"@stvMessage", "@tvMoney", "@tvFreeGold", "@tvspin", "@tvchip", "@tvchipbonus",
 		};
 		Host.Scenes["GamePlayScene"] = new[] {
 			"LoadingControl", "playcontrol@FramePlay", "ClientMoveBall", "Stick", "HitPoint", "CallHole@FrameCallHole",
@@ -52,13 +55,19 @@ public static class Scenes
 			"RootTournament", "PublicTour", "TourPublic", "StartTour@PanelStartTour", "FindTour@PanelFindTour",
 			"GameOverTour@PanelGameOver", "AudioTour", "MessagePublic",
 		};
+		// The Shop opens on its page and cue list, or on the tab ShareNetWork.iCallShop names (the
+		// tabs keep or hide themselves as they wake).
 		Host.Scenes["Shop"] = new[] {
-			"ShopPublic", "ShopRecon@PanelRecon", "BuyStickControl@FrameBuyStick", "BuyGoldBilling",
-			"WinphoneBilling", "MessagePublic", "DialogControl", "MuaGoldControl@PanelShop", "MuaKimCuong@PanelMuaJewel",
+			"ShopPublic", "ShopRecon@PanelRecon", "DialogControl@PanelRecon", "BuyStickControl@FrameBuyStick",
+			"clickbuystick@itemstick/sbuy", "BuyGoldBilling", "WinphoneBilling", "MessagePublic",
+			"MuaGoldControl@PanelMuaGold", "MuaKimCuong@PanelMuaJewel",
+			"@PanelShop", "@FrameBuyStick", "@PanelMuaGold", "@PanelMuaJewel", "@itemstick", "@GridStick",
+			"@tvTotalMoney", "@tvTotalJewel", "@itemgold", "@GridGold", "@tvmoneygold", "@itemjewel", "@GridJewel",
+			"@tvjewelkimcuong", "@stvMessage",
 		};
 		Host.Scenes["Rank"] = new[] { "RankControl", "PublicRank" };
-		Host.Scenes["Setting"] = new[] { "SettingControl", "PublicSetting", "MessagePublic" };
-		Host.Scenes["TroGiup"] = new[] { "TroGiupControl", "RootTroGiup", "MessagePublic" };
+		Host.Scenes["Setting"] = new[] { "SettingControl", "PublicSetting", "MessagePublic", "ListAudio", "@stvMessage" };
+		Host.Scenes["TroGiup"] = new[] { "TroGiupControl", "RootTroGiup", "MessagePublic", "@stvMessage" };
 		Host.Scenes["Info"] = new[] { "MessagePublic" };
 		Host.Scenes["Inbox"] = new[] { "Inbox", "MessagePublic" };
 	}

@@ -68,7 +68,11 @@
  * 99   TCP  u8 ok; str mess                                      logoutListener (ok only)
  * 71   UDP  u8 ok; str mess; ok: i32 spins; i64 newJewel         buyspinListener
  * 95   UDP  u8 ok; str mess; ok: i64 newMoneys                   nhanfreegoldListener (id = ok)
- * 68   UDP  u8 ok; str mess                                      nhanthuongListener
+ * 68   UDP  u8 ok; str mess; ok: i64 newMoneys; i64 newJewel     nhanthuongListener
+ * 77   TCP  u8 ok; ok: u8 style (0 gold, 1 jewels); i64 amount added; i64 vip; str mess
+ *           naptheListener.donenapthe | else str mess  exceptionnapthe
+ *           (client -> server 77, TCP: str itemId; str transactionId, a purchase the store
+ *           completed, forwarded by the Shop's gold and jewel tabs)
  * 87   UDP  u8 type; 0 i32 size; str mess  findwaittour | 1 str mess  exceptionfindtour | 2 i32
  *           idtournament; i64 money; u8 final; u8 n(8); n x PlayerT  donefindtour | 4 i32 tableid;
  *           i32 tourId; i32 idtournament  goi87id0type4* | 5 i32 size  getsizeplayerwait | 6 7 x
@@ -133,6 +137,7 @@ namespace UnityPluginForWindowsPhone
         private moidautattayListener moidautattay;
         private moidautourListener moidautour;
         private moveballListner moveball;
+        private naptheListener napthe;
         private nhanfreegoldListener freegold;
         private nhanthuongListener nhanthuong;
         private noreplayListener noreplay;
@@ -449,11 +454,31 @@ namespace UnityPluginForWindowsPhone
                     {
                         bool ok = myIO.readBoolean(m);
                         string mess = myIO.readString(m);
+                        if (ok && ShareNetWork.player != null)
+                        {
+                            ShareNetWork.player.moneys = myIO.readLong(m);
+                            ShareNetWork.player.jewel = myIO.readLong(m);
+                        }
                         if (nhanthuong == null) break;
                         if (ok) nhanthuong.donenhanthuong();
                         else nhanthuong.exceptionnhanthuong(mess);
                         break;
                     }
+                case 77:
+                    if (myIO.readBoolean(m))
+                    {
+                        byte style = myIO.readByte(m);
+                        long money = myIO.readLong(m);
+                        long vip = myIO.readLong(m);
+                        string mess = myIO.readString(m);
+                        if (napthe != null) napthe.donenapthe(style, money, vip, mess);
+                    }
+                    else
+                    {
+                        string mess = myIO.readString(m);
+                        if (napthe != null) napthe.exceptionnapthe(mess);
+                    }
+                    break;
                 case 87:
                     tour(m);
                     break;
@@ -1062,6 +1087,7 @@ namespace UnityPluginForWindowsPhone
         public void setmoidautourListner(moidautourListener l) { moidautour = l; }
         public void setMoveBallListener(moveballListner l) { moveball = l; }
         public void setDoneFreeGoldListener(nhanfreegoldListener l) { freegold = l; }
+        public void setNapTheListener(naptheListener l) { napthe = l; }
         public void setNhanThuongListener(nhanthuongListener l) { nhanthuong = l; }
         public void setNoreplayListener(noreplayListener l) { noreplay = l; }
         public void setOutHomeListener(outhomeListener l) { outhome = l; }

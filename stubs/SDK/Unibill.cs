@@ -1,8 +1,10 @@
 // Stand-in for the Unibill billing SDK (a billing service, not rebuilt): it lists the items
 // of the setting UNIBILL_ITEMS (comma separated ids) and answers every purchase unpaid, as a
-// failed purchase. Only code among the tests sets Paid to see the credit path.
+// failed purchase. Only code among the tests sets Paid to see the credit path. As the real store,
+// it answers Initialise later (on the next frame), when the caller has hooked its events.
 using System;
 using System.Linq;
+using UnityEngine;
 
 namespace Unibill { class NamespaceMarker { } }
 
@@ -39,7 +41,7 @@ public static class Unibiller
 	{
 		string ids = Environment.GetEnvironmentVariable ("UNIBILL_ITEMS") ?? string.Empty;
 		AllPurchasableItems = ids.Split (new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select (s => new PurchasableItem (s.Trim ())).ToArray ();
-		if (onBillerReady != null) onBillerReady (UnibillState.SUCCESS);
+		Host.RunOnMainThread (() => { if (onBillerReady != null) onBillerReady (UnibillState.SUCCESS); });
 	}
 
 	public static void initiatePurchase (PurchasableItem item)

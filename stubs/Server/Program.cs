@@ -1,7 +1,8 @@
 // Stand-in game server (not the game's server, which is not rebuilt): the console program. Settings
 // (environment): GAME_PORT (TCP and UDP, default 2222); GAME_WEB_PORT (all web paths on that one
 // port; unset: 8082, 8080 and 8086); MAINTENANCE_MINUTES (logins answered "maintenance");
-// MIN_VERSION (logins of a lower version answered "update", with UPDATE_LINK). Runs until killed.
+// MIN_VERSION (logins of a lower version answered "update", with UPDATE_LINK); NEW_PLAYER_JEWEL and
+// NEW_PLAYER_XP (what a new player starts with). Runs until killed.
 using System;
 using System.Threading;
 
@@ -14,6 +15,8 @@ namespace ServerStandIn
 			GameServer s = new GameServer {
 				MaintenanceMinutes = Setting ("MAINTENANCE_MINUTES", 0),
 				MinVersion = Setting ("MIN_VERSION", 0),
+				NewPlayerJewel = Setting ("NEW_PLAYER_JEWEL", 0),
+				NewPlayerXp = Setting ("NEW_PLAYER_XP", 0),
 			};
 			string link = Environment.GetEnvironmentVariable ("UPDATE_LINK");
 			if (!string.IsNullOrEmpty (link)) s.UpdateLink = link;

@@ -26,6 +26,15 @@
 // | 55   | TCP      | u8 k; k=0 nothing to resume (sent right after 1 r=0, and in answer to 58)  |
 // | 61   | TCP      | u8 ok; str mess (change password: 1 done, 0 refused)                       |
 // | 99   | TCP      | u8 ok; str mess (log out)                                                  |
+// | 70   | TCP      | u8 k (0 in use, 1 bought with gold, 2 with jewels, 3 refused); i32 id;      |
+// |      |          |   i64 price taken; str shopstick ("id&state" joined by ':'); str mess      |
+// | 77   | TCP      | u8 ok; ok=1 u8 style (0 gold, 1 jewels); i64 amount added; i64 new vip;    |
+// |      |          |   str mess · ok=0 str mess (store purchase credit, napthe)                 |
+// | 71   | UDP      | u8 ok; str mess; ok=1 i32 spins bought; i64 new jewels                     |
+// | 95   | UDP      | u8 ok; str mess; ok=1 i64 new gold (free gold)                             |
+// | 68   | UDP      | u8 ok; str mess; ok=1 i64 new gold; i64 new jewels (reward claimed)        |
+// Client -> server 77 (TCP): str itemId; str transactionId, a purchase the store completed
+// (WinphoneBilling.vdamua "itemId:transactionId", forwarded by the Shop's gold and jewel tabs).
 // Client -> server ACK of a server datagram with id >= 0: cmd 126, UDP, id -1, i32 userid; i32 id.
 using System;
 using System.Collections.Generic;
@@ -220,6 +229,7 @@ namespace ServerStandIn
 				case 58: Rejoin (c, r); break;
 				case 61: ChangePassword (c, r); break;
 				case 99: Logout (c, r); break;
+				case 70: case 77: ShopTcp (c, f.Cmd, r); break;
 				case 83: Say ("feedback from " + r.Str () + " (" + r.Str () + "): " + r.Str ()); break;
 				case 105: case 10: case 79: case 85: case 127: break;
 				default: Say ("tcp cmd " + f.Cmd + " not handled"); break;
@@ -297,6 +307,7 @@ namespace ServerStandIn
 				switch (f.Cmd) {
 				case 105: SendUdp (from, 105, -1, new Writer ().Byte (1)); break;
 				case 126: if (c != null) c.Pending.Remove (r.Int ()); break;
+				case 68: case 69: case 71: case 85: case 95: ShopUdp (c, f.Cmd, r); break;
 				default: Say ("udp cmd " + f.Cmd + " from " + userid + " not handled"); break;
 				}
 			} catch (EndOfStreamException) {
@@ -309,6 +320,7 @@ namespace ServerStandIn
 		PlayerData Create (int login, string key, string nick, string name)
 		{
 			PlayerData p = new PlayerData { Userid = nextUserid++, Login = login, Key = key, Nick = UniqueNick (nick), Name = name };
+			NewPlayer (p);
 			byId[p.Userid] = p;
 			if (key != null) byKey[key] = p;
 			return p;

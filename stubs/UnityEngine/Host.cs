@@ -25,7 +25,9 @@ namespace UnityEngine
 		}
 
 		// Scene name -> script classes; "Class" sits on its own active object, "Class@Object" on
-		// the named object, which starts hidden (the scene shows it when its turn comes).
+		// the named object, which starts hidden (the scene shows it when its turn comes), and
+		// "Class@Object/Child" on that child of it. "@Object" names an object that starts shown
+		// (a label or panel the scene shows from the start), wherever a script's field puts it.
 		public static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]> ();
 		public static TextWriter Out = Console.Out;
 		public static readonly List<string> Errors = new List<string> ();
@@ -41,6 +43,7 @@ namespace UnityEngine
 		static readonly List<Coroutine> running = new List<Coroutine> ();
 		static readonly List<Timer> timers = new List<Timer> ();
 		static readonly Dictionary<string, GameObject> named = new Dictionary<string, GameObject> ();
+		static readonly HashSet<string> shown = new HashSet<string> ();
 		static readonly object mainQueueLock = new object ();
 		static readonly List<Action> mainQueue = new List<Action> ();
 		static string pendingScene;
@@ -65,6 +68,7 @@ namespace UnityEngine
 
 		public static void Start (string firstScene)
 		{
+			WWW.RouteWebRequests ();
 			LoadLevel (firstScene);
 			DoLoad ();
 		}
@@ -82,11 +86,16 @@ namespace UnityEngine
 			building = true;
 			List<MonoBehaviour> scripts = new List<MonoBehaviour> ();
 			List<string> absent = new List<string> ();
+			shown.Clear ();
+			foreach (string entry in Scenes[name]) if (entry.StartsWith ("@")) shown.Add (entry.Substring (1));
 			foreach (string entry in Scenes[name]) {
 				string[] parts = entry.Split ('@');
+				if (parts[0].Length == 0) continue;
 				Type t = FindType (parts[0]);
 				if (t == null) { absent.Add (parts[0]); continue; }
-				GameObject owner = parts.Length > 1 ? SceneObject (parts[1], false) : SceneObject (parts[0], true);
+				string[] path = parts.Length > 1 ? parts[1].Split ('/') : null;
+				GameObject owner = path == null ? SceneObject (parts[0], true) : SceneObject (path[0], shown.Contains (path[0]));
+				if (path != null && path.Length > 1) owner = owner.transform.Find (path[1]).gameObject;
 				scripts.Add ((MonoBehaviour)owner.AddComponent (t));
 			}
 			if (absent.Count > 0) Log ("[host] not in the build yet: " + string.Join (", ", absent));
@@ -134,7 +143,7 @@ namespace UnityEngine
 		{
 			if (type == typeof(GameObject)) {
 				bool known = named.ContainsKey (name);
-				GameObject go = SceneObject (name, false);
+				GameObject go = SceneObject (name, shown.Contains (name));
 				if (!known) go.transform.parent = host.transform;
 				return go;
 			}
@@ -448,8 +457,15 @@ namespace UnityEngine
 			return objects.Where (o => !o.destroyed).SelectMany (o => o.components).OfType<T> ();
 		}
 
+		// "Class", or "Object/Class" for the script on the object of that name (a row of a list).
 		public static object FindScript (string className)
 		{
+			int slash = className.LastIndexOf ('/');
+			if (slash >= 0) {
+				GameObject go = objects.LastOrDefault (o => !o.destroyed && o.name == className.Substring (0, slash));
+				Type k = FindType (className.Substring (slash + 1));
+				return go == null || k == null ? null : go.FindComponent (k);
+			}
 			Type t = FindType (className);
 			if (t == null) return null;
 			object any = null;

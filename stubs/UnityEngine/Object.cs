@@ -125,8 +125,9 @@ namespace UnityEngine
 				Component cc = c.CloneFor (copy);
 				copy.Attach (cc);
 			}
+			// Only the copy's root is named "(Clone)", as in Unity.
 			foreach (Transform child in transform.children.ToArray ())
-				child.gameObject.Clone (copy.transform);
+				child.gameObject.Clone (copy.transform).name = child.gameObject.name;
 			copy.cloning = false;
 			foreach (Component c in copy.components)
 				Host.ComponentAdded (c);
@@ -254,7 +255,19 @@ namespace UnityEngine
 		Transform _parent;
 		public Vector3 localPosition;
 		public Vector3 localScale = new Vector3 (1, 1, 1);
-		public Vector3 localEulerAngles;
+		Vector3 euler;
+		// Unity keeps a rotation, so the angles read back lie in 0..360.
+		public Vector3 localEulerAngles
+		{
+			get { return new Vector3 (Wrap (euler.x), Wrap (euler.y), Wrap (euler.z)); }
+			set { euler = value; }
+		}
+
+		static float Wrap (float a)
+		{
+			a %= 360f;
+			return a < 0 ? a + 360f : a;
+		}
 
 		public Transform parent
 		{

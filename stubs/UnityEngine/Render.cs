@@ -99,8 +99,9 @@ namespace UnityEngine
 		public float volume { get; set; } = 1f;
 		public bool isPlaying { get; private set; }
 		public AudioClip lastClip { get; private set; }
-		public void Play () { isPlaying = true; }
-		public void Stop () { isPlaying = false; }
+		// Music that starts or stops is heard: printed.
+		public void Play () { if (!isPlaying) Host.Log ("[audio] " + transform.Path () + " plays"); isPlaying = true; }
+		public void Stop () { if (isPlaying) Host.Log ("[audio] " + transform.Path () + " stops"); isPlaying = false; }
 		public void PlayOneShot (AudioClip clip) { lastClip = clip; }
 	}
 }

@@ -2,9 +2,13 @@
 // The hosts the game names for its own services (the game server's fixed address, the ID
 // provider and the feedback host) are sent to GAME_SERVER_IP (default 127.0.0.1) instead, on
 // GAME_WEB_PORT when that is set, else on the port the URL names. Other hosts (pictures on
-// the social network) answer with an error, as on a device with no route to them.
+// the social network) answer with an error, as on a device with no route to them. The same
+// route holds for System.Net.WebRequest (a script's own blocking HttpWebRequest): Host.Start
+// registers the game's own hosts with WebRequest.RegisterPrefix, so WebRequest.Create of such a
+// URL makes the HttpWebRequest for the routed address.
 using System;
 using System.Collections.Generic;
+using System.Net;
 using System.Net.Http;
 using System.Text;
 
@@ -56,6 +60,21 @@ namespace UnityEngine
 			string port = Environment.GetEnvironmentVariable ("GAME_WEB_PORT");
 			if (!string.IsNullOrEmpty (port)) b.Port = int.Parse (port);
 			return b.Uri;
+		}
+
+		sealed class RoutedRequest : IWebRequestCreate
+		{
+			public WebRequest Create (Uri uri) { return WebRequest.CreateHttp (Route (uri)); }
+		}
+
+		internal static void RouteWebRequests ()
+		{
+#pragma warning disable SYSLIB0014
+			foreach (string h in OwnHosts) {
+				WebRequest.RegisterPrefix ("http://" + h + "/", new RoutedRequest ());
+				WebRequest.RegisterPrefix ("http://" + h + ":", new RoutedRequest ());
+			}
+#pragma warning restore SYSLIB0014
 		}
 
 		public void LoadImageIntoTexture (Texture2D tex)

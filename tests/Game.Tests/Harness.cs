@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using ServerStandIn;
@@ -38,14 +40,32 @@ public static class Harness
 		}
 		PlayerPrefs.FilePath = Path.Combine (Path.GetTempPath (), "prefs-" + Guid.NewGuid ().ToString ("N") + ".txt");
 		PlayerPrefs.Reload ();
-		foreach (Type t in typeof(ShareNetWork).Assembly.GetTypes ())
-			if (!t.IsGenericTypeDefinition && t.TypeInitializer != null && t.GetFields (BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Length > 0)
-				t.TypeInitializer.Invoke (null, null);
+		// The runtime runs a type initializer once only: the statics are put back from the values
+		// they had before the first device, lists and arrays as fresh copies.
+		if (statics == null) {
+			statics = new List<Tuple<FieldInfo, object>> ();
+			foreach (Type t in typeof(ShareNetWork).Assembly.GetTypes ())
+				if (!t.IsGenericTypeDefinition)
+					foreach (FieldInfo f in t.GetFields (BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+						if (!f.IsInitOnly && !f.IsLiteral) statics.Add (Tuple.Create (f, Fresh (f.GetValue (null))));
+		}
+		foreach (Tuple<FieldInfo, object> v in statics) v.Item1.SetValue (null, Fresh (v.Item2));
 		Host.Speed = 40f;
 		Host.Scripts = typeof(ShareNetWork).Assembly;
 		if (Host.Scenes.Count == 0) Scenes.Register ();
 		Host.Errors.Clear ();
 		Host.Start (scene);
+	}
+
+	static List<Tuple<FieldInfo, object>> statics;
+
+	static object Fresh (object v)
+	{
+		if (v is Array) return ((Array)v).Clone ();
+		if (!(v is IList) || v.GetType ().GetConstructor (Type.EmptyTypes) == null) return v;
+		IList copy = (IList)Activator.CreateInstance (v.GetType ());
+		foreach (object x in (IList)v) copy.Add (x);
+		return copy;
 	}
 
 	public static bool Until (Func<bool> condition, float seconds = 30f)
