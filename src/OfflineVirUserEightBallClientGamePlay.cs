@@ -70,7 +70,9 @@ public class OfflineVirUserEightBallClientGamePlay : MonoBehaviour
 		usergroup = -1;
 		batmes = true;
 		isfinished = isrecv = penalty = khongphaicophabong = false;
-		isselecthole = needinvisiblecallhole = isdoistick = false;
+		isselecthole = isdoistick = false;
+		// No pocket is called yet: its markers and the call prompt go.
+		needinvisiblecallhole = true;
 		hasselecthole = -1;
 		actioncode = supactioncode = decision = oldshottype = -1;
 		turnnum = 1;
