@@ -229,6 +229,10 @@ public class OfflineVirUserEightBallClientGamePlay : MonoBehaviour
 	public static void setparaaftershot(int ballfirsttouch, bool ballfirstcontactinwall, bool newballinhole, bool ball0inhole, int numberballinhole,
 		bool ball8inhole, int[] bih, int numberballinwall, bool smallballinwall, bool bigballinwall, int holeball8in, int numberballouttable, int[] bot)
 	{
+		// The match may have ended while the balls ran (a quit).
+		if (isfinished) {
+			return;
+		}
 		int group = shootergroup();
 		bool endgame = group != -1 && groupcleared(group);
 		oldshottype = gamerule.getshottype();
