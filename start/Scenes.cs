@@ -47,6 +47,10 @@ public static class Scenes
 			"OfflineHelpControl", "OfflineHelpEightBallClientGamePlay", "OfflineHelpClientMoveBall",
 			"OfflineHelpStick", "OfflineHelpListAudio", "OfflineHelpClientClickManager",
 		};
+		// The table scenes' main camera shows the whole table (21.3 units long, centre at the origin),
+		// the cue-power strip at its side and the spin picker above it.
+		Host.CameraSize["GamePlayComputerScene"] = Host.CameraSize["GamePlayLowAIComputerScene"] = 12f;
+		Host.CameraSize["GamePlayHelpScene"] = 12f;
 		Host.Scenes["FindPlayer"] = new[] { "FindPlayer", "FindPublic", "ListAudio" };
 		Host.Scenes["Tournament"] = new[] {
 			"RootTournament", "PublicTour", "TourPublic", "StartTour@PanelStartTour", "FindTour@PanelFindTour",

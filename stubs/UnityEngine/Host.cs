@@ -27,6 +27,9 @@ namespace UnityEngine
 		// Scene name -> script classes; "Class" sits on its own active object, "Class@Object" on
 		// the named object, which starts hidden (the scene shows it when its turn comes).
 		public static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]> ();
+		// Scene name -> orthographic half-height of the scene's "Main Camera" (an object every
+		// Unity scene holds), made at the origin when none of the scene's fields gave a camera.
+		public static readonly Dictionary<string, float> CameraSize = new Dictionary<string, float> ();
 		public static TextWriter Out = Console.Out;
 		public static readonly List<string> Errors = new List<string> ();
 		public static string CurrentScene { get; private set; }
@@ -91,6 +94,11 @@ namespace UnityEngine
 			}
 			if (absent.Count > 0) Log ("[host] not in the build yet: " + string.Join (", ", absent));
 			for (int i = 0; i < scripts.Count; i++) FillFields (scripts[i]);
+			if (Camera.main == null) {
+				Camera cam = (Camera)SceneObject ("Main Camera", true).AddComponent (typeof(Camera));
+				if (CameraSize.TryGetValue (name, out float size)) cam.orthographicSize = size;
+				Camera.main = cam;
+			}
 			building = false;
 			foreach (MonoBehaviour b in behaviours.ToArray ()) Awaken (b);
 			foreach (MonoBehaviour b in behaviours.ToArray ()) EnableIfLive (b);
