@@ -46,8 +46,8 @@ public class OfflineEightBallClientGamePlay : MonoBehaviour {
 	private static bool newgroup;
 	private static string foulreason;
 
-	private const float MESSAGE_TIME = 2.5f;
-	private const float END_TIME = 4f;
+	private const float MESSAGE_TIME = 1.5f;
+	private const float END_TIME = 2f;
 	private float wintime;
 	private bool messageon;
 
@@ -183,7 +183,8 @@ public class OfflineEightBallClientGamePlay : MonoBehaviour {
 			StartCoroutine (CallMessage ());
 		}
 		if (isfinished) {
-			if (wintime > 0 && Time.time - wintime > END_TIME) {
+			// The result is read out before the menu comes back.
+			if (wintime > 0 && Time.time - wintime > END_TIME && arraymes.Count == 0 && !messageon) {
 				wintime = -100;
 				winlosegame ();
 			}

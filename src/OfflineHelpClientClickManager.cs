@@ -92,6 +92,9 @@ public class OfflineHelpClientClickManager : MonoBehaviour {
 			cuestick.SetActive (true);
 			placecuestick (CUE_REST);
 			checkaimon8 ();
+			if (!aimon8) {
+				tvhelp.GetComponent<UILabel> ().text = VN.dichuyenduongdan;
+			}
 			OfflineHelpEightBallClientGamePlay.isnewshot = true;
 		}
 		if (OfflineHelpControl.numhelp < 0 || !OfflineHelpEightBallClientGamePlay.isnewshot || OfflineHelpEightBallClientGamePlay.isfinished

@@ -43,8 +43,8 @@ public class OfflineLowAIEightBallClientGamePlay : MonoBehaviour {
 	private static bool newgroup;
 	private static string foulreason;
 
-	private const float MESSAGE_TIME = 2.5f;
-	private const float END_TIME = 4f;
+	private const float MESSAGE_TIME = 1.5f;
+	private const float END_TIME = 2f;
 	// The computer looks at the table this long before it shoots.
 	private const float THINK_TIME = 1.5f;
 	// Cuts thinner than this (radians, about 70 degrees) are tried.
@@ -193,7 +193,8 @@ public class OfflineLowAIEightBallClientGamePlay : MonoBehaviour {
 			StartCoroutine (CallMessage ());
 		}
 		if (isfinished) {
-			if (wintime > 0 && Time.time - wintime > END_TIME) {
+			// The result is read out before the menu comes back.
+			if (wintime > 0 && Time.time - wintime > END_TIME && arraymes.Count == 0 && !messageon) {
 				wintime = -100;
 				winlosegame ();
 			}

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Reflection.Emit;
 using ServerStandIn;
 using UnityEngine;
 using UnityPluginForWindowsPhone;
@@ -38,9 +40,24 @@ public static class Harness
 		}
 		PlayerPrefs.FilePath = Path.Combine (Path.GetTempPath (), "prefs-" + Guid.NewGuid ().ToString ("N") + ".txt");
 		PlayerPrefs.Reload ();
-		foreach (Type t in typeof(ShareNetWork).Assembly.GetTypes ())
-			if (!t.IsGenericTypeDefinition && t.TypeInitializer != null && t.GetFields (BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Length > 0)
-				t.TypeInitializer.Invoke (null, null);
+		// Every static back to its default, then the type initializers again (a reflection Invoke of
+		// a type initializer that has run does nothing, so they are called from emitted code); a
+		// second round gives initializers that read another type's statics their fresh values.
+		List<Type> types = new List<Type> ();
+		foreach (Type t in typeof(ShareNetWork).Assembly.GetTypes ()) {
+			if (t.IsGenericTypeDefinition) continue;
+			foreach (FieldInfo f in t.GetFields (BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue (null, f.FieldType.IsValueType ? Activator.CreateInstance (f.FieldType) : null);
+			if (t.TypeInitializer != null) types.Add (t);
+		}
+		for (int round = 0; round < 2; round++)
+			foreach (Type t in types) {
+				DynamicMethod init = new DynamicMethod ("init", null, Type.EmptyTypes, t.Module, true);
+				ILGenerator il = init.GetILGenerator ();
+				il.Emit (OpCodes.Call, t.TypeInitializer);
+				il.Emit (OpCodes.Ret);
+				init.Invoke (null, null);
+			}
 		Host.Speed = 40f;
 		Host.Scripts = typeof(ShareNetWork).Assembly;
 		if (Host.Scenes.Count == 0) Scenes.Register ();
