@@ -37,7 +37,7 @@ public class OfflineTests
 	// The scene is built and has run a frame: statics left by an earlier test are set anew.
 	static void Loaded (string scene)
 	{
-		Assert.True (Harness.Until (() => Host.CurrentScene == scene), Host.CurrentScene + " " + ShareNetWork.numplayofflinenotlogin + " " + string.Join ("\n", Host.Errors));
+		Assert.True (Harness.Until (() => Host.CurrentScene == scene));
 		Host.Frame ();
 	}
 
@@ -59,6 +59,7 @@ public class OfflineTests
 		Harness.Until (() => false, 1);
 		Assert.Equal ("Game", Host.CurrentScene);
 		Assert.Equal (VN.bancandangnhapdetieptucchoi, PublicControl.tvmessage);
+		Assert.Empty (Host.Errors);
 	}
 
 	[Fact]
@@ -79,6 +80,7 @@ public class OfflineTests
 		Assert.True (Harness.Until (() => OfflineEightBallClientGamePlay.player1 && OfflineEightBallClientGamePlay.isnewshot, 30));
 		Assert.Equal (0, OfflineEightBallClientGamePlay.decision);
 		Assert.True (OfflineEightBallClientGamePlay.penalty);
+		Assert.Empty (Host.Errors);
 	}
 
 	[Fact]
@@ -95,6 +97,7 @@ public class OfflineTests
 		Assert.True (Harness.Until (() => table.dialogdanhbongthanhcong.activeSelf));
 		Host.Click ("OfflineHelpEightBallClientGamePlay.winlosegame");
 		Assert.True (Harness.Until (() => Host.CurrentScene == "Game"));
+		Assert.Empty (Host.Errors);
 	}
 
 	// ---- the rules through OfflineEightBallClientGamePlay: a shot's result as the table reports it ----
