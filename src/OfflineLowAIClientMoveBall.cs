@@ -679,7 +679,7 @@ public class OfflineLowAIClientMoveBall : MonoBehaviour,buystickgameplayListener
     /// </summary>
     private void callNext()
     {
-        OfflineEightBallClientGamePlay.batmes = false;
+        OfflineLowAIEightBallClientGamePlay.batmes = false;
         for (int i = 0; i < arrItemStick.Count; i++)
         {
             Destroy(arrItemStick[i] as GameObject);
@@ -813,7 +813,7 @@ public class OfflineLowAIClientMoveBall : MonoBehaviour,buystickgameplayListener
     /// </summary>
     private void callPrev()
     {
-        OfflineEightBallClientGamePlay.batmes = false;
+        OfflineLowAIEightBallClientGamePlay.batmes = false;
         for (int i = 0; i < arrItemStick.Count; i++)
         {
             Destroy(arrItemStick[i] as GameObject);
