@@ -4,7 +4,10 @@ using UnityEngine;
 // stands on a named object of the scene is written "Class@Object": that object starts hidden
 // until the scene's code shows it ("Class@Object/Child" for a script on a child of it, such as a
 // row of a list). "@Object" names an object the scene shows from the start (a label, a list, a
-// panel). Scripts not yet in the build are skipped when the scene loads.
+// panel). "field=Object": a field of that name means that object (the object the scene's
+// inspector wired under another name), "Class.field=Object" only for that class, and
+// "Class.field=value" a number the inspector sets ("Class.field=N": an array of N objects).
+// Scripts not yet in the build are skipped.
 public static class Scenes
 {
 	public static void Register ()
@@ -16,6 +19,14 @@ public static class Scenes
 			"Luckybox@FrameLuckyBox", "MatchInvite@PanelInvite", "MatchInviteFriend@FrameInviteFriend",
 			"GameOver@FrameGameOver", "GameOverTatTay@FrameGameOverTatTay", "ChatInGameOver@FrameChatGameOver",
 			"@stvMessage", "@tvMoney", "@tvFreeGold", "@tvspin", "@tvchip", "@tvchipbonus",
+			// The menu and the frames it opens, under the names the other screens give them.
+			"PanelMenu=FrameMenu", "ScrollMenuView=ScrollMenu", "LogoPublic=sPublicLogo", "TopLogo=sPublicLogo",
+			"PublicBottom=Bottom", "BottomPublic=Bottom", "PublicTotalMoney=TopTotalMoney", "TotalMoney=TopTotalMoney",
+			"FrameWorld=FrameTour", "ScrollWorld=ScrollTour", "sFrameSynInviteFriend=FrameInviteFriend",
+			"SelectSimpleTour.PanelTour=FrameSimple", "SelectSimpleTour.ScrollTour=ScrollSimple",
+			"SelectTour.PanelTour=FrameTour", "SelectTour.ScrollTourView=ScrollTour",
+			"MatchInvite.FrameMatchInvite=PanelInvite", "MatchInviteFriend.FrameMatchInviteFriend=FrameInviteFriend",
+			"SelectTour.NumPlayer=5", "SelectSimpleTour.NumPlayer=8",
 		};
 		Host.Scenes["GamePlayScene"] = new[] {
 			"LoadingControl", "playcontrol@FramePlay", "ClientMoveBall", "Stick", "HitPoint", "CallHole@FrameCallHole",
@@ -51,9 +62,14 @@ public static class Scenes
 			"OfflineHelpStick", "OfflineHelpListAudio", "OfflineHelpClientClickManager",
 		};
 		Host.Scenes["FindPlayer"] = new[] { "FindPlayer", "FindPublic", "ListAudio" };
+		// PublicTour stands on the panel RootTournament shows; the bracket (ViewTour, with the lobby
+		// chat's phrase list) is the prefab PublicTour and FindTour copy under CameraViewTour.
 		Host.Scenes["Tournament"] = new[] {
-			"RootTournament", "PublicTour", "TourPublic", "StartTour@PanelStartTour", "FindTour@PanelFindTour",
-			"GameOverTour@PanelGameOver", "AudioTour", "MessagePublic",
+			"RootTournament", "PublicTour@Tournament", "TourPublic", "StartTour@PanelStartTour", "FindTour@PanelFindTour",
+			"GameOverTour@PanelGameOver", "ViewTour@PanelViewTour", "FindTour.PanelTour=PanelViewTour",
+			"ChatText@sFrameChat", "ChatText.isintable=1", "clickchat@itemchat", "@itemchat", "ViewTour.itemchat=itemchatlog",
+			"@itemchatlog", "GameOverTour.sFrameChat=sFrameChatGameOver",
+			"clickviewinfotour@itemrank", "@itemrank", "@CameraViewTour", "AudioTour", "MessagePublic", "@stvMessage",
 		};
 		// The Shop opens on its page and cue list, or on the tab ShareNetWork.iCallShop names (the
 		// tabs keep or hide themselves as they wake).
@@ -65,10 +81,22 @@ public static class Scenes
 			"@tvTotalMoney", "@tvTotalJewel", "@itemgold", "@GridGold", "@tvmoneygold", "@itemjewel", "@GridJewel",
 			"@tvjewelkimcuong", "@stvMessage",
 		};
-		Host.Scenes["Rank"] = new[] { "RankControl", "PublicRank" };
+		Host.Scenes["Rank"] = new[] {
+			"RankControl", "PublicRank", "ListAudio", "clickviewinforank@itemrank", "clickviewinforank@itemrankother",
+			"@itemrank", "@itemrankother", "@GridRank", "MessagePublic", "@stvMessage",
+		};
 		Host.Scenes["Setting"] = new[] { "SettingControl", "PublicSetting", "MessagePublic", "ListAudio", "@stvMessage" };
 		Host.Scenes["TroGiup"] = new[] { "TroGiupControl", "RootTroGiup", "MessagePublic", "@stvMessage" };
-		Host.Scenes["Info"] = new[] { "MessagePublic" };
-		Host.Scenes["Inbox"] = new[] { "Inbox", "MessagePublic" };
+		// No controller of the Info scene is in the first commit.
+		Host.Scenes["Info"] = new[] { "MessagePublic", "ListAudio", "@stvMessage" };
+		Host.Scenes["Inbox"] = new[] {
+			"Inbox", "MessagePublic", "ListAudio", "deletethongtin@itemthongtin/sdelete", "clickthuong@itemthuong/btnnhan",
+			"@itemthongtin", "@itemthuong", "@itemthanhtich", "@tvMoney", "@tvJewel", "@stvMessage",
+		};
+		// The friends list, opened from the menu (its name is not in the first commit).
+		Host.Scenes["Friends"] = new[] {
+			"FriendsControl", "FriendsPublic", "MessagePublic", "ListAudio", "clicviewthongtinfriend@itembanbe",
+			"clickinvitefriend@itembanbe/sinviteplay", "@itembanbe", "@GridBanbe", "@FrameFriends", "@stvMessage",
+		};
 	}
 }

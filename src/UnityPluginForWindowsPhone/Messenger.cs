@@ -77,10 +77,15 @@
  *           idtournament; i64 money; u8 final; u8 n(8); n x PlayerT  donefindtour | 4 i32 tableid;
  *           i32 tourId; i32 idtournament  goi87id0type4* | 5 i32 size  getsizeplayerwait | 6 7 x
  *           i32 iwin (4 quarter-finals, 2 semi-finals, final)  doneviewtour | 7 i32 idmatch;
- *           str mess  viewstatusmatch | 8 i32 step  istepnextmatch, isnextmatch | 9 gameovertour |
+ *           str mess  viewstatusmatch | 8 i32 step  istepnextmatch, isnextmatch | 9 u8 finalAccess
+ *           (the player's free entry to the final of this tour, now) gameovertour |
  *           10 huytimkiemtour | 11 roitour | 12 u8 style; str name  donestatus | 13 str nick;
  *           i32 code  donechatintable; every type sets last_time_revdata_tour
  * 10   UDP  u8 what (0 outhome, 1 disconnect, 2 reconnect); u8 flag   the opponent's presence
+ * 67   UDP  u8 kind; i16 n; n items: kind 0 the messages (i32 id; i32 hot; str title; str content)
+ *           replace player.vThongtin | 1 the rewards (i32 id; i64 money; i64 jewel; str title;
+ *           str idimage) replace player.vThuong | 3 scrolling notices (str content; i32 numscroll)
+ *           are added to player.vNotificationOnGame
  * A lost TCP connection (Session) is told to disconnectListener.donedisconnect(true).
  */
 using System;
@@ -481,6 +486,9 @@ namespace UnityPluginForWindowsPhone
                     break;
                 case 87:
                     tour(m);
+                    break;
+                case 67:
+                    lists(m);
                     break;
                 case 10:
                     {
@@ -955,6 +963,10 @@ namespace UnityPluginForWindowsPhone
                     ShareNetWork.isnextmatch = true;
                     break;
                 case 9:
+                    if (me != null && me.tourId >= 0 && me.tourId < me.isdcchoichungkettour.Length)
+                    {
+                        me.isdcchoichungkettour[me.tourId] = myIO.readBoolean(m);
+                    }
                     ShareNetWork.gameovertour = true;
                     break;
                 case 10:
@@ -978,6 +990,41 @@ namespace UnityPluginForWindowsPhone
                         break;
                     }
             }
+        }
+
+        private static void lists(Message m)
+        {
+            int kind = myIO.readByte(m);
+            int n = myIO.readShort(m);
+            Player me = ShareNetWork.player;
+            if (me == null) return;
+            if (kind == 0) me.vThongtin.Clear();
+            else if (kind == 1) me.vThuong.Clear();
+            for (int i = 0; i < n; i++)
+            {
+                if (kind == 0)
+                {
+                    int id = myIO.readInt(m);
+                    int hot = myIO.readInt(m);
+                    string title = myIO.readString(m);
+                    me.vThongtin.Add(new ThongTin(id, hot, title, myIO.readString(m)));
+                }
+                else if (kind == 1)
+                {
+                    int id = myIO.readInt(m);
+                    long money = myIO.readLong(m);
+                    long jewel = myIO.readLong(m);
+                    string title = myIO.readString(m);
+                    me.vThuong.Add(new Thuong(id, money, jewel, title, myIO.readString(m)));
+                }
+                else if (kind == 3)
+                {
+                    string content = myIO.readString(m);
+                    me.vNotificationOnGame.Add(new notificationongame(content, myIO.readInt(m)));
+                }
+            }
+            // The menu's reward button is drawn again from the new rewards.
+            if (kind == 1) ShareNetWork.iscalldrawiconpublicinvite = true;
         }
 
         // Results of the seven matches (0 open, 1 first player won, 2 second player won); a

@@ -126,6 +126,7 @@ namespace ServerStandIn
 			Run (AcceptLoop);
 			Run (UdpLoop);
 			Run (ResendLoop);
+			Run (SocialLoop);
 			Say ("game server on 127.0.0.1:" + GamePort + " (TCP and UDP), web on " + string.Join (", ", WebPorts));
 		}
 
@@ -304,10 +305,12 @@ namespace ServerStandIn
 				if (c == null || !c.Seen.Add (f.Id)) return;
 			}
 			try {
+				if (c != null) SocialSees (c, f.Cmd, f.Body);
 				switch (f.Cmd) {
 				case 105: SendUdp (from, 105, -1, new Writer ().Byte (1)); break;
 				case 126: if (c != null) c.Pending.Remove (r.Int ()); break;
 				case 68: case 69: case 71: case 85: case 95: ShopUdp (c, f.Cmd, r); break;
+				case 80: case 87: case 88: case 90: case 91: case 92: case 93: case 94: case 101: case 120: if (c != null) SocialUdp (c, f.Cmd, r); break;
 				default: Say ("udp cmd " + f.Cmd + " from " + userid + " not handled"); break;
 				}
 			} catch (EndOfStreamException) {
@@ -378,6 +381,7 @@ namespace ServerStandIn
 				.ArrInt (Online (q => q.Room, 8)).ArrInt (Online (q => q.Tour, 5)).Str (mess);
 			SendTcp (c, 1, w);
 			SendTcp (c, 55, new Writer ().Byte (0));
+			SocialLogin (c, p);
 			Say (p.Nick + " (userid " + p.Userid + ", login type " + p.Login + ") logged in -> 1 r=0, 55 k=0");
 		}
 
@@ -421,7 +425,7 @@ namespace ServerStandIn
 			r.Byte ();
 			string a = r.Str (), b = r.Str (), d = null, e = null;
 			if (type == 0 || type == 1) { d = r.Str (); e = r.Str (); }
-			else if (type == 3) { d = r.Str (); r.Str (); r.Str (); }
+			else if (type == 3) { d = r.Str (); r.Str (); e = r.Str (); }
 			if (Refused (c, version)) return;
 			PlayerData p;
 			switch (type) {
@@ -458,6 +462,8 @@ namespace ServerStandIn
 				return;
 			}
 			Bind (c, p);
+			// The device's push token: b, or e for an ID-provider login.
+			S (p).Push = type == 3 ? e : b;
 			SendLoginOk (c, p, "Chào mừng " + p.Name);
 		}
 
@@ -470,7 +476,7 @@ namespace ServerStandIn
 			r.Str ();
 			r.Str ();
 			r.Str ();
-			r.Str ();
+			string push = r.Str ();
 			string user = r.Str (), pass = r.Str (), repass = r.Str ();
 			if (Refused (c, version)) return;
 			string err = null;
@@ -480,6 +486,7 @@ namespace ServerStandIn
 			if (err != null) { Refuse (c, 4, err); return; }
 			PlayerData p = Create (1, "1:" + user, user, user);
 			p.Password = pass;
+			S (p).Push = push;
 			Bind (c, p);
 			SendLoginOk (c, p, "Đăng ký thành công");
 		}

@@ -98,6 +98,25 @@ namespace ServerStandIn
 				case "/WSMobile/webresources/generic/GetListFriendsOldVer":
 					body = Friends (form["nick"]);
 					break;
+				case "/WSMobile/webresources/ranking/getposiMeDoiKhang":
+				case "/WSMobile/webresources/ranking/getposiMeGiaiDau":
+				case "/WSMobile/webresources/ranking/getposiMeCaoThu":
+					int place = Board (BoardOf (path)).FindIndex (x => x.Item1.Nick == form["nick"]);
+					body = "{\"status\":" + (place + 1) + "}";
+					break;
+				case "/WSMobile/webresources/ranking/getRankingDoiKhang":
+				case "/WSMobile/webresources/ranking/getRankingGiaiDau":
+				case "/WSMobile/webresources/ranking/getRankingCaoThu":
+					body = Ranking (BoardOf (path), Setting (form["limit"], 50));
+					break;
+				case "/WSMobile/webresources/ranking/getRankingCurrentDate":
+				case "/WSMobile/webresources/ranking/getTop50Ranking":
+					body = TourRanking (path.EndsWith ("CurrentDate"), Setting (form["idTour"], 0));
+					break;
+				case "/WSMobile/webresources/notification/PushNotification":
+					PushNotice (form["nguoigui"] ?? string.Empty, form["deviceId"] ?? string.Empty, form["roomname"] ?? string.Empty);
+					body = "{\"status\":1}";
+					break;
 				case "/users/login":
 					body = IdLogin (form["username"] ?? string.Empty, form["password"] ?? string.Empty);
 					break;
@@ -121,28 +140,66 @@ namespace ServerStandIn
 		}
 
 		// Achievements by counter: the thresholds, and a reward of 100 gold per step of the counter.
+		static readonly Tuple<string, string, int[]>[] AchievementKinds = {
+			Tuple.Create ("thamgiagiaidau", "Tham gia {0} giải đấu", new[] { 1, 10, 50 }),
+			Tuple.Create ("vodichgiaidau", "Vô địch {0} giải đấu", new[] { 1, 5, 20 }),
+			Tuple.Create ("win", "Thắng {0} trận", new[] { 10, 50, 200 }),
+			Tuple.Create ("winconsec", "Thắng liên tiếp {0} trận", new[] { 3, 5, 10 }),
+			Tuple.Create ("danhvaolo", "Đánh vào lỗ {0} bi", new[] { 50, 200, 1000 }),
+		};
+
 		static string Achievements ()
 		{
 			var list = new List<object> ();
-			var kinds = new[] {
-				Tuple.Create ("thamgiagiaidau", "Tham gia {0} giải đấu", new[] { 1, 10, 50 }),
-				Tuple.Create ("vodichgiaidau", "Vô địch {0} giải đấu", new[] { 1, 5, 20 }),
-				Tuple.Create ("win", "Thắng {0} trận", new[] { 10, 50, 200 }),
-				Tuple.Create ("winconsec", "Thắng liên tiếp {0} trận", new[] { 3, 5, 10 }),
-				Tuple.Create ("danhvaolo", "Đánh vào lỗ {0} bi", new[] { 50, 200, 1000 }),
-			};
-			foreach (var k in kinds)
+			foreach (var k in AchievementKinds)
 				foreach (int n in k.Item3)
 					list.Add (new { id = k.Item1, number = n, icon = k.Item1, namevni = string.Format (k.Item2, n), money = n * 100, jewel = 0 });
 			return JsonSerializer.Serialize (new { thanhtich = list }, json);
 		}
 
-		// The players this server knows, other than the one asking (iLogin 1 = Facebook avatar).
+		// The friend list of the one asking: the players it added (iLogin 1 = Facebook avatar).
 		string Friends (string nick)
 		{
-			var list = byId.Values.Where (p => p.Nick != nick).OrderBy (p => p.Userid).Select (p => new {
+			var list = FriendsOf (nick).Select (p => new {
 				userId = p.Userid, nick = p.Nick, name = p.Name, xp = p.Record[PlayerData.Xp],
 				achievement = p.Record[PlayerData.Achievement], iLogin = p.Login == 0 ? 1 : 0, vip = p.Vip
+			});
+			return JsonSerializer.Serialize (list, json);
+		}
+
+		static int Setting (string v, int def)
+		{
+			int i;
+			return int.TryParse (v, out i) ? i : def;
+		}
+
+		static int BoardOf (string path)
+		{
+			return path.EndsWith ("DoiKhang") ? BoardDay : path.EndsWith ("GiaiDau") ? BoardWeek : BoardMonth;
+		}
+
+		// The prizes of the period's first three (third:second:first), in gold.
+		static readonly string[] BoardBonus = { "5000:10000:20000", "20000:50000:100000", "50000:100000:200000" };
+
+		// Element 0 is the header the rank pages read (time left, prizes), then the best of the period.
+		string Ranking (int board, int limit)
+		{
+			var list = new List<object> { new { ranktime = TimeLeft (board), bonus = BoardBonus[board] } };
+			foreach (var x in Board (board).Take (limit))
+				list.Add (new { userID = x.Item1.Userid, nick = x.Item1.Nick, name = x.Item1.Name ?? x.Item1.Nick, markDay = x.Item2,
+					achievement = x.Item1.Record[PlayerData.Achievement], xp = x.Item1.Record[PlayerData.Xp], vip = x.Item1.Vip });
+			return JsonSerializer.Serialize (list, json);
+		}
+
+		// A tour's top 5 of the day (tournaments won today) or its top 50 (tournaments won).
+		string TourRanking (bool today, int tour)
+		{
+			var best = today ? Board (BoardWeek, tour).Select (x => Tuple.Create (x.Item1,
+					(long)S (x.Item1).Marks.Count (k => k.Item2 == BoardWeek && k.Item3 == tour && k.Item1 >= DateTime.Today)))
+				: byId.Values.Where (p => tour >= 0 && tour < 5).Select (p => Tuple.Create (p, (long)p.NumWin[tour]));
+			var list = best.Where (x => x.Item2 > 0).OrderByDescending (x => x.Item2).ThenBy (x => x.Item1.Userid).Take (today ? 5 : 50).Select (x => new {
+				userId = x.Item1.Userid, nick = x.Item1.Nick, name = x.Item1.Name, xp = x.Item1.Record[PlayerData.Xp],
+				achievement = x.Item1.Record[PlayerData.Achievement], iLogin = x.Item1.Login == 0 ? 1 : 0, vip = x.Item1.Vip, numwin = x.Item2
 			});
 			return JsonSerializer.Serialize (list, json);
 		}

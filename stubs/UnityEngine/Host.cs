@@ -28,6 +28,9 @@ namespace UnityEngine
 		// the named object, which starts hidden (the scene shows it when its turn comes), and
 		// "Class@Object/Child" on that child of it. "@Object" names an object that starts shown
 		// (a label or panel the scene shows from the start), wherever a script's field puts it.
+		// "field=Object": a field of that name means that object; "Class.field=Object" only for
+		// that class, and "Class.field=value" sets a number or text field the inspector would set
+		// ("Class.field=N" for an array field: N objects named field0, field1...).
 		public static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]> ();
 		public static TextWriter Out = Console.Out;
 		public static readonly List<string> Errors = new List<string> ();
@@ -44,6 +47,7 @@ namespace UnityEngine
 		static readonly List<Timer> timers = new List<Timer> ();
 		static readonly Dictionary<string, GameObject> named = new Dictionary<string, GameObject> ();
 		static readonly HashSet<string> shown = new HashSet<string> ();
+		static readonly Dictionary<string, string> aliases = new Dictionary<string, string> ();
 		static readonly object mainQueueLock = new object ();
 		static readonly List<Action> mainQueue = new List<Action> ();
 		static string pendingScene;
@@ -79,7 +83,7 @@ namespace UnityEngine
 			pendingScene = null;
 			foreach (GameObject go in objects.ToArray ())
 				if (go.transform.parent == null && !go.destroyed) DestroyNow (go);
-			objects.Clear (); behaviours.Clear (); running.Clear (); timers.Clear (); named.Clear ();
+			objects.Clear (); behaviours.Clear (); running.Clear (); timers.Clear (); named.Clear (); aliases.Clear ();
 			Camera.main = null;
 			CurrentScene = name;
 			Log ("[scene] " + name);
@@ -89,6 +93,7 @@ namespace UnityEngine
 			shown.Clear ();
 			foreach (string entry in Scenes[name]) if (entry.StartsWith ("@")) shown.Add (entry.Substring (1));
 			foreach (string entry in Scenes[name]) {
+				if (entry.Contains ("=")) { aliases[entry.Split ('=')[0]] = entry.Split ('=')[1]; continue; }
 				string[] parts = entry.Split ('@');
 				if (parts[0].Length == 0) continue;
 				Type t = FindType (parts[0]);
@@ -133,14 +138,29 @@ namespace UnityEngine
 		static void FillFields (MonoBehaviour mb)
 		{
 			foreach (FieldInfo f in mb.GetType ().GetFields (BindingFlags.Public | BindingFlags.Instance)) {
-				if (f.GetValue (mb) != null || f.DeclaringType.Assembly == typeof(Host).Assembly) continue;
-				object v = SceneValue (f.FieldType, f.Name, mb.gameObject);
+				if (f.DeclaringType.Assembly == typeof(Host).Assembly) continue;
+				string own;
+				aliases.TryGetValue (mb.GetType ().Name + "." + f.Name, out own);
+				if (own != null && (f.FieldType.IsValueType || f.FieldType == typeof(string))) {
+					f.SetValue (mb, Convert.ChangeType (own, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+					continue;
+				}
+				if (own != null && f.FieldType.IsArray) {
+					// "Class.field=N": an array of N objects named field0, field1...
+					Array a = Array.CreateInstance (f.FieldType.GetElementType (), int.Parse (own));
+					for (int i = 0; i < a.Length; i++) a.SetValue (SceneValue (f.FieldType.GetElementType (), f.Name + i, mb.gameObject), i);
+					f.SetValue (mb, a);
+					continue;
+				}
+				if (f.GetValue (mb) != null) continue;
+				object v = SceneValue (f.FieldType, own ?? f.Name, mb.gameObject);
 				if (v != null) f.SetValue (mb, v);
 			}
 		}
 
 		static object SceneValue (Type type, string name, GameObject host)
 		{
+			if (aliases.ContainsKey (name)) name = aliases[name];
 			if (type == typeof(GameObject)) {
 				bool known = named.ContainsKey (name);
 				GameObject go = SceneObject (name, shown.Contains (name));

@@ -116,7 +116,27 @@ namespace UnityEngine
 
 		internal GameObject Clone (Transform parent)
 		{
+			Dictionary<object, object> map = new Dictionary<object, object> ();
+			List<Component> added = new List<Component> ();
+			GameObject copy = CloneTree (parent, map, added);
+			// As in Unity, the copies' references to objects inside the original point at the copies.
+			foreach (Component c in added) {
+				if (!(c is MonoBehaviour) || c.GetType ().Assembly == typeof(Host).Assembly) continue;
+				for (Type k = c.GetType (); k != typeof(MonoBehaviour); k = k.BaseType)
+					foreach (FieldInfo f in k.GetFields (BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)) {
+						object v = f.GetValue (c), to;
+						if (v != null && (v is GameObject || v is Component) && map.TryGetValue (v, out to)) f.SetValue (c, to);
+					}
+			}
+			foreach (Component c in added) Host.ComponentAdded (c);
+			return copy;
+		}
+
+		GameObject CloneTree (Transform parent, Dictionary<object, object> map, List<Component> added)
+		{
 			GameObject copy = new GameObject (name + "(Clone)", activeSelf);
+			map[this] = copy;
+			map[transform] = copy.transform;
 			copy.cloning = true;
 			copy.transform.CopyFrom (transform);
 			copy.transform.parent = parent;
@@ -124,13 +144,13 @@ namespace UnityEngine
 				if (c is Transform) continue;
 				Component cc = c.CloneFor (copy);
 				copy.Attach (cc);
+				map[c] = cc;
 			}
 			// Only the copy's root is named "(Clone)", as in Unity.
 			foreach (Transform child in transform.children.ToArray ())
-				child.gameObject.Clone (copy.transform).name = child.gameObject.name;
+				child.gameObject.CloneTree (copy.transform, map, added).name = child.gameObject.name;
 			copy.cloning = false;
-			foreach (Component c in copy.components)
-				Host.ComponentAdded (c);
+			foreach (Component c in copy.components) if (!(c is Transform)) added.Add (c);
 			return copy;
 		}
 
