@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 // The scenes the game loads, each with the scripts of src/ that belong to it. A script that
@@ -10,6 +12,16 @@ using UnityEngine;
 // Scripts not yet in the build are skipped.
 public static class Scenes
 {
+	// The bracket's names and results, shown.
+	static IEnumerable<string> Bracket ()
+	{
+		foreach (string m in new[] { "Quarterfinals01", "Quarterfinals02", "Quarterfinals03", "Quarterfinals04", "Semifinal01", "Semifinal02", "Final" })
+			foreach (string l in new[] { "@nameP1", "@nameP2", "@status" })
+				yield return l + m;
+		yield return "@lbWait";
+		yield return "@totalmoneytour";
+	}
+
 	public static void Register ()
 	{
 		Host.Scenes["Game"] = new[] {
@@ -18,7 +30,7 @@ public static class Scenes
 			"Reconnect@FrameReconnect", "SelectSimpleTour@FrameSimple", "SelectTour@FrameTour",
 			"Luckybox@FrameLuckyBox", "MatchInvite@PanelInvite", "MatchInviteFriend@FrameInviteFriend",
 			"GameOver@FrameGameOver", "GameOverTatTay@FrameGameOverTatTay", "ChatInGameOver@FrameChatGameOver",
-			"@stvMessage", "@tvMoney", "@tvFreeGold", "@tvspin", "@tvchip", "@tvchipbonus",
+			"@stvMessage", "@tvMoney", "@tvFreeGold", "@tvspin", "@tvchip", "@tvchipbonus", "@tvscrolltext",
 			// The menu and the frames it opens, under the names the other screens give them.
 			"PanelMenu=FrameMenu", "ScrollMenuView=ScrollMenu", "LogoPublic=sPublicLogo", "TopLogo=sPublicLogo",
 			"PublicBottom=Bottom", "BottomPublic=Bottom", "PublicTotalMoney=TopTotalMoney", "TotalMoney=TopTotalMoney",
@@ -26,7 +38,8 @@ public static class Scenes
 			"SelectSimpleTour.PanelTour=FrameSimple", "SelectSimpleTour.ScrollTour=ScrollSimple",
 			"SelectTour.PanelTour=FrameTour", "SelectTour.ScrollTourView=ScrollTour",
 			"MatchInvite.FrameMatchInvite=PanelInvite", "MatchInviteFriend.FrameMatchInviteFriend=FrameInviteFriend",
-			"SelectTour.NumPlayer=5", "SelectSimpleTour.NumPlayer=8",
+			"SelectTour.NumPlayer=5", "SelectSimpleTour.NumPlayer=8", "SelectTour.sFrameReq=sFrameReqTour",
+			"SelectTour.tvReqMoney=tvReqMoneyTour",
 		};
 		Host.Scenes["GamePlayScene"] = new[] {
 			"LoadingControl", "playcontrol@FramePlay", "ClientMoveBall", "Stick", "HitPoint", "CallHole@FrameCallHole",
@@ -70,7 +83,7 @@ public static class Scenes
 			"ChatText@sFrameChat", "ChatText.isintable=1", "clickchat@itemchat", "@itemchat", "ViewTour.itemchat=itemchatlog",
 			"@itemchatlog", "GameOverTour.sFrameChat=sFrameChatGameOver",
 			"clickviewinfotour@itemrank", "@itemrank", "@CameraViewTour", "AudioTour", "MessagePublic", "@stvMessage",
-		};
+		}.Concat (Bracket ()).ToArray ();
 		// The Shop opens on its page and cue list, or on the tab ShareNetWork.iCallShop names (the
 		// tabs keep or hide themselves as they wake).
 		Host.Scenes["Shop"] = new[] {

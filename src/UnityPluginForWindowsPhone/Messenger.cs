@@ -513,6 +513,8 @@ namespace UnityPluginForWindowsPhone
                 {
                     Player p = readself(m);
                     string mess = myIO.readString(m);
+                    // A new session shows the friends' invitations from the first one on.
+                    ShareNetWork.issreadyhowinvitefriend = true;
                     if (login != null) login.doneLogin(p, mess);
                 }
                 else if (r == 5)

@@ -715,7 +715,7 @@ namespace ServerStandIn
 		void SocialLoop ()
 		{
 			while (running) {
-				Thread.Sleep (50);
+				Thread.Sleep (10);
 				lock (gate) {
 					try {
 						SocialTick ();

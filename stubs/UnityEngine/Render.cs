@@ -60,7 +60,18 @@ namespace UnityEngine
 
 	public class TextMesh : Component
 	{
-		public string text { get; set; }
+		string _text;
+		// Printed as it changes, as a UILabel's text is.
+		public string text
+		{
+			get { return _text; }
+			set
+			{
+				if (value == _text) return;
+				_text = value;
+				if (gameObject != null && gameObject.activeInHierarchy && !string.IsNullOrEmpty (value)) Host.Log ("[label] " + transform.Path () + ": " + value);
+			}
+		}
 	}
 
 	public class GUIText : Behaviour
