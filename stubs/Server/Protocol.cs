@@ -33,6 +33,30 @@
 // | 71   | UDP      | u8 ok; str mess; ok=1 i32 spins bought; i64 new jewels                     |
 // | 95   | UDP      | u8 ok; str mess; ok=1 i64 new gold (free gold)                             |
 // | 68   | UDP      | u8 ok; str mess; ok=1 i64 new gold; i64 new jewels (reward claimed)        |
+// | 67   | TCP      | u8 kind; i16 n; n items: 0 messages (i32 id; i32 hot; str title; str content) · |
+// |      |          |   1 rewards (i32 id; i64 money; i64 jewel; str title; str idimage) · 3 scrolling |
+// |      |          |   notices (str content; i32 numscroll): the inbox lists (Social.cs)          |
+// | 87   | TCP      | u8 type: 0 i32 size; str mess (waiting) · 1 str mess (refused) · 2 i32 id;   |
+// |      |          |   i64 prize; u8 final; u8 8; 8 x PlayerT (the bracket) · 4 i32 tableid;     |
+// |      |          |   i32 tour; i32 id (a match to play) · 5 i32 size · 6 7 x i32 result (0 open, |
+// |      |          |   1/2 first/second won) · 7 i32 match 1..7; str status · 8 i32 step 5/6/7 ·  |
+// |      |          |   9 u8 finalAccess (over) · 10 (search cancelled) · 11 (left) · 12 u8 style; |
+// |      |          |   str name (lobby news) · 13 str nick; i32 phrase (lobby chat)              |
+// |      |          | PlayerT = i32 userid; str nick; str name; i64 xp; i32 login; i32 idstick;  |
+// |      |          |   i64 vip; u8 ishero                                                        |
+// | 88   | TCP      | u8 k (0 online, 1 offline: device push token, 2 refused); str deviceOrMess; |
+// |      |          |   i32 room                                                                  |
+// | 89   | TCP      | i32 fromUserid; str name; i32 room (a friend's invitation)                 |
+// | 90   | TCP      | u8 added; i32 userid (-1 unknown); str nick; str mess                      |
+// | 91   | TCP      | u8 ok; ok: u8 idmoi (1 inviter, 0 invited); i32 sync; i32 room; i64 stake;  |
+// |      |          |   str otherName; i64 otherLevel; i64 otherVip · else str mess               |
+// | 92   | TCP      | str mess (both ready) · 93 (empty: the sync is called off)                 |
+// | 80/94| TCP      | i32 userid; i64 moneymax; i64 moneyearn; i64 bestmoney; i64 totalball;     |
+// |      |          |   i64 achi; i32 win; i32 total+1; i32 winconsec; i32 wtour; i32 ttour;     |
+// |      |          |   i64 vip; 5 x i32 tour wins; i32 idstick (0 offline); i32 ilogin          |
+// | 100  | TCP      | str nick; i32 phrase (a 101 chat, to the opponent and back)                |
+// | 120  | TCP      | u8 k: 0 str mess (refused) · 1 i32 room (accepted) · 2 str nick; str name;  |
+// |      |          |   i32 room (a player waits) · 3 (all-in) · 4 u8 final; i64 fee; i32 tour   |
 // Client -> server 77 (TCP): str itemId; str transactionId, a purchase the store completed
 // (WinphoneBilling.vdamua "itemId:transactionId", forwarded by the Shop's gold and jewel tabs).
 // Client -> server ACK of a server datagram with id >= 0: cmd 126, UDP, id -1, i32 userid; i32 id.
