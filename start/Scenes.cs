@@ -19,7 +19,15 @@ public static class Scenes
 			foreach (string l in new[] { "@nameP1", "@nameP2", "@status" })
 				yield return l + m;
 		yield return "@lbWait";
+		yield return "@GridShowChatOff";
 		yield return "@totalmoneytour";
+	}
+
+	// The labels of a player's profile dialog, shown.
+	static IEnumerable<string> Profile ()
+	{
+		foreach (string l in new[] { "tvname", "tvlevel", "tvachi", "totalball", "win", "wintour", "tilethang", "winconsec", "moneymax", "moneyearn", "moneywin" })
+			yield return "@" + l;
 	}
 
 	public static void Register ()
@@ -96,8 +104,9 @@ public static class Scenes
 		};
 		Host.Scenes["Rank"] = new[] {
 			"RankControl", "PublicRank", "ListAudio", "clickviewinforank@itemrank", "clickviewinforank@itemrankother",
-			"@itemrank", "@itemrankother", "@GridRank", "MessagePublic", "@stvMessage",
-		};
+			"@itemrank", "@itemrankother", "@GridRank", "MessagePublic", "@stvMessage", "@tvnamemyrank", "@tvtopmyrank",
+			"@tvbonusrank1", "@tvbonusrank2", "@tvbonusrank3",
+		}.Concat (Profile ()).ToArray ();
 		Host.Scenes["Setting"] = new[] { "SettingControl", "PublicSetting", "MessagePublic", "ListAudio", "@stvMessage" };
 		Host.Scenes["TroGiup"] = new[] { "TroGiupControl", "RootTroGiup", "MessagePublic", "@stvMessage" };
 		// No controller of the Info scene is in the first commit.
@@ -110,6 +119,6 @@ public static class Scenes
 		Host.Scenes["Friends"] = new[] {
 			"FriendsControl", "FriendsPublic", "MessagePublic", "ListAudio", "clicviewthongtinfriend@itembanbe",
 			"clickinvitefriend@itembanbe/sinviteplay", "@itembanbe", "@GridBanbe", "@FrameFriends", "@stvMessage",
-		};
+		}.Concat (Profile ()).ToArray ();
 	}
 }

@@ -35,8 +35,8 @@ namespace ServerStandIn
 		public readonly List<Tuple<DateTime, int, int, long>> Marks = new List<Tuple<DateTime, int, int, long>> ();
 		public string Push = string.Empty;
 		public int SearchRoom = -1;
-		public DateTime SearchSince;
-		public bool SearchOffered;
+		public DateTime SearchSince, GoneSince;
+		public bool SearchOffered, Welcomed;
 		public int InviteFrom = -1, InviteRoom;
 		public DateTime InviteAt;
 		public Tourney Tour;
@@ -81,7 +81,7 @@ namespace ServerStandIn
 		// Ranking boards: 0 gold won (day), 1 tournament prizes (week), 2 wins (month).
 		public const int BoardDay = 0, BoardWeek = 1, BoardMonth = 2;
 
-		public double TourFillSeconds { get; set; } = 0.5;
+		public double TourFillSeconds { get; set; } = 1.5;
 		public double TourMatchSeconds { get; set; } = 8;
 		public double InviteSeconds { get; set; } = 5;
 		public double SyncSeconds { get; set; } = 20;
@@ -143,8 +143,13 @@ namespace ServerStandIn
 
 		void SocialLogin (Conn c, PlayerData p)
 		{
-			bool created = !social.ContainsKey (p.Userid);
-			if (created) AddMessage (p, "Chào mừng", "Chào mừng " + p.Name + " đến với bàn bi-a. Chúc bạn chơi vui!");
+			SocialData s = S (p);
+			// A new session does not go back into a tournament: its matches are lost.
+			if (s.Tour != null) Quit (p);
+			if (!s.Welcomed) {
+				s.Welcomed = true;
+				AddMessage (p, "Chào mừng", "Chào mừng " + p.Name + " đến với bàn bi-a. Chúc bạn chơi vui!");
+			}
 			SendMessages (p);
 			SendRewards (p);
 			// The notices of the last hour scroll once.
@@ -531,18 +536,29 @@ namespace ServerStandIn
 
 		void TourLeave (PlayerData p)
 		{
+			Quit (p);
+			Push (p, 87, new Writer ().Byte (11));
+		}
+
+		// Out of the tournament: the fee back while it fills, else the matches lost.
+		void Quit (PlayerData p)
+		{
 			SocialData s = S (p);
 			Tourney t = s.Tour;
 			s.Tour = null;
-			if (t != null) {
+			if (t != null && !t.Started) {
+				int seat = Array.FindIndex (t.Seats, h => h != null && h.P == p);
+				Refund (t.Seats[seat], t.TourId);
+				t.Seats[seat] = null;
+				if (!Humans (t).Any ()) tourneys.Remove (t);
+				Say (p.Nick + " leaves the search of tournament " + t.Id + ", fee back");
+			} else if (t != null) {
 				TourSeat me = t.Seats.First (h => h != null && h.P == p);
 				me.Left = true;
 				int m = CurrentMatch (t, me);
 				if (m >= 0) Decide (t, m, Side (t, m, 0) == me ? 2 : 1);
-				if (!t.Started && !Humans (t).Any ()) tourneys.Remove (t);
 				Say (p.Nick + " leaves tournament " + t.Id);
 			}
-			Push (p, 87, new Writer ().Byte (11));
 		}
 
 		TourSeat NewHero (TourSeat near)
@@ -740,6 +756,13 @@ namespace ServerStandIn
 					foreach (TourSeat h in Humans (t)) Push (h.P, 87, new Writer ().Byte (5).Int (8));
 				}
 			}
+			// A player gone for 30 s leaves the tournament.
+			foreach (PlayerData p in byId.Values.Where (q => q.Conn == null && S (q).Tour != null).ToList ()) {
+				SocialData s = S (p);
+				if (s.GoneSince == default (DateTime)) s.GoneSince = now;
+				else if ((now - s.GoneSince).TotalSeconds > 30) Quit (p);
+			}
+			foreach (PlayerData p in byId.Values.Where (q => q.Conn != null)) S (p).GoneSince = default (DateTime);
 			List<PlayerData> online = byId.Values.Where (q => q.Conn != null).ToList ();
 			foreach (PlayerData p in online) {
 				SocialData s = S (p);

@@ -71,7 +71,7 @@ public class SocialTests
 
 	static bool Shown (string name)
 	{
-		return GameObject.Find (name).activeInHierarchy;
+		return Host.FindAll<Transform> ().Any (t => t.gameObject.name == name && t.gameObject.activeInHierarchy);
 	}
 
 	[Fact]
@@ -167,10 +167,11 @@ public class SocialTests
 		Host.Click ("btnnhan0/clickthuong.OnClick");
 		Assert.True (Harness.Until (() => MessagePublic.tvmessage == VN.nhanthuongthanhcong && Text ("tvMoney") == "5100"));
 		Host.Click ("Inbox.CallThongTin");
-		Assert.NotNull (GameObject.Find ("itemthongtin0"));
+		Assert.False (Shown ("tvemptythongtin"));
 		Host.Click ("sdelete0/deletethongtin.OnClick");
 		Host.Wait (0.1f);
 		Assert.True (Shown ("tvemptythongtin"));
+		Assert.Equal (":" + ShareNetWork.player.vThongtin[0].id, PlayerPrefs.GetString ("deletethongtinsss"));
 	}
 
 	[Fact]
