@@ -1,12 +1,35 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 // The scenes the game loads, each with the scripts of src/ that belong to it. A script that
 // stands on a named object of the scene is written "Class@Object": that object starts hidden
 // until the scene's code shows it ("Class@Object/Child" for a script on a child of it, such as a
 // row of a list). "@Object" names an object the scene shows from the start (a label, a list, a
-// panel). Scripts not yet in the build are skipped when the scene loads.
+// panel). "field=Object": a field of that name means that object (the object the scene's
+// inspector wired under another name), "Class.field=Object" only for that class, and
+// "Class.field=value" a number the inspector sets ("Class.field=N": an array of N objects).
+// Scripts not yet in the build are skipped.
 public static class Scenes
 {
+	// The bracket's names and results, shown.
+	static IEnumerable<string> Bracket ()
+	{
+		foreach (string m in new[] { "Quarterfinals01", "Quarterfinals02", "Quarterfinals03", "Quarterfinals04", "Semifinal01", "Semifinal02", "Final" })
+			foreach (string l in new[] { "@nameP1", "@nameP2", "@status" })
+				yield return l + m;
+		yield return "@lbWait";
+		yield return "@GridShowChatOff";
+		yield return "@totalmoneytour";
+	}
+
+	// The labels of a player's profile dialog, shown.
+	static IEnumerable<string> Profile ()
+	{
+		foreach (string l in new[] { "tvname", "tvlevel", "tvachi", "totalball", "win", "wintour", "tilethang", "winconsec", "moneymax", "moneyearn", "moneywin" })
+			yield return "@" + l;
+	}
+
 	public static void Register ()
 	{
 		Host.Scenes["Game"] = new[] {
@@ -15,7 +38,16 @@ public static class Scenes
 			"Reconnect@FrameReconnect", "SelectSimpleTour@FrameSimple", "SelectTour@FrameTour",
 			"Luckybox@FrameLuckyBox", "MatchInvite@PanelInvite", "MatchInviteFriend@FrameInviteFriend",
 			"GameOver@FrameGameOver", "GameOverTatTay@FrameGameOverTatTay", "ChatInGameOver@FrameChatGameOver",
-			"@stvMessage", "@tvMoney", "@tvFreeGold", "@tvspin", "@tvchip", "@tvchipbonus",
+			"@stvMessage", "@tvMoney", "@tvFreeGold", "@tvspin", "@tvchip", "@tvchipbonus", "@tvscrolltext",
+			// The menu and the frames it opens, under the names the other screens give them.
+			"PanelMenu=FrameMenu", "ScrollMenuView=ScrollMenu", "LogoPublic=sPublicLogo", "TopLogo=sPublicLogo",
+			"PublicBottom=Bottom", "BottomPublic=Bottom", "PublicTotalMoney=TopTotalMoney", "TotalMoney=TopTotalMoney",
+			"FrameWorld=FrameTour", "ScrollWorld=ScrollTour", "sFrameSynInviteFriend=FrameInviteFriend",
+			"SelectSimpleTour.PanelTour=FrameSimple", "SelectSimpleTour.ScrollTour=ScrollSimple",
+			"SelectTour.PanelTour=FrameTour", "SelectTour.ScrollTourView=ScrollTour",
+			"MatchInvite.FrameMatchInvite=PanelInvite", "MatchInviteFriend.FrameMatchInviteFriend=FrameInviteFriend",
+			"SelectTour.NumPlayer=5", "SelectSimpleTour.NumPlayer=8", "SelectTour.sFrameReq=sFrameReqTour",
+			"SelectTour.tvReqMoney=tvReqMoneyTour",
 		};
 		Host.Scenes["GamePlayScene"] = new[] {
 			"LoadingControl", "playcontrol@FramePlay", "ClientMoveBall", "Stick", "HitPoint", "CallHole@FrameCallHole",
@@ -57,10 +89,15 @@ public static class Scenes
 		Host.CameraSize["GamePlayComputerScene"] = Host.CameraSize["GamePlayLowAIComputerScene"] = 12f;
 		Host.CameraSize["GamePlayHelpScene"] = 12f;
 		Host.Scenes["FindPlayer"] = new[] { "FindPlayer", "FindPublic", "ListAudio" };
+		// PublicTour stands on the panel RootTournament shows; the bracket (ViewTour, with the lobby
+		// chat's phrase list) is the prefab PublicTour and FindTour copy under CameraViewTour.
 		Host.Scenes["Tournament"] = new[] {
-			"RootTournament", "PublicTour", "TourPublic", "StartTour@PanelStartTour", "FindTour@PanelFindTour",
-			"GameOverTour@PanelGameOver", "AudioTour", "MessagePublic",
-		};
+			"RootTournament", "PublicTour@Tournament", "TourPublic", "StartTour@PanelStartTour", "FindTour@PanelFindTour",
+			"GameOverTour@PanelGameOver", "ViewTour@PanelViewTour", "FindTour.PanelTour=PanelViewTour",
+			"ChatText@sFrameChat", "ChatText.isintable=1", "clickchat@itemchat", "@itemchat", "ViewTour.itemchat=itemchatlog",
+			"@itemchatlog", "GameOverTour.sFrameChat=sFrameChatGameOver",
+			"clickviewinfotour@itemrank", "@itemrank", "@CameraViewTour", "AudioTour", "MessagePublic", "@stvMessage",
+		}.Concat (Bracket ()).ToArray ();
 		// The Shop opens on its page and cue list, or on the tab ShareNetWork.iCallShop names (the
 		// tabs keep or hide themselves as they wake).
 		Host.Scenes["Shop"] = new[] {
@@ -71,10 +108,23 @@ public static class Scenes
 			"@tvTotalMoney", "@tvTotalJewel", "@itemgold", "@GridGold", "@tvmoneygold", "@itemjewel", "@GridJewel",
 			"@tvjewelkimcuong", "@stvMessage",
 		};
-		Host.Scenes["Rank"] = new[] { "RankControl", "PublicRank" };
+		Host.Scenes["Rank"] = new[] {
+			"RankControl", "PublicRank", "ListAudio", "clickviewinforank@itemrank", "clickviewinforank@itemrankother",
+			"@itemrank", "@itemrankother", "@GridRank", "MessagePublic", "@stvMessage", "@tvnamemyrank", "@tvtopmyrank",
+			"@tvbonusrank1", "@tvbonusrank2", "@tvbonusrank3",
+		}.Concat (Profile ()).ToArray ();
 		Host.Scenes["Setting"] = new[] { "SettingControl", "PublicSetting", "MessagePublic", "ListAudio", "@stvMessage" };
 		Host.Scenes["TroGiup"] = new[] { "TroGiupControl", "RootTroGiup", "MessagePublic", "@stvMessage" };
-		Host.Scenes["Info"] = new[] { "MessagePublic" };
-		Host.Scenes["Inbox"] = new[] { "Inbox", "MessagePublic" };
+		// No controller of the Info scene is in the first commit.
+		Host.Scenes["Info"] = new[] { "MessagePublic", "ListAudio", "@stvMessage" };
+		Host.Scenes["Inbox"] = new[] {
+			"Inbox", "MessagePublic", "ListAudio", "deletethongtin@itemthongtin/sdelete", "clickthuong@itemthuong/btnnhan",
+			"@itemthongtin", "@itemthuong", "@itemthanhtich", "@tvMoney", "@tvJewel", "@stvMessage",
+		};
+		// The friends list, opened from the menu (its name is not in the first commit).
+		Host.Scenes["Friends"] = new[] {
+			"FriendsControl", "FriendsPublic", "MessagePublic", "ListAudio", "clicviewthongtinfriend@itembanbe",
+			"clickinvitefriend@itembanbe/sinviteplay", "@itembanbe", "@GridBanbe", "@FrameFriends", "@stvMessage",
+		}.Concat (Profile ()).ToArray ();
 	}
 }

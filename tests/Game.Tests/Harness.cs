@@ -59,6 +59,7 @@ public static class Harness
 		if (ShareNetWork.session != null) {
 			try { ShareNetWork.session.setnullTCP (); ShareNetWork.session.setnullUDP (); } catch (Exception) { }
 		}
+		Environment.SetEnvironmentVariable ("DEVICE_ID", "test-" + Guid.NewGuid ().ToString ("N"));
 		PlayerPrefs.FilePath = Path.Combine (Path.GetTempPath (), "prefs-" + Guid.NewGuid ().ToString ("N") + ".txt");
 		PlayerPrefs.Reload ();
 		foreach (KeyValuePair<FieldInfo, object> kv in pristine) kv.Key.SetValue (null, Copy (kv.Value));
