@@ -2,24 +2,26 @@ using UnityEngine;
 
 // The scenes the game loads, each with the scripts of src/ that belong to it. A script that
 // stands on a named object of the scene is written "Class@Object": that object starts hidden
-// until the scene's code shows it. Scripts not yet in the build are skipped when the scene loads.
+// until the scene's code shows it ("Class@+Object": shown from the start); "field=Object" makes a
+// field of that name mean that object. Scripts not yet in the build are skipped when the scene loads.
 public static class Scenes
 {
 	public static void Register ()
 	{
 		Host.Scenes["Game"] = new[] {
-			"Control", "AckControl@ackcontrol", "ListAudio", "ScrollTextOnGame", "DialogControl",
+			"Control", "AckControl@ackcontrol", "ListAudio", "ScrollTextOnGame", "DialogControl@Dialog",
 			"PublicControl@FramePublic", "LoginControl@FrameLogin", "MenuControl@FrameMenu",
 			"Reconnect@FrameReconnect", "SelectSimpleTour@FrameSimple", "SelectTour@FrameTour",
 			"Luckybox@FrameLuckyBox", "MatchInvite@PanelInvite", "MatchInviteFriend@FrameInviteFriend",
 			"GameOver@FrameGameOver", "GameOverTatTay@FrameGameOverTatTay", "ChatInGameOver@FrameChatGameOver",
 		};
 		Host.Scenes["GamePlayScene"] = new[] {
-			"LoadingControl", "playcontrol@FramePlay", "ClientMoveBall", "Stick", "HitPoint", "CallHole@FrameCallHole",
-			"CallHoleRecv", "EightBallMoveCueBall", "EightBallTimeLine", "BallMenuManager", "TotalTimer",
-			"BuyStickOnline", "ChatInGameControl", "GoiYChat", "WindownControl", "DisConnectManager",
-			"MainListAudio", "RangoaiControl@FrameRangoai", "CheatGame", "EightBallClientGamePlay",
-			"ClientClickManager", "PhysicCore",
+			"LoadingControl@+loadingscript", "playcontrol@playcontrolscript", "loadingObject=loadingscript",
+			"totalObject=playcontrolscript", "ClientMoveBall@moveballscript", "EightBallClientGamePlay@gameplayscript",
+			"Stick", "HitPoint", "CallHole@FrameCallHole", "CallHoleRecv", "EightBallMoveCueBall", "EightBallTimeLine",
+			"BallMenuManager", "TotalTimer", "BuyStickOnline", "ChatInGameControl", "GoiYChat", "WindownControl",
+			"DisConnectManager", "MainListAudio", "RangoaiControl@FrameRangoai", "CheatGame", "ClientClickManager",
+			"PhysicCore",
 		};
 		Host.Scenes["GamePlayVirUserComputerScene"] = new[] {
 			"OfflineVirUserControl", "OfflineVirUserLoadingControl", "OfflineVirUserClientMoveBall",
@@ -47,7 +49,7 @@ public static class Scenes
 			"OfflineHelpControl", "OfflineHelpEightBallClientGamePlay", "OfflineHelpClientMoveBall",
 			"OfflineHelpStick", "OfflineHelpListAudio", "OfflineHelpClientClickManager",
 		};
-		Host.Scenes["FindPlayer"] = new[] { "FindPlayer", "FindPublic", "ListAudio" };
+		Host.Scenes["FindPlayer"] = new[] { "FindPlayer@FindObject", "FindPublic", "ListAudio" };
 		Host.Scenes["Tournament"] = new[] {
 			"RootTournament", "PublicTour", "TourPublic", "StartTour@PanelStartTour", "FindTour@PanelFindTour",
 			"GameOverTour@PanelGameOver", "AudioTour", "MessagePublic",

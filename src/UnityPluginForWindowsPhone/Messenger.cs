@@ -33,17 +33,28 @@
  *           i32 tableId; i32 room; i64 pot; u8 simple; u8 n; n x PlayerT; u8 isvirtual
  *           player.table, isdonefindplayer(virtual), isplaywithvirtual, donefindplayer
  *           PlayerT = i32 userid; str nick; str name; i64 xp; i32 login; i32 idstick; i64 vip; u8 ishero
- * 5    UDP  str nameplayer; u8 shoot; arr<int> newpos; i16 n + n x f64 newarc; str ratio
+ * 5    UDP  str nameplayer; u8 shoot (1: Listlayer[0] breaks; the same to both players, playcontrol
+ *           turns it per seat); arr<int> newpos (the ball in each of the 15 rack slots, apex first);
+ *           i16 n + n x f64 newarc (direction of a 0.0001 shift of each slot); str ratio
  *           shoot/newpos/newarc/ratio, guigoitin5roi, isstartgame, startgameListener
  * 56   UDP  (empty)                                              huytimkiemdoithuListener
- * 7    UDP  the shooter's cmd 7 body as sent, then i32 turnnum      hitnumber, hitx.., alpharecv,
- *           turnnum; ShareNetWork.holewillbecall, shootball
- * 21   UDP  i32 turnnum; i32 hole                                callholeListener
- * 23   UDP  str x; str y                                         hitpointListener
- * 4    UDP  f64 x; f64 y                                         moveballListner
- * 11   UDP  i32 tt1; i32 tt2; i32 code                           tt1, tt2, code, isrecvforendtimeline
- * 12   UDP  i32 winnerUserid; i64 newMoneys; i64 addxp; u8 levelUp   table.iwin (0 = won), moneys,
- *           addxp, islencaproikia / iskhonglencapdau
+ * In a match (EightBallClientGamePlay judges every shot the same way on both clients; the server
+ * orders the turns and moves the gold):
+ * 7    UDP  to BOTH players (the shooter plays its own shot from this echo too): the shooter's cmd 7
+ *           body as sent, then i32 turnnum (the server's count of turns, shots and time-outs)
+ *           hitnumber, hitx.., alpharecv, turnnum; ShareNetWork.holewillbecall, shootball
+ * 21   UDP  i32 turnnum; i32 hole (to the opponent)              callholeListener
+ * 23   UDP  str x; str y (to the opponent)                       hitpointListener
+ * 4    UDP  f64 x; f64 y (to the opponent, id -1)                moveballListner
+ * 11   UDP  i32 tt1; i32 tt2; i32 code: the shot clock ran out (code 6 on the break, 7 later; tt1 /
+ *           tt2 the total times of Listlayer[0] / [1])  tt1, tt2, code, isrecvforendtimeline
+ * 12   UDP  i32 winnerUserid; i64 moneys (gold with the stake taken, before the winner's pot is
+ *           paid: the result screen adds it); i64 addxp; u8 levelUp; i64 jewel; i32 turnnum (the
+ *           last turn played)   table.iwin (0 = won), moneys, jewel, record xp, addxp,
+ *           islencaproikia / iskhonglencapdau, isrecvforgameover, turnnumgameover
+ *           Client -> server in a match (UDP mode 1): 110 i32 userid; i32 turnnum; i32 nextShooter
+ *           (-1 when decided); i32 winner (-1 while the match goes on), the result of a shot as the
+ *           client judged it, sent by both · 111 i32 userid; i32 turnnum: the shot clock ran out
  * 53   UDP  u8 ok; str nick; str mess                            choilaiListener
  * 54   UDP  str nick                                             noreplayListener
  * 121  UDP  str virtualNick                                      choilaivirtualListener
@@ -104,6 +115,9 @@ namespace UnityPluginForWindowsPhone
         public static int turnnum = 0;
         public static double alpharecv, hitx, hity, power, cuex, cuey;
         public static int tt1, tt2, code;
+        // The server's end of the match (12) and the turn it came after.
+        public static bool isrecvforgameover = false;
+        public static int turnnumgameover = 0;
 
         private ackListener ack;
         private addfriendListener addfriend;
@@ -171,6 +185,8 @@ namespace UnityPluginForWindowsPhone
             hitnumber = turnnum = 0;
             alpharecv = hitx = hity = power = cuex = cuey = 0;
             tt1 = tt2 = code = 0;
+            isrecvforgameover = false;
+            turnnumgameover = 0;
         }
 
         public void sendACKtoServer(Session session, int id)
@@ -297,15 +313,21 @@ namespace UnityPluginForWindowsPhone
                         long moneys = myIO.readLong(m);
                         long addxp = myIO.readLong(m);
                         bool levelUp = myIO.readBoolean(m);
+                        long jewel = myIO.readLong(m);
+                        int tn = myIO.readInt(m);
                         Player me = ShareNetWork.player;
                         if (me != null)
                         {
                             if (me.table != null) me.table.iwin = winner == me.userid ? 0 : 1;
                             me.moneys = moneys;
+                            me.jewel = jewel;
+                            if (me.record != null) me.record.setXp(me.record.getXp() + addxp);
                         }
                         ShareNetWork.addxp = addxp;
                         ShareNetWork.islencaproikia = levelUp;
                         ShareNetWork.iskhonglencapdau = !levelUp;
+                        turnnumgameover = tn;
+                        isrecvforgameover = true;
                         break;
                     }
                 case 53:

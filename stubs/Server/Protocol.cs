@@ -26,6 +26,20 @@
 // | 55   | TCP      | u8 k; k=0 nothing to resume (sent right after 1 r=0, and in answer to 58)  |
 // | 61   | TCP      | u8 ok; str mess (change password: 1 done, 0 refused)                       |
 // | 99   | TCP      | u8 ok; str mess (log out)                                                  |
+// | 52   | UDP      | u8 k; k=0 str mess (waiting) · k=1 str mess (refused) · k=2 i32 tableId;    |
+// |      |          | i32 room; i64 pot; u8 1; u8 2; 2 x PlayerT; u8 0 (PlayerT: Messenger.cs)   |
+// | 5    | UDP      | str breaker; u8 shoot (1: Listlayer[0] breaks, the same for both);         |
+// |      |          | arr<int> newpos (15 rack slots); i16 15 + f64s                             |
+// |      |          | newarc; str ratio · 56 (empty) search cancelled                            |
+// | 7    | UDP      | to BOTH: the shot's body as sent + i32 turnnum (turns: shots and time-outs)|
+// | 11   | UDP      | to both: i32 tt1; i32 tt2; i32 code 6 (break) / 7: the shot clock ran out  |
+// | 12   | UDP      | i32 winner; i64 moneys (before the pot is paid); i64 addxp; u8 levelUp;    |
+// |      |          | i64 jewel; i32 turnnum · 21 i32 turnnum; i32 hole · 23 str x; str y ·      |
+// |      |          | 4 (id -1) f64 x; f64 y (these three to the opponent) · 100 str nick; i32   |
+// |      |          | code (to both) · 53 u8 ok; str nick; str mess · 54 str nick · 81 u8 k;     |
+// |      |          | str nick; i32 idstick; i64 price; str shopstick; str mess (Match.cs)       |
+// In a match each client judges every shot with the same rules and reports it: 110 i32 userid;
+// i32 turnnum; i32 nextShooter; i32 winner (-1 none); 111 i32 userid; i32 turnnum (time out).
 // Client -> server ACK of a server datagram with id >= 0: cmd 126, UDP, id -1, i32 userid; i32 id.
 using System;
 using System.Collections.Generic;
@@ -297,6 +311,7 @@ namespace ServerStandIn
 				switch (f.Cmd) {
 				case 105: SendUdp (from, 105, -1, new Writer ().Byte (1)); break;
 				case 126: if (c != null) c.Pending.Remove (r.Int ()); break;
+				case 52: case 56: case 7: case 110: case 111: case 21: case 23: case 4: case 100: case 101: case 98: case 53: case 54: case 81: Match (f.Cmd, p, r, f.Body); break;
 				default: Say ("udp cmd " + f.Cmd + " from " + userid + " not handled"); break;
 				}
 			} catch (EndOfStreamException) {

@@ -80,6 +80,8 @@ namespace ServerStandIn
 			return this;
 		}
 
+		public Writer Raw (byte[] b) { s.Write (b, 0, b.Length); return this; }
+
 		public Writer ArrInt (int[] a)
 		{
 			Short (a.Length);

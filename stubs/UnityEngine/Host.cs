@@ -25,7 +25,8 @@ namespace UnityEngine
 		}
 
 		// Scene name -> script classes; "Class" sits on its own active object, "Class@Object" on
-		// the named object, which starts hidden (the scene shows it when its turn comes).
+		// the named object, which starts hidden (the scene shows it when its turn comes), or shown
+		// when written "Class@+Object". "field=Object": a field of that name means that object.
 		public static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]> ();
 		public static TextWriter Out = Console.Out;
 		public static readonly List<string> Errors = new List<string> ();
@@ -41,6 +42,7 @@ namespace UnityEngine
 		static readonly List<Coroutine> running = new List<Coroutine> ();
 		static readonly List<Timer> timers = new List<Timer> ();
 		static readonly Dictionary<string, GameObject> named = new Dictionary<string, GameObject> ();
+		static readonly Dictionary<string, string> aliases = new Dictionary<string, string> ();
 		static readonly object mainQueueLock = new object ();
 		static readonly List<Action> mainQueue = new List<Action> ();
 		static string pendingScene;
@@ -75,7 +77,7 @@ namespace UnityEngine
 			pendingScene = null;
 			foreach (GameObject go in objects.ToArray ())
 				if (go.transform.parent == null && !go.destroyed) DestroyNow (go);
-			objects.Clear (); behaviours.Clear (); running.Clear (); timers.Clear (); named.Clear ();
+			objects.Clear (); behaviours.Clear (); running.Clear (); timers.Clear (); named.Clear (); aliases.Clear ();
 			Camera.main = null;
 			CurrentScene = name;
 			Log ("[scene] " + name);
@@ -83,10 +85,11 @@ namespace UnityEngine
 			List<MonoBehaviour> scripts = new List<MonoBehaviour> ();
 			List<string> absent = new List<string> ();
 			foreach (string entry in Scenes[name]) {
+				if (entry.Contains ("=")) { aliases[entry.Split ('=')[0]] = entry.Split ('=')[1]; continue; }
 				string[] parts = entry.Split ('@');
 				Type t = FindType (parts[0]);
 				if (t == null) { absent.Add (parts[0]); continue; }
-				GameObject owner = parts.Length > 1 ? SceneObject (parts[1], false) : SceneObject (parts[0], true);
+				GameObject owner = parts.Length > 1 ? SceneObject (parts[1].TrimStart ('+'), parts[1].StartsWith ("+")) : SceneObject (parts[0], true);
 				scripts.Add ((MonoBehaviour)owner.AddComponent (t));
 			}
 			if (absent.Count > 0) Log ("[host] not in the build yet: " + string.Join (", ", absent));
@@ -132,6 +135,7 @@ namespace UnityEngine
 
 		static object SceneValue (Type type, string name, GameObject host)
 		{
+			if (aliases.ContainsKey (name)) name = aliases[name];
 			if (type == typeof(GameObject)) {
 				bool known = named.ContainsKey (name);
 				GameObject go = SceneObject (name, false);
@@ -148,7 +152,7 @@ namespace UnityEngine
 				if (!known) go.transform.parent = host.transform;
 				Component c = go.FindComponent (type) ?? go.AddComponent (type);
 				if (c is MonoBehaviour && type.Assembly != typeof(Host).Assembly) FillFields ((MonoBehaviour)c);
-				if (c is Camera && Camera.main == null) Camera.main = (Camera)c;
+				if (c is Camera && Camera.assigned == null) Camera.main = (Camera)c;
 				return c;
 			}
 			if (typeof(Object).IsAssignableFrom (type) && !type.IsAbstract) {

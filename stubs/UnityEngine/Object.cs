@@ -201,7 +201,9 @@ namespace UnityEngine
 		{
 			MethodInfo m = Host.FindMethod (GetType (), methodName, 0);
 			if (m == null) throw new MissingMethodException (GetType ().Name, methodName);
-			return Host.StartCoroutine (this, (IEnumerator)m.Invoke (this, null), methodName);
+			// A method that is no coroutine just runs, as a void method started by name does.
+			IEnumerator routine = m.Invoke (this, null) as IEnumerator;
+			return routine == null ? null : Host.StartCoroutine (this, routine, methodName);
 		}
 
 		public void StopCoroutine (string methodName)

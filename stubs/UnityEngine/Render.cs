@@ -10,7 +10,13 @@ namespace UnityEngine
 	// An orthographic camera over the screen (Screen.width x Screen.height pixels).
 	public class Camera : Behaviour
 	{
-		public static Camera main { get; internal set; }
+		// The first camera a script of the scene was given, else one made on first use.
+		internal static Camera assigned;
+		public static Camera main
+		{
+			get { return assigned ?? (assigned = new GameObject ("Main Camera").AddComponent<Camera> ()); }
+			internal set { assigned = value; }
+		}
 		public float orthographicSize { get; set; } = 3.83f;
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
 		public Rect rect { get; set; } = new Rect (0, 0, 1, 1);
