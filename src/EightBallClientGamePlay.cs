@@ -346,6 +346,8 @@ public class EightBallClientGamePlay : MonoBehaviour
 
 	private void newturn (bool me, int hand)
 	{
+		// The last shot has been dealt with: the next one may come, the cue ball may be moved.
+		ClientMoveBall.shotdeal = false;
 		shooterisme = me;
 		isshootable = me;
 		isnewshot = true;

@@ -17,8 +17,8 @@ public static class Scenes
 		};
 		Host.Scenes["GamePlayScene"] = new[] {
 			"LoadingControl@+loadingscript", "playcontrol@playcontrolscript", "loadingObject=loadingscript",
-			"totalObject=playcontrolscript", "ClientMoveBall@moveballscript", "EightBallClientGamePlay@gameplayscript",
-			"Stick", "HitPoint", "CallHole@FrameCallHole", "CallHoleRecv", "EightBallMoveCueBall", "EightBallTimeLine",
+			"totalObject=playcontrolscript", "ClientMoveBall@moveballscript", "CallHole", "CallHoleRecv",
+			"EightBallClientGamePlay@gameplayscript", "Stick", "HitPoint", "EightBallMoveCueBall", "EightBallTimeLine",
 			"BallMenuManager", "TotalTimer", "BuyStickOnline", "ChatInGameControl", "GoiYChat", "WindownControl",
 			"DisConnectManager", "MainListAudio", "RangoaiControl@FrameRangoai", "CheatGame", "ClientClickManager",
 			"PhysicCore",

@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using ServerStandIn;
@@ -38,14 +40,34 @@ public static class Harness
 		}
 		PlayerPrefs.FilePath = Path.Combine (Path.GetTempPath (), "prefs-" + Guid.NewGuid ().ToString ("N") + ".txt");
 		PlayerPrefs.Reload ();
-		foreach (Type t in typeof(ShareNetWork).Assembly.GetTypes ())
-			if (!t.IsGenericTypeDefinition && t.TypeInitializer != null && t.GetFields (BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Length > 0)
-				t.TypeInitializer.Invoke (null, null);
+		// A type initializer does not run twice (invoking it again does nothing), so the statics
+		// are put back from a copy of their values at the first device.
+		if (initial == null) {
+			initial = new Dictionary<FieldInfo, object> ();
+			foreach (Type t in typeof(ShareNetWork).Assembly.GetTypes ())
+				if (!t.IsGenericTypeDefinition)
+					foreach (FieldInfo f in t.GetFields (BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+						if (!f.IsLiteral && !f.IsInitOnly) initial[f] = Copy (f.GetValue (null));
+		} else {
+			foreach (KeyValuePair<FieldInfo, object> e in initial) e.Key.SetValue (null, Copy (e.Value));
+		}
 		Host.Speed = 40f;
 		Host.Scripts = typeof(ShareNetWork).Assembly;
 		if (Host.Scenes.Count == 0) Scenes.Register ();
 		Host.Errors.Clear ();
 		Host.Start (scene);
+	}
+
+	static Dictionary<FieldInfo, object> initial;
+
+	// Arrays and collections are copied, so what a device changes in them stays its own.
+	static object Copy (object v)
+	{
+		if (v is Array) return ((Array)v).Clone ();
+		if (v is ICollection && v.GetType ().IsGenericType) {
+			try { return Activator.CreateInstance (v.GetType (), v); } catch (Exception) { }
+		}
+		return v;
 	}
 
 	public static bool Until (Func<bool> condition, float seconds = 30f)

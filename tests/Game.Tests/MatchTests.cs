@@ -1,0 +1,212 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using AssemblyCSharp;
+using ServerStandIn;
+using UnityEngine;
+using UnityPluginForWindowsPhone;
+using Xunit;
+
+// Online matches (J16-J19): the game against a second player that this test plays by hand over
+// the wire (the game keeps its state in statics, so one game runs per process).
+public class MatchTests
+{
+	// A second player: logs in as a guest over TCP and talks UDP as the game's client does.
+	sealed class Opponent : IDisposable
+	{
+		readonly TcpClient tcp;
+		readonly UdpClient udp = new UdpClient (new IPEndPoint (IPAddress.Loopback, 0));
+		readonly List<Frame> got = new List<Frame> ();
+		int nextId;
+		public readonly int Userid;
+		public readonly string Nick;
+
+		public Opponent ()
+		{
+			tcp = new TcpClient ("127.0.0.1", Harness.Server.GamePort);
+			byte[] login = new Writer ().Byte (2).Str ("android:27#1").Str ("test").Str ("VNI").Byte (0)
+				.Str (Guid.NewGuid ().ToString ()).Str ("").Int (-1).Int (-1).Int (1).Int (-1).ToArray ();
+			tcp.GetStream ().Write (Wire.Encode (1, -1, login));
+			byte[] head = Read (10), body = Read ((head[6] << 24) | (head[7] << 16) | (head[8] << 8) | head[9]);
+			Reader r = new Reader (body, 1);
+			Nick = r.Str ();
+			r.Str ();
+			Userid = r.Int ();
+			new Thread (() => {
+				try {
+					while (true) {
+						IPEndPoint from = null;
+						byte[] d = udp.Receive (ref from);
+						int off = 0;
+						Frame f;
+						bool bad;
+						while (Wire.TryCut (d, ref off, d.Length, out f, out bad)) lock (got) got.Add (f);
+					}
+				} catch (Exception) { }
+			}) { IsBackground = true }.Start ();
+		}
+
+		byte[] Read (int n)
+		{
+			byte[] b = new byte[n];
+			for (int i = 0; i < n; ) i += tcp.GetStream ().Read (b, i, n - i);
+			return b;
+		}
+
+		public void Send (byte cmd, Writer body)
+		{
+			byte[] f = Wire.Encode (cmd, nextId++, new Writer ().Int (Userid).Raw (body.ToArray ()).ToArray ());
+			udp.Send (f, f.Length, new IPEndPoint (IPAddress.Loopback, Harness.Server.GamePort));
+		}
+
+		// Runs the game until a frame of that command came; its body.
+		public Reader Wait (byte cmd)
+		{
+			Frame f = null;
+			Assert.True (Harness.Until (() => { lock (got) f = got.FirstOrDefault (x => x.Cmd == cmd); return f != null; }), "opponent got " + cmd);
+			lock (got) got.Remove (f);
+			return new Reader (f.Body);
+		}
+
+		public void Dispose ()
+		{
+			tcp.Close ();
+			udp.Close ();
+		}
+	}
+
+	// A new guest, logged in, at the venue list (where the game returns with iGameOver 3).
+	static void LoggedInAtTheVenues ()
+	{
+		Environment.SetEnvironmentVariable ("DEVICE_ID", Guid.NewGuid ().ToString ());
+		Harness.NewDevice ();
+		PlayerPrefs.SetInt ("chaygamelandau", 1);
+		Assert.True (Harness.Until (() => ShareNetWork.isdoccongxong));
+		Host.Click ("LoginControl.CallLoginQuest");
+		Assert.True (Harness.Until (() => ShareNetWork.isLogin));
+		Harness.Until (() => false, 1f);
+		ShareNetWork.iGameOver = 3;
+		Host.LoadLevel ("Game");
+		Harness.Until (() => false, 1f);
+	}
+
+	// This player waits at Toronto (room 0) first, so it breaks; the opponent joins.
+	static Opponent MatchAtToronto ()
+	{
+		LoggedInAtTheVenues ();
+		Host.Click ("SelectSimpleTour.CallToronto");
+		Assert.True (Harness.Until (() => Host.CurrentScene == "FindPlayer"));
+		Assert.True (Harness.Until (() => Harness.Script<FindPlayer> ().stvMessage.GetComponent<UILabel> ().text.Length > 0), "waiting");
+		Opponent o = new Opponent ();
+		o.Send (52, new Writer ().Int (0));
+		Assert.True (Harness.Until (() => Host.CurrentScene == "GamePlayScene" && EightBallTimeLine.initsafetime));
+		Assert.True (EightBallClientGamePlay.isshootable);
+		return o;
+	}
+
+	// The power stick pulled back and let go (the start's "drag 940 230 940 0"), aiming at alpha.
+	static void Shoot (float alpha)
+	{
+		Assert.True (Harness.Until (() => Stick.isinup && !Stick.ismoveup), "the power stick is up");
+		ClientClickManager.alpha = alpha;
+		for (int i = 0; i <= 21; i++) {
+			Input.SetMouse (940, 230 - 230 * Math.Min (i, 20) / 20f, i < 21);
+			Host.Frame ();
+		}
+	}
+
+	static void Place (int ball, double x, double y)
+	{
+		myProgram.balls.ball[ball].r = new OfflineAssemblyCSharp.myVec (x, y, 0);
+		myProgram.balls.ball[ball].in_game = 1;
+	}
+
+	static bool ResultScreen ()
+	{
+		bool shown = Harness.Until (() => Host.CurrentScene == "Game" && Harness.Script<GameOver> ().gameObject.activeInHierarchy);
+		Harness.Until (() => false, 0.5f);
+		return shown;
+	}
+
+	static bool NextTurn (int hit)
+	{
+		// The shot was played and judged: a new turn, nothing of the shot left.
+		return Harness.Until (() => EightBallClientGamePlay.hitnum == hit && EightBallClientGamePlay.isnewshot && !Stick.isrecv
+			&& !Stick.stickshot && ClientClickManager.ismovebeforehit == 0 && !ClientMoveBall.shoted && !ClientMoveBall.shotdeal);
+	}
+
+	[Fact]
+	public void QuickMatchPairsTwoPlayersPlaysTheBreakOnBothAndPaysTheWinnerWhenTheOtherConcedes ()
+	{
+		using (Opponent o = MatchAtToronto ()) {
+			long gold = ShareNetWork.player.moneys;
+			Shoot (0f);
+			Reader shot = o.Wait (7);
+			Assert.Equal (ShareNetWork.player.userid, shot.Int ());
+			Assert.True (NextTurn (1), "the break played and judged");
+			o.Send (98, new Writer ().Str (o.Nick));
+			Assert.True (ResultScreen (), "result screen");
+			Assert.Equal (0, ShareNetWork.player.table.iwin);
+			Assert.Equal (gold + 1900, ShareNetWork.player.moneys);
+			Assert.Equal (ShareNetWork.player.userid, o.Wait (12).Int ());
+		}
+	}
+
+	[Fact]
+	public void APottedBallKeepsTheTurnAndAFoulHandsItOverWhoeverCommitsIt ()
+	{
+		using (Opponent o = MatchAtToronto ()) {
+			// Ball 1 straight in front of the cue ball, the side pocket (-x, 0) behind it.
+			Place (0, -0.1, 0);
+			Place (1, -0.2, 0);
+			Shoot ((float)(Math.PI / 2));
+			Assert.True (NextTurn (1));
+			Assert.True (EightBallClientGamePlay.isshootable);
+			// The cue ball alone into the same pocket: a foul, the opponent has the ball in hand.
+			Place (0, -0.45, 0);
+			Shoot ((float)(Math.PI / 2));
+			Assert.True (NextTurn (2));
+			Assert.False (EightBallClientGamePlay.isshootable);
+			// The opponent does the same; the turn comes back here, with the ball in hand.
+			o.Send (7, new Writer ().Int (3).Short (0).Short (0).Short (3000).Short (-4500).Short (0).Int (1570796).Short (-1).Byte (180).Byte (0));
+			Assert.True (NextTurn (3));
+			Assert.True (EightBallClientGamePlay.isshootable);
+			Assert.Equal (5, EightBallMoveCueBall.firstmove);
+		}
+	}
+
+	[Fact]
+	public void TheEightPottedLastWinsTheMatchForTheSamePlayerOnBothSides ()
+	{
+		using (Opponent o = MatchAtToronto ()) {
+			long gold = ShareNetWork.player.moneys;
+			// Our group (1-7) is cleared: the 8 is ours to pot.
+			EightBallClientGamePlay.gamerule.setshottype (EightBallShotType.SHOT_BALL_HAS_SPEC);
+			EightBallClientGamePlay.mygroup = 1;
+			EightBallClientGamePlay.gamerule.setsmallbigball (new[] { 1, 2, 3, 4, 5, 6, 7 }, 7);
+			for (int i = 1; i < 8; i++) myProgram.balls.ball[i].in_game = 0;
+			Place (0, -0.1, 0);
+			Place (8, -0.2, 0);
+			Shoot ((float)(Math.PI / 2));
+			Assert.Equal (ShareNetWork.player.userid, o.Wait (12).Int ());
+			Assert.True (ResultScreen (), "result screen");
+			Assert.Equal (0, ShareNetWork.player.table.iwin);
+			Assert.Equal (gold + 1900, ShareNetWork.player.moneys);
+		}
+	}
+
+	[Fact]
+	public void ACancelledSearchGoesBackToTheVenueList ()
+	{
+		LoggedInAtTheVenues ();
+		Host.Click ("SelectSimpleTour.CallToronto");
+		Assert.True (Harness.Until (() => Host.CurrentScene == "FindPlayer"));
+		Assert.True (Harness.Until (() => Harness.Script<FindPlayer> ().stvMessage.GetComponent<UILabel> ().text.Length > 0), "waiting");
+		Host.Click ("FindPlayer.CallBack");
+		Assert.True (Harness.Until (() => Host.CurrentScene == "Game" && Harness.Script<SelectSimpleTour> () is MonoBehaviour s && s.gameObject.activeInHierarchy));
+		Assert.Equal (10000, ShareNetWork.player.moneys);
+	}
+}
