@@ -98,10 +98,15 @@ public class MatchTests
 	{
 		LoggedInAtTheVenues ();
 		Host.Click ("SelectSimpleTour.CallToronto");
+		return Joined (0);
+	}
+
+	static Opponent Joined (int room)
+	{
 		Assert.True (Harness.Until (() => Host.CurrentScene == "FindPlayer"));
 		Assert.True (Harness.Until (() => Harness.Script<FindPlayer> ().stvMessage.GetComponent<UILabel> ().text.Length > 0), "waiting");
 		Opponent o = new Opponent ();
-		o.Send (52, new Writer ().Int (0));
+		o.Send (52, new Writer ().Int (room));
 		Assert.True (Harness.Until (() => Host.CurrentScene == "GamePlayScene" && EightBallTimeLine.initsafetime));
 		Assert.True (EightBallClientGamePlay.isshootable);
 		return o;
@@ -183,18 +188,57 @@ public class MatchTests
 	{
 		using (Opponent o = MatchAtToronto ()) {
 			long gold = ShareNetWork.player.moneys;
-			// Our group (1-7) is cleared: the 8 is ours to pot.
-			EightBallClientGamePlay.gamerule.setshottype (EightBallShotType.SHOT_BALL_HAS_SPEC);
-			EightBallClientGamePlay.mygroup = 1;
-			EightBallClientGamePlay.gamerule.setsmallbigball (new[] { 1, 2, 3, 4, 5, 6, 7 }, 7);
-			for (int i = 1; i < 8; i++) myProgram.balls.ball[i].in_game = 0;
-			Place (0, -0.1, 0);
-			Place (8, -0.2, 0);
-			Shoot ((float)(Math.PI / 2));
-			Assert.Equal (ShareNetWork.player.userid, o.Wait (12).Int ());
+			PotTheEightLast (o);
 			Assert.True (ResultScreen (), "result screen");
 			Assert.Equal (0, ShareNetWork.player.table.iwin);
 			Assert.Equal (gold + 1900, ShareNetWork.player.moneys);
+		}
+	}
+
+	// Our group (1-7) is cleared and the 8 goes in (in the called side pocket, 2, where a pocket
+	// is called): we win, and the opponent is told so.
+	static void PotTheEightLast (Opponent o, bool call = false)
+	{
+		EightBallClientGamePlay.gamerule.setshottype (EightBallShotType.SHOT_BALL_HAS_SPEC);
+		EightBallClientGamePlay.mygroup = 1;
+		EightBallClientGamePlay.gamerule.setsmallbigball (new[] { 1, 2, 3, 4, 5, 6, 7 }, 7);
+		for (int i = 1; i < 8; i++) myProgram.balls.ball[i].in_game = 0;
+		if (call) {
+			// The pocket selector, as it opens for a player on the 8.
+			EightBallClientGamePlay.isselecthole = CallHole.cantouch = true;
+			Host.Click ("CallHole.CallPocker02");
+			Reader called = o.Wait (21);
+			called.Int ();
+			Assert.Equal (2, called.Int ());
+		}
+		Place (0, -0.1, 0);
+		Place (8, -0.2, 0);
+		Shoot ((float)(Math.PI / 2));
+		Assert.Equal (ShareNetWork.player.userid, o.Wait (12).Int ());
+	}
+
+	[Fact]
+	public void AllInIsTheBestOfThreeAndThePotGoesWithTheSecondWin ()
+	{
+		LoggedInAtTheVenues ();
+		Host.Click ("PublicControl.CallYesInviteTatTay");
+		using (Opponent o = Joined (7)) {
+			long gold = ShareNetWork.player.moneys;
+			PotTheEightLast (o, true);
+			Assert.True (Harness.Until (() => Host.CurrentScene == "Game" && Harness.Script<GameOverTatTay> ().gameObject.activeInHierarchy));
+			Assert.False (ShareNetWork.player.table.tattay);
+			Assert.Equal (1, ShareNetWork.player.table.iwintattay1);
+			// The next game starts by itself; the opponent breaks it, scratching.
+			Assert.True (Harness.Until (() => Host.CurrentScene == "GamePlayScene" && EightBallTimeLine.initsafetime), "next game");
+			Assert.False (EightBallClientGamePlay.isshootable);
+			o.Send (7, new Writer ().Int (1).Short (0).Short (0).Short (3000).Short (-4500).Short (0).Int (1570796).Short (-1).Byte (180).Byte (0));
+			Assert.True (NextTurn (1));
+			PotTheEightLast (o, true);
+			Assert.True (Harness.Until (() => Host.CurrentScene == "Game" && Harness.Script<GameOverTatTay> ().gameObject.activeInHierarchy));
+			Assert.True (ShareNetWork.player.table.tattay);
+			Assert.Equal (2, ShareNetWork.player.table.iwintattay1);
+			Harness.Until (() => false, 0.5f);
+			Assert.Equal (gold + 19000, ShareNetWork.player.moneys);
 		}
 	}
 
