@@ -407,6 +407,14 @@ namespace ServerStandIn
 			Say ("table " + t.Id + ": " + p.Nick + " leaves -> 54");
 		}
 
+		// A player's connection is gone: no longer searching, and a game under way is lost.
+		void PlayerGone (PlayerData p)
+		{
+			foreach (int k in waiting.Where (e => e.Value == p).Select (e => e.Key).ToList ()) waiting.Remove (k);
+			MatchTable t;
+			if (tableOf.TryGetValue (p.Userid, out t) && !t.Over) EndGame (t, 1 - t.Seat (p), true);
+		}
+
 		// ---- chat and cues ----
 
 		void Chat (MatchTable t, PlayerData p, string nick, int code, PlayerData to)

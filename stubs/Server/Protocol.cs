@@ -208,6 +208,7 @@ namespace ServerStandIn
 			conns.Remove (c);
 			if (c.Player != null) {
 				Say (c.Player.Nick + " disconnected");
+				PlayerGone (c.Player);
 				if (c.Player.Conn == c) c.Player.Conn = null;
 				c.Player = null;
 			}
