@@ -83,6 +83,9 @@ public class MatchTests
 	{
 		Environment.SetEnvironmentVariable ("DEVICE_ID", Guid.NewGuid ().ToString ());
 		Harness.NewDevice ();
+		// Two players' heartbeats and resends run in real time: a slower game clock keeps them
+		// within the game's time-outs.
+		Host.Speed = 10f;
 		PlayerPrefs.SetInt ("chaygamelandau", 1);
 		Assert.True (Harness.Until (() => ShareNetWork.isdoccongxong));
 		Host.Click ("LoginControl.CallLoginQuest");
