@@ -4,7 +4,7 @@ using UnityEngine;
 
 // The scenes the game loads, each with the scripts of src/ that belong to it. A script that
 // stands on a named object of the scene is written "Class@Object": that object starts hidden
-// until the scene's code shows it ("Class@Object/Child" for a script on a child of it, such as a
+// until the scene's code shows it ("Class@+Object": shown from the start; "Class@Object/Child" for a script on a child of it, such as a
 // row of a list). "@Object" names an object the scene shows from the start (a label, a list, a
 // panel). "field=Object": a field of that name means that object (the object the scene's
 // inspector wired under another name), "Class.field=Object" only for that class, and
@@ -33,7 +33,7 @@ public static class Scenes
 	public static void Register ()
 	{
 		Host.Scenes["Game"] = new[] {
-			"Control", "AckControl@ackcontrol", "ListAudio", "ScrollTextOnGame", "DialogControl@FrameReconnect",
+			"Control", "AckControl@ackcontrol", "ListAudio", "ScrollTextOnGame", "DialogControl@Dialog",
 			"PublicControl@FramePublic", "LoginControl@FrameLogin", "MenuControl@FrameMenu",
 			"Reconnect@FrameReconnect", "SelectSimpleTour@FrameSimple", "SelectTour@FrameTour",
 			"Luckybox@FrameLuckyBox", "MatchInvite@PanelInvite", "MatchInviteFriend@FrameInviteFriend",
@@ -50,11 +50,12 @@ public static class Scenes
 			"SelectTour.tvReqMoney=tvReqMoneyTour",
 		};
 		Host.Scenes["GamePlayScene"] = new[] {
-			"LoadingControl", "playcontrol@FramePlay", "ClientMoveBall", "Stick", "HitPoint", "CallHole@FrameCallHole",
-			"CallHoleRecv", "EightBallMoveCueBall", "EightBallTimeLine", "BallMenuManager", "TotalTimer",
-			"BuyStickOnline", "ChatInGameControl", "GoiYChat", "WindownControl", "DisConnectManager",
-			"MainListAudio", "RangoaiControl@FrameRangoai", "CheatGame", "EightBallClientGamePlay",
-			"ClientClickManager", "PhysicCore",
+			"LoadingControl@+loadingscript", "playcontrol@playcontrolscript", "loadingObject=loadingscript",
+			"totalObject=playcontrolscript", "ClientMoveBall@moveballscript", "CallHole", "CallHoleRecv",
+			"EightBallClientGamePlay@gameplayscript", "Stick", "HitPoint", "EightBallMoveCueBall", "EightBallTimeLine",
+			"BallMenuManager", "TotalTimer", "BuyStickOnline", "ChatInGameControl", "GoiYChat", "WindownControl",
+			"DisConnectManager", "MainListAudio", "RangoaiControl@FrameRangoai", "CheatGame", "ClientClickManager",
+			"PhysicCore",
 		};
 		// The game play sits on the object OfflineVirUserClientMoveBall shows once the rack is on
 		// the table; the pocket caller runs all the time, as the virtual user calls through it.
@@ -88,7 +89,10 @@ public static class Scenes
 		// the cue-power strip at its side and the spin picker above it.
 		Host.CameraSize["GamePlayComputerScene"] = Host.CameraSize["GamePlayLowAIComputerScene"] = 12f;
 		Host.CameraSize["GamePlayHelpScene"] = 12f;
-		Host.Scenes["FindPlayer"] = new[] { "FindPlayer", "FindPublic", "ListAudio" };
+		// The virtual-opponent table: the bed (x -4.1..6.6, y -10.7..10.7) with the cue's slider at its right.
+		Host.CameraSize["GamePlayVirUserComputerScene"] = 11f;
+		Host.CameraPosition["GamePlayVirUserComputerScene"] = new Vector3 (1.25f, 0f, -10f);
+		Host.Scenes["FindPlayer"] = new[] { "FindPlayer@FindObject", "FindPublic", "ListAudio" };
 		// PublicTour stands on the panel RootTournament shows; the bracket (ViewTour, with the lobby
 		// chat's phrase list) is the prefab PublicTour and FindTour copy under CameraViewTour.
 		Host.Scenes["Tournament"] = new[] {

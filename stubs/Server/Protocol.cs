@@ -26,11 +26,18 @@
 // | 55   | TCP      | u8 k; k=0 nothing to resume (sent right after 1 r=0, and in answer to 58)  |
 // | 61   | TCP      | u8 ok; str mess (change password: 1 done, 0 refused)                       |
 // | 99   | TCP      | u8 ok; str mess (log out)                                                  |
-// | 52   | UDP      | u8 k; k=1 str mess (no table) · k=2 i32 tableId; i32 room; i64 pot; u8 1;  |
-// |      |          |   u8 2; 2 x (i32 userid; str nick; str name; i64 xp; i32 login; i32 idstick; |
-// |      |          |   i64 vip; u8 ishero); u8 isvirtual (the player first; Virtual.cs)          |
-// | 12   | UDP      | i32 winnerUserid; i64 moneys; i64 addxp; u8 levelUp — moneys is the gold    |
-// |      |          |   before the pot: GameOver adds table.money itself when the player won     |
+// | 52   | UDP      | u8 k; k=0 str mess (waiting) · k=1 str mess (refused) · k=2 i32 tableId;    |
+// |      |          | i32 room; i64 pot; u8 1; u8 2; 2 x PlayerT; u8 0 (PlayerT: Messenger.cs)   |
+// | 5    | UDP      | str breaker; u8 shoot (1: Listlayer[0] breaks, the same for both);         |
+// |      |          | arr<int> newpos (15 rack slots); i16 15 + f64s                             |
+// |      |          | newarc; str ratio · 56 (empty) search cancelled                            |
+// | 7    | UDP      | to BOTH: the shot's body as sent + i32 turnnum (turns: shots and time-outs)|
+// | 11   | UDP      | to both: i32 tt1; i32 tt2; i32 code 6 (break) / 7: the shot clock ran out  |
+// | 12   | UDP      | i32 winner; i64 moneys (before the pot is paid); i64 addxp; u8 levelUp;    |
+// |      |          | i64 jewel; i32 turnnum · 21 i32 turnnum; i32 hole · 23 str x; str y ·      |
+// |      |          | 4 (id -1) f64 x; f64 y (these three to the opponent) · 100 str nick; i32   |
+// |      |          | code (to both) · 53 u8 ok; str nick; str mess · 54 str nick · 81 u8 k;     |
+// |      |          | str nick; i32 idstick; i64 price; str shopstick; str mess (Match.cs)       |
 // | 53   | UDP      | u8 ok; str nick; str mess (replay wanted / refused)                        |
 // | 54   | UDP      | str nick (left the table)                                                  |
 // | 121  | UDP      | str virtualNick (the replay against the virtual user starts)               |
@@ -67,6 +74,8 @@
 // |      |          |   i32 room (a player waits) · 3 (all-in) · 4 u8 final; i64 fee; i32 tour   |
 // Client -> server 77 (TCP): str itemId; str transactionId, a purchase the store completed
 // (WinphoneBilling.vdamua "itemId:transactionId", forwarded by the Shop's gold and jewel tabs).
+// In a match each client judges every shot with the same rules and reports it: 110 i32 userid;
+// i32 turnnum; i32 nextShooter; i32 winner (-1 none); 111 i32 userid; i32 turnnum (time out).
 // Client -> server ACK of a server datagram with id >= 0: cmd 126, UDP, id -1, i32 userid; i32 id.
 using System;
 using System.Collections.Generic;
@@ -236,6 +245,7 @@ namespace ServerStandIn
 			conns.Remove (c);
 			if (c.Player != null) {
 				Say (c.Player.Nick + " disconnected");
+				PlayerGone (c.Player);
 				if (c.Player.Conn == c) c.Player.Conn = null;
 				c.Player = null;
 			}
@@ -345,7 +355,8 @@ namespace ServerStandIn
 				case 72: if (c != null) VirtualOpponent (c, r); break;
 				case 75: if (c != null) { VirtualEnd (c, r); SocialSees (c, f.Cmd, f.Body); } break;
 				case 121: if (c != null) VirtualReplay (c, r); break;
-				case 53: case 54: if (c == null || !VirtualAfterGame (c, f.Cmd, r)) goto default; break;
+				case 53: case 54: if (c == null || !VirtualAfterGame (c, f.Cmd, r)) Match (f.Cmd, p, r, f.Body); break;
+				case 52: case 56: case 7: case 110: case 111: case 21: case 23: case 4: case 100: case 98: case 81: Match (f.Cmd, p, r, f.Body); break;
 				case 68: case 69: case 71: case 85: case 95: ShopUdp (c, f.Cmd, r); break;
 				case 80: case 87: case 88: case 90: case 91: case 92: case 93: case 94: case 101: case 120: if (c != null) SocialUdp (c, f.Cmd, r); break;
 				default: Say ("udp cmd " + f.Cmd + " from " + userid + " not handled"); break;

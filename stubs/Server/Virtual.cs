@@ -105,7 +105,7 @@ namespace ServerStandIn
 				p.Record[1]++;
 				if (won) p.Record[0]++;
 			}
-			SendUdpReliable (c, 12, new Writer ().Int (winner).Long (before).Long (0).Byte (0));
+			SendUdpReliable (c, 12, new Writer ().Int (winner).Long (before).Long (0).Byte (0).Long (p.Jewel).Int (0));
 			Say (p.Nick + (won ? " won" : " lost") + " against the virtual user -> 12, gold " + p.Moneys);
 		}
 

@@ -25,7 +25,8 @@ namespace UnityEngine
 		}
 
 		// Scene name -> script classes; "Class" sits on its own active object, "Class@Object" on
-		// the named object, which starts hidden (the scene shows it when its turn comes), and
+		// the named object, which starts hidden (the scene shows it when its turn comes; shown when
+		// written "Class@+Object"), and
 		// "Class@Object/Child" on that child of it. "@Object" names an object that starts shown
 		// (a label or panel the scene shows from the start), wherever a script's field puts it.
 		// "field=Object": a field of that name means that object; "Class.field=Object" only for
@@ -35,6 +36,7 @@ namespace UnityEngine
 		// Scene name -> orthographic half-height of the scene's "Main Camera" (an object every
 		// Unity scene holds), made at the origin when none of the scene's fields gave a camera.
 		public static readonly Dictionary<string, float> CameraSize = new Dictionary<string, float> ();
+		public static readonly Dictionary<string, Vector3> CameraPosition = new Dictionary<string, Vector3> ();
 		public static TextWriter Out = Console.Out;
 		public static readonly List<string> Errors = new List<string> ();
 		public static string CurrentScene { get; private set; }
@@ -103,15 +105,16 @@ namespace UnityEngine
 				Type t = FindType (parts[0]);
 				if (t == null) { absent.Add (parts[0]); continue; }
 				string[] path = parts.Length > 1 ? parts[1].Split ('/') : null;
-				GameObject owner = path == null ? SceneObject (parts[0], true) : SceneObject (path[0], shown.Contains (path[0]));
+				GameObject owner = path == null ? SceneObject (parts[0], true) : SceneObject (path[0].TrimStart ('+'), path[0].StartsWith ("+") || shown.Contains (path[0]));
 				if (path != null && path.Length > 1) owner = owner.transform.Find (path[1]).gameObject;
 				scripts.Add ((MonoBehaviour)owner.AddComponent (t));
 			}
 			if (absent.Count > 0) Log ("[host] not in the build yet: " + string.Join (", ", absent));
 			for (int i = 0; i < scripts.Count; i++) FillFields (scripts[i]);
-			if (Camera.main == null) {
+			if (!Camera.HasMain) {
 				Camera cam = (Camera)SceneObject ("Main Camera", true).AddComponent (typeof(Camera));
 				if (CameraSize.TryGetValue (name, out float size)) cam.orthographicSize = size;
+				if (CameraPosition.TryGetValue (name, out Vector3 at)) cam.transform.position = at;
 				Camera.main = cam;
 			}
 			building = false;

@@ -12,21 +12,11 @@ namespace UnityEngine
 	{
 		static Camera current;
 
-		// A scene always has a main camera. When no script of the scene names one, it is the
-		// game-play camera: it frames the table (scene units: the bed spans x -4.1..6.6 and
-		// y -10.7..10.7) with room for the cue's slider at its right.
+		// The scene's main camera: the first camera a script was given, else the one the host
+		// makes when the scene loads (Host.CameraSize / Host.CameraPosition frame it).
 		public static Camera main
 		{
-			get
-			{
-				if (!HasMain) {
-					GameObject go = Host.SceneObject ("Main Camera", true);
-					go.transform.position = new Vector3 (1.25f, 0f, -10f);
-					current = go.GetComponent<Camera> ();
-					current.orthographicSize = 11f;
-				}
-				return current;
-			}
+			get { return current; }
 			internal set { current = value; }
 		}
 

@@ -30,13 +30,6 @@ public static class Harness
 		}
 	}
 
-	static object Copy (object v)
-	{
-		if (v is Array) return ((Array)v).Clone ();
-		if (v is ICollection && v.GetType ().IsGenericType) return Activator.CreateInstance (v.GetType (), v);
-		return v;
-	}
-
 	public static GameServer Server
 	{
 		get
@@ -67,7 +60,18 @@ public static class Harness
 		Host.Scripts = typeof(ShareNetWork).Assembly;
 		if (Host.Scenes.Count == 0) Scenes.Register ();
 		Host.Errors.Clear ();
+		if (Environment.GetEnvironmentVariable ("HOST_LOG") is string log) Host.Out = new StreamWriter (log, true) { AutoFlush = true };
 		Host.Start (scene);
+	}
+
+	// Arrays and collections are copied, so what a device changes in them stays its own.
+	static object Copy (object v)
+	{
+		if (v is Array) return ((Array)v).Clone ();
+		if (v is ICollection && v.GetType ().IsGenericType) {
+			try { return Activator.CreateInstance (v.GetType (), v); } catch (Exception) { }
+		}
+		return v;
 	}
 
 	public static bool Until (Func<bool> condition, float seconds = 30f)
