@@ -51,16 +51,18 @@ public static class Harness
 		GameServer s = Server;
 		if (ShareNetWork.session != null) {
 			try { ShareNetWork.session.setnullTCP (); ShareNetWork.session.setnullUDP (); } catch (Exception) { }
+			// The server sees the last device leave (its searches and tables end) before the next comes.
+			System.Threading.Thread.Sleep (200);
 		}
 		Environment.SetEnvironmentVariable ("DEVICE_ID", "test-" + Guid.NewGuid ().ToString ("N"));
 		PlayerPrefs.FilePath = Path.Combine (Path.GetTempPath (), "prefs-" + Guid.NewGuid ().ToString ("N") + ".txt");
 		PlayerPrefs.Reload ();
 		foreach (KeyValuePair<FieldInfo, object> kv in pristine) kv.Key.SetValue (null, Copy (kv.Value));
-		Host.Speed = 40f;
+		Host.Speed = 25f;
 		Host.Scripts = typeof(ShareNetWork).Assembly;
 		if (Host.Scenes.Count == 0) Scenes.Register ();
 		Host.Errors.Clear ();
-		if (Environment.GetEnvironmentVariable ("HOST_LOG") is string log) Host.Out = new StreamWriter (log, true) { AutoFlush = true };
+		if (Environment.GetEnvironmentVariable ("HOST_LOG") is string log) { Host.Out = new StreamWriter (log, true) { AutoFlush = true }; Server.Log = Host.Out; }
 		Host.Start (scene);
 	}
 

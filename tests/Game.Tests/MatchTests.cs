@@ -107,7 +107,7 @@ public class MatchTests
 	static Opponent Joined (int room)
 	{
 		Assert.True (Harness.Until (() => Host.CurrentScene == "FindPlayer"));
-		Assert.True (Harness.Until (() => Harness.Script<FindPlayer> ().stvMessage.GetComponent<UILabel> ().text.Length > 0), "waiting");
+		Assert.True (Harness.Until (() => Harness.Script<FindPlayer> () != null && Harness.Script<FindPlayer> ().stvMessage.GetComponent<UILabel> ().text.Length > 0), "waiting");
 		Opponent o = new Opponent ();
 		o.Send (52, new Writer ().Int (room));
 		Assert.True (Harness.Until (() => Host.CurrentScene == "GamePlayScene" && EightBallTimeLine.initsafetime));
@@ -251,7 +251,7 @@ public class MatchTests
 		LoggedInAtTheVenues ();
 		Host.Click ("SelectSimpleTour.CallToronto");
 		Assert.True (Harness.Until (() => Host.CurrentScene == "FindPlayer"));
-		Assert.True (Harness.Until (() => Harness.Script<FindPlayer> ().stvMessage.GetComponent<UILabel> ().text.Length > 0), "waiting");
+		Assert.True (Harness.Until (() => Harness.Script<FindPlayer> () != null && Harness.Script<FindPlayer> ().stvMessage.GetComponent<UILabel> ().text.Length > 0), "waiting");
 		Host.Click ("FindPlayer.CallBack");
 		Assert.True (Harness.Until (() => Host.CurrentScene == "Game" && Harness.Script<SelectSimpleTour> () is MonoBehaviour s && s.gameObject.activeInHierarchy));
 		Assert.Equal (10000, ShareNetWork.player.moneys);

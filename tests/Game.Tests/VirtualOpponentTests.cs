@@ -54,7 +54,8 @@ public class VirtualOpponentTests
 		Assert.True (Harness.Until (() => OfflineVirUserEightBallClientGamePlay.turnnum >= 3 || OfflineVirUserEightBallClientGamePlay.isfinished, 90));
 		Host.Click ("BuyStickOffline.CallBack");
 		Host.Click ("BuyStickOffline.CallQuit");
-		Assert.True (Harness.Until (() => Host.CurrentScene == "Game" && Harness.Script<GameOver> () != null, 20));
+		// The result screen is up (it listens for the server from then on).
+		Assert.True (Harness.Until (() => Host.CurrentScene == "Game" && ShareNetWork.iApps == 10, 20));
 		Assert.Equal (1, ShareNetWork.player.table.iwin);
 		Assert.Equal (9000, ShareNetWork.player.moneys);
 		Host.Click ("GameOver.CallBack");
