@@ -85,7 +85,7 @@ public class SocialTests
 		PlayTourGame (true);
 		PlayTourGame (true);
 		Assert.True (Harness.Until (() => Shown ("PanelGameOver")));
-		Assert.Equal (10000, ShareNetWork.player.moneys);
+		Assert.True (Harness.Until (() => ShareNetWork.player.moneys == 10000), "prize paid");
 		Assert.True (Harness.Until (() => ShareNetWork.player.isdcchoichungkettour[1]));
 		Host.Click ("GameOverTour.CallChucMayMan");
 		Assert.True (Harness.Until (() => Text ("tvMessYou") == VN.seemyturn));
