@@ -105,7 +105,10 @@ namespace ServerStandIn
 				p.Record[1]++;
 				if (won) p.Record[0]++;
 			}
-			SendUdpReliable (c, 12, new Writer ().Int (winner).Long (before).Long (0).Byte (0).Long (p.Jewel).Int (0));
+			Writer over = new Writer ().Int (winner).Long (before).Long (0).Byte (0).Long (p.Jewel).Int (0);
+			// A tournament game (no table here) hears of its prize on TCP (87): its 12 goes the same
+			// way, so it comes first.
+			if (t == null) Push (p, 12, over); else SendUdpReliable (c, 12, over);
 			Say (p.Nick + (won ? " won" : " lost") + " against the virtual user -> 12, gold " + p.Moneys);
 		}
 
