@@ -107,7 +107,7 @@ public static class Scenes
 		Host.Scenes["Shop"] = new[] {
 			"ShopPublic", "ShopRecon@PanelRecon", "DialogControl@PanelRecon", "BuyStickControl@FrameBuyStick",
 			"clickbuystick@itemstick/sbuy", "BuyGoldBilling", "WinphoneBilling", "MessagePublic",
-			"MuaGoldControl@PanelMuaGold", "MuaKimCuong@PanelMuaJewel",
+			"MuaGoldControl@PanelMuaGold", "MuaKimCuong@PanelMuaJewel", "PanelGold=PanelMuaGold", "PanelKimCuong=PanelMuaJewel",
 			"@PanelShop", "@FrameBuyStick", "@PanelMuaGold", "@PanelMuaJewel", "@itemstick", "@GridStick",
 			"@tvTotalMoney", "@tvTotalJewel", "@itemgold", "@GridGold", "@tvmoneygold", "@itemjewel", "@GridJewel",
 			"@tvjewelkimcuong", "@stvMessage",
@@ -118,7 +118,7 @@ public static class Scenes
 			"@tvbonusrank1", "@tvbonusrank2", "@tvbonusrank3",
 		}.Concat (Profile ()).ToArray ();
 		Host.Scenes["Setting"] = new[] { "SettingControl", "PublicSetting", "MessagePublic", "ListAudio", "@stvMessage" };
-		Host.Scenes["TroGiup"] = new[] { "TroGiupControl", "RootTroGiup", "MessagePublic", "@stvMessage" };
+		Host.Scenes["TroGiup"] = new[] { "TroGiupControl", "RootTroGiup", "MessagePublic", "@stvMessage", "tvlydoname=tvlydotext" };
 		// No controller of the Info scene is in the first commit.
 		Host.Scenes["Info"] = new[] { "MessagePublic", "ListAudio", "@stvMessage" };
 		Host.Scenes["Inbox"] = new[] {
