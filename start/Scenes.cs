@@ -9,6 +9,8 @@ using UnityEngine;
 // panel). "field=Object": a field of that name means that object (the object the scene's
 // inspector wired under another name), "Class.field=Object" only for that class, and
 // "Class.field=value" a number the inspector sets ("Class.field=N": an array of N objects).
+// "^Object": that object stands at the top of the scene, not inside the frame of a script that
+// names it (a dialog shown while that frame is hidden; "^Object/Child": with that child in it).
 // Scripts not yet in the build are skipped.
 public static class Scenes
 {
@@ -37,7 +39,7 @@ public static class Scenes
 			"PublicControl@FramePublic", "LoginControl@FrameLogin", "MenuControl@FrameMenu",
 			"Reconnect@FrameReconnect", "SelectSimpleTour@FrameSimple", "SelectTour@FrameTour",
 			"Luckybox@FrameLuckyBox", "MatchInvite@PanelInvite", "MatchInviteFriend@FrameInviteFriend",
-			"GameOver@FrameGameOver", "GameOverTatTay@FrameGameOverTatTay", "ChatInGameOver@FrameChatGameOver",
+			"GameOver@FrameGameOver", "^sDialogLevelup/tvtitledialoglevelup", "GameOverTatTay@FrameGameOverTatTay", "ChatInGameOver@FrameChatGameOver",
 			"@stvMessage", "@tvMoney", "@tvFreeGold", "@tvspin", "@tvchip", "@tvchipbonus", "@tvscrolltext",
 			// The menu and the frames it opens, under the names the other screens give them.
 			"PanelMenu=FrameMenu", "ScrollMenuView=ScrollMenu", "LogoPublic=sPublicLogo", "TopLogo=sPublicLogo",
@@ -89,9 +91,9 @@ public static class Scenes
 		// the cue-power strip at its side and the spin picker above it.
 		Host.CameraSize["GamePlayComputerScene"] = Host.CameraSize["GamePlayLowAIComputerScene"] = 12f;
 		Host.CameraSize["GamePlayHelpScene"] = 12f;
-		// The virtual-opponent table: the bed (x -4.1..6.6, y -10.7..10.7) with the cue's slider at its right.
-		Host.CameraSize["GamePlayVirUserComputerScene"] = 11f;
-		Host.CameraPosition["GamePlayVirUserComputerScene"] = new Vector3 (1.25f, 0f, -10f);
+		// The online and virtual-opponent tables: the bed (x -4.1..6.6, y -10.7..10.7) with the cue's slider at its right.
+		Host.CameraSize["GamePlayScene"] = Host.CameraSize["GamePlayVirUserComputerScene"] = 11f;
+		Host.CameraPosition["GamePlayScene"] = Host.CameraPosition["GamePlayVirUserComputerScene"] = new Vector3 (1.25f, 0f, -10f);
 		Host.Scenes["FindPlayer"] = new[] { "FindPlayer@FindObject", "FindPublic", "ListAudio" };
 		// PublicTour stands on the panel RootTournament shows; the bracket (ViewTour, with the lobby
 		// chat's phrase list) is the prefab PublicTour and FindTour copy under CameraViewTour.

@@ -1085,17 +1085,10 @@ namespace UnityPluginForWindowsPhone
             return null;
         }
 
-        // The chat phrases by code: the same 16, in the same order, as ChatText.dschat (that file
-        // is not used here, it needs the game-play classes).
-        private static readonly string[] phrases = { VN.playallin,
-            VN.goodluck, VN.thanks, VN.seemyturn, VN.youaremaster, VN.goodjob,
-            VN.niceshot, VN.wellplayer, VN.hurryup, VN.solucky, VN.hehe,
-            VN.lookilebeginer, VN.nicestick, VN.trymore, VN.onemoregame,
-            VN.seeyouagain };
-
+        // The chat phrases by code: ChatText.dschat, the order the phrase buttons send.
         private static string chattext(int c)
         {
-            return c >= 0 && c < phrases.Length ? phrases[c] : string.Empty;
+            return c >= 0 && c < ChatText.dschat.Length ? ChatText.dschat[c] : string.Empty;
         }
 
         // Floats sent as text by the other client, written with either decimal mark.

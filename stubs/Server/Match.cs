@@ -388,12 +388,20 @@ namespace ServerStandIn
 			Say ("table " + t.Id + ": " + p.Nick + " leaves -> 54");
 		}
 
-		// A player's connection is gone: no longer searching, and a game under way is lost.
+		// A player's connection is gone: no longer searching, a game under way is lost, and the
+		// player leaves the table (a game is not resumed after a new login), the other is told (54).
 		void PlayerGone (PlayerData p)
 		{
 			foreach (int k in waiting.Where (e => e.Value == p).Select (e => e.Key).ToList ()) waiting.Remove (k);
 			MatchTable t;
-			if (tableOf.TryGetValue (p.Userid, out t) && !t.Over) EndGame (t, 1 - t.Seat (p), true);
+			if (!tableOf.TryGetValue (p.Userid, out t)) return;
+			int s = t.Seat (p);
+			if (!t.Over) EndGame (t, 1 - s, true);
+			t.Left[s] = true;
+			tableOf.Remove (p.Userid);
+			p.Room = -1;
+			if (!t.Left[1 - s]) Send (t.Seats[1 - s], 54, new Writer ().Str (p.Nick));
+			Say ("table " + t.Id + ": " + p.Nick + " leaves -> 54");
 		}
 
 		// ---- chat and cues ----

@@ -100,6 +100,16 @@ namespace UnityEngine
 			foreach (string entry in Scenes[name]) if (entry.StartsWith ("@")) shown.Add (entry.Substring (1));
 			foreach (string entry in Scenes[name]) {
 				if (entry.Contains ("=")) { aliases[entry.Split ('=')[0]] = entry.Split ('=')[1]; continue; }
+				// "^Object[/Child]": an object at the top of the scene, not inside the frame of the script that names it.
+				if (entry.StartsWith ("^")) {
+					GameObject top = null;
+					foreach (string n in entry.Substring (1).Split ('/')) {
+						GameObject go = SceneObject (n, !HiddenAtLoad (n));
+						if (top != null) go.transform.parent = top.transform;
+						top = go;
+					}
+					continue;
+				}
 				string[] parts = entry.Split ('@');
 				if (parts[0].Length == 0) continue;
 				Type t = FindType (parts[0]);
@@ -547,6 +557,13 @@ namespace UnityEngine
 				if (go.transform.parent == null && go.activeSelf && !go.destroyed)
 					foreach (UILabel l in CollectLabels (go))
 						if (!string.IsNullOrEmpty (l.text)) Log ("  " + l.transform.Path () + ": " + l.text);
+			// The balls drawn on a table, at the screen pixel the main camera shows them (what a player aims at).
+			foreach (Renderer r in FindAll<Renderer> ().ToArray ())
+				if (r.enabled && r.gameObject.activeInHierarchy && Camera.main != null
+					&& r.gameObject.name.StartsWith ("Ball") && r.gameObject.name.Substring (4).All (char.IsDigit) && r.gameObject.name.Length > 4) {
+					Vector3 s = Camera.main.WorldToScreenPoint (r.transform.position);
+					Log ("  " + r.gameObject.name + " at " + (int)Math.Round (s.x) + " " + (int)Math.Round (s.y));
+				}
 		}
 	}
 }

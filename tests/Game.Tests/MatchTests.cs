@@ -22,13 +22,15 @@ public class MatchTests
 		readonly List<Frame> got = new List<Frame> ();
 		int nextId;
 		public readonly int Userid;
-		public readonly string Nick;
+		public readonly string Nick, Device;
 
-		public Opponent ()
+		// A guest on this device (a new one when none is given).
+		public Opponent (string device = null)
 		{
+			Device = device ?? Guid.NewGuid ().ToString ();
 			tcp = new TcpClient ("127.0.0.1", Harness.Server.GamePort);
 			byte[] login = new Writer ().Byte (2).Str ("android:27#1").Str ("test").Str ("VNI").Byte (0)
-				.Str (Guid.NewGuid ().ToString ()).Str ("").Int (-1).Int (-1).Int (1).Int (-1).ToArray ();
+				.Str (Device).Str ("").Int (-1).Int (-1).Int (1).Int (-1).ToArray ();
 			tcp.GetStream ().Write (Wire.Encode (1, -1, login));
 			byte[] head = Read (10), body = Read ((head[6] << 24) | (head[7] << 16) | (head[8] << 8) | head[9]);
 			Reader r = new Reader (body, 1);
@@ -115,13 +117,13 @@ public class MatchTests
 		return o;
 	}
 
-	// The power stick pulled back and let go (the start's "drag 940 230 940 0"), aiming at alpha.
+	// The power stick pulled back and let go (the start's "drag 640 280 640 40"), aiming at alpha.
 	static void Shoot (float alpha)
 	{
 		Assert.True (Harness.Until (() => Stick.isinup && !Stick.ismoveup), "the power stick is up");
 		ClientClickManager.alpha = alpha;
 		for (int i = 0; i <= 21; i++) {
-			Input.SetMouse (940, 230 - 230 * Math.Min (i, 20) / 20f, i < 21);
+			Input.SetMouse (640, 280 - 240 * Math.Min (i, 20) / 20f, i < 21);
 			Host.Frame ();
 		}
 	}
@@ -160,6 +162,19 @@ public class MatchTests
 			Assert.Equal (0, ShareNetWork.player.table.iwin);
 			Assert.Equal (gold + 1900, ShareNetWork.player.moneys);
 			Assert.Equal (ShareNetWork.player.userid, o.Wait (12).Int ());
+		}
+	}
+
+	[Fact]
+	public void APlayerWhoDroppedOutOfAMatchLosesItAndCanSearchAgainAfterLoggingIn ()
+	{
+		string device;
+		using (Opponent o = MatchAtToronto ()) device = o.Device;
+		Assert.True (ResultScreen (), "result screen");
+		Assert.Equal (0, ShareNetWork.player.table.iwin);
+		using (Opponent again = new Opponent (device)) {
+			again.Send (52, new Writer ().Int (0));
+			Assert.Equal (0, again.Wait (52).Byte ());
 		}
 	}
 
