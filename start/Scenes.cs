@@ -40,6 +40,8 @@ public static class Scenes
 			"Reconnect@FrameReconnect", "SelectSimpleTour@FrameSimple", "SelectTour@FrameTour",
 			"Luckybox@FrameLuckyBox", "MatchInvite@PanelInvite", "MatchInviteFriend@FrameInviteFriend",
 			"GameOver@FrameGameOver", "^sDialogLevelup/tvtitledialoglevelup", "GameOverTatTay@FrameGameOverTatTay", "ChatInGameOver@FrameChatGameOver",
+			// The result screen's phrase list (sent to the table, 100).
+			"ChatText@sFrameChat", "clickchat@itemchat", "@itemchat",
 			"@stvMessage", "@tvMoney", "@tvFreeGold", "@tvspin", "@tvchip", "@tvchipbonus", "@tvscrolltext",
 			// The menu and the frames it opens, under the names the other screens give them.
 			"PanelMenu=FrameMenu", "ScrollMenuView=ScrollMenu", "LogoPublic=sPublicLogo", "TopLogo=sPublicLogo",

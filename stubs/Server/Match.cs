@@ -321,6 +321,7 @@ namespace ServerStandIn
 			bool final = t.Room != AllInRoom || t.Wins[winnerSeat] >= 2 || forfeit;
 			if (final) {
 				w.Moneys += t.Pot;
+				w.MoneyEarn += t.Pot;
 				w.MoneyMax = Math.Max (w.MoneyMax, w.Moneys);
 			}
 			for (int i = 0; i < 2; i++) {

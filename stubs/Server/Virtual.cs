@@ -43,6 +43,8 @@ namespace ServerStandIn
 		{
 			int room = r.Int ();
 			PlayerData p = c.Player;
+			// Already paired with a player (the pairing crossed this request): that table stands.
+			if (tableOf.ContainsKey (p.Userid)) return;
 			if (room < 0 || room > 3) {
 				SendUdpReliable (c, 52, new Writer ().Byte (1).Str ("Phòng này không có đối thủ máy"));
 				return;
@@ -101,7 +103,7 @@ namespace ServerStandIn
 			if (virtualTables.TryGetValue (p.Userid, out t) && t.Playing) {
 				t.Playing = false;
 				winner = won ? p.Userid : t.BotUserid;
-				if (won) p.Moneys += t.Pot;
+				if (won) { p.Moneys += t.Pot; p.MoneyEarn += t.Pot; }
 				p.Record[1]++;
 				if (won) p.Record[0]++;
 			}

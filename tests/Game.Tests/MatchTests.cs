@@ -163,6 +163,10 @@ public class MatchTests
 			Assert.Equal (gold + 1900, ShareNetWork.player.moneys);
 			Assert.Equal (ShareNetWork.player.userid, o.Wait (12).Int ());
 		}
+		// The pot won counts on the day's winnings page.
+		Host.LoadLevel ("Rank");
+		Assert.True (Harness.Until (() => ShareNetWork.player.vrankday != null && !ShareNetWork.iscallrank));
+		Assert.Contains (ShareNetWork.player.vrankday, r => r.getNick () == ShareNetWork.player.nick);
 	}
 
 	[Fact]

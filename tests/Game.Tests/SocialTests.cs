@@ -151,6 +151,7 @@ public class SocialTests
 			Assert.True (Harness.Until (() => Text ("tvnamemoidau") == peer.Nick));
 			Host.Click ("PublicControl.CallYesInvite");
 			Assert.True (Harness.Until (() => Shown ("PanelInvite")));
+			Assert.True (Harness.Until (() => Host.CurrentScene == "GamePlayScene" && EightBallTimeLine.initsafetime), "the game starts");
 		}
 	}
 
