@@ -53,6 +53,8 @@ namespace ServerStandIn
 		public readonly byte[][] Start = new byte[2][];
 		// A shot was echoed and its result is not reported yet.
 		public bool Playing, Over;
+		// A tournament's match between two players: no stake, its end decides the bracket's match.
+		public bool Tour;
 		public int LastNext, LastWinner;
 		public PlayerData PendingFrom;
 		public byte[] PendingShot;
@@ -339,7 +341,23 @@ namespace ServerStandIn
 			}
 			Say ("table " + t.Id + ": " + w.Nick + (final ? " wins " + t.Pot : " wins a game, " + t.Wins[0] + ":" + t.Wins[1]) + " -> 12 ("
 				+ t.Seats[0].Nick + " " + t.Seats[0].Moneys + ", " + t.Seats[1].Nick + " " + t.Seats[1].Moneys + ")");
-			if (!final) NextAllInGame (t);
+			if (t.Tour) {
+				foreach (PlayerData q in t.Seats) tableOf.Remove (q.Userid);
+				TourMatchOver (w);
+			} else if (!final) NextAllInGame (t);
+		}
+
+		// Two players of a tournament meet (87/4 sent both to the online table): the game starts as
+		// an all-in series' next game does, its start sent until the first turn, as the clients
+		// load the table after the bracket's countdown.
+		partial void TourMatchStart (PlayerData a, PlayerData b, int tableId, int tourId)
+		{
+			MatchTable t = new MatchTable { Id = tableId, Room = -1, Tour = true };
+			t.Seats[0] = a;
+			t.Seats[1] = b;
+			tableOf[a.Userid] = tableOf[b.Userid] = t;
+			t.Breaker = 1;
+			NextAllInGame (t);
 		}
 
 		// 53: i32 tableId. Both agree: a new game (stakes taken again), else the refusal to both.

@@ -8,8 +8,8 @@
 // (two at most, so they meet in the final only); virtual players fill the other seats, one every
 // TourFillSeconds. Matches: quarter-finals 0..3 (seats 2k, 2k+1), semi-finals 4 (winners of 0, 1)
 // and 5 (of 2, 3), final 6. A player's match is played by the client against the virtual player
-// (GamePlayVirUserComputerScene) and its result is the client's 75 (u8 10 won, else lost), or
-// TourReport; two virtual players' match ends after TourMatchSeconds with a random winner.
+// (GamePlayVirUserComputerScene) and its result is the client's 75 (u8 10 won, else lost); two
+// players meet at the online table (TourMatchStart); two virtual players' match ends after TourMatchSeconds with a random winner.
 //
 // Invitations: a player who searches a room (52) alone for InviteSeconds is offered to the idle
 // players (120 k=2, all-in room 7: k=3), and so is a bracket still filling (120 k=4). Accepting
@@ -645,6 +645,17 @@ namespace ServerStandIn
 			Decide (t, m, won == first ? 1 : 2);
 		}
 
+		// The online table's end of a match between two players: its winner's.
+		void TourMatchOver (PlayerData w)
+		{
+			Tourney t = S (w).Tour;
+			TourSeat me = t == null ? null : t.Seats.First (h => h != null && h.P == w);
+			int m = me == null ? -1 : CurrentMatch (t, me);
+			if (m < 0) return;
+			Say (w.Nick + " wins match " + (m + 1) + " of tournament " + t.Id + " at the table");
+			Decide (t, m, Side (t, m, 0) == me ? 1 : 2);
+		}
+
 		void Decide (Tourney t, int m, int win)
 		{
 			if (t.Win[m] != 0) return;
@@ -697,8 +708,8 @@ namespace ServerStandIn
 			}
 		}
 
-		// Two players meet (the final of a bracket with two): the match is the online game's; its
-		// end comes back through TourReport.
+		// Two players meet (the final of a bracket with two): the match is the online game's
+		// (Match.cs); its end comes back through TourMatchOver.
 		partial void TourMatchStart (PlayerData a, PlayerData b, int tableId, int tourId);
 
 		void TourOver (Tourney t)

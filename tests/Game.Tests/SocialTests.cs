@@ -143,6 +143,26 @@ public class SocialTests
 	}
 
 	[Fact]
+	public void TwoPlayersOfOneTournamentMeetInTheFinalAtTheOnlineTable ()
+	{
+		LogIn (0, 0.4);
+		using (Peer peer = new Peer ()) {
+			peer.Udp (87, new Writer ().Byte (0).Byte (0).Int (1));
+			Lobby ();
+			Host.Click ("PublicTour.CallVongLoai");
+			for (int round = 0; round < 2; round++) {
+				PlayTourGame (true);
+				Assert.NotNull (peer.Wait (87, 4));
+				peer.Udp (75, new Writer ().Byte (10));
+			}
+			Assert.True (Harness.Until (() => Host.CurrentScene == "GamePlayScene" && EightBallTimeLine.initsafetime, 60), "the final at the table");
+			peer.Udp (98, new Writer ().Str (peer.Nick));
+			Assert.True (Harness.Until (() => Shown ("PanelGameOver"), 60));
+			Assert.True (Harness.Until (() => ShareNetWork.player.moneys == 10000), "prize paid");
+		}
+	}
+
+	[Fact]
 	public void AMatchInvitationIsAcceptedOnTheMenu ()
 	{
 		LogIn ();
