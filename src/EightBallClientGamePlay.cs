@@ -50,6 +50,8 @@ public class EightBallClientGamePlay : MonoBehaviour
 	private static bool timeoutsent;
 	private static int turnstarthit;
 	private static float overtime = -1f;
+	// The series score this game started with; the next game's start may come before this game ends here.
+	private static string startratio;
 
 	private const int HAND_NONE = 0, HAND_KITCHEN = 1, HAND_ANYWHERE = 2;
 
@@ -216,6 +218,7 @@ public class EightBallClientGamePlay : MonoBehaviour
 		resetstaticvar ();
 		gamerule = new OfflineEightBallGameRule (EightBallShotType.FIRST_SHOT);
 		tourid = ShareNetWork.player.table.tourid;
+		startratio = ShareNetWork.ratio;
 		isshootable = playcontrol.isshootable;
 		isnewshot = playcontrol.isnewshot;
 		shooterisme = isshootable;
@@ -398,7 +401,7 @@ public class EightBallClientGamePlay : MonoBehaviour
 		t.iwin = iwon ? 0 : 1;
 		if (t.tourid == 7) {
 			// The series so far is in the start's ratio, "nick:wins of that nick:wins of the other".
-			string[] ratio = (ShareNetWork.ratio ?? string.Empty).Split (':');
+			string[] ratio = (startratio ?? string.Empty).Split (':');
 			int a = 0, b = 0;
 			if (ratio.Length == 3 && int.TryParse (ratio[1], out a) && int.TryParse (ratio[2], out b) && !ratio[0].Equals (ShareNetWork.player.nick)) {
 				int x = a;

@@ -264,6 +264,32 @@ public class MatchTests
 		}
 	}
 
+	// The opponent's report of our winning shot reaches the server first: the next game's start
+	// (ratio 1:0) comes while the shot still rolls here, and the win is counted once.
+	[Fact]
+	public void AnAllInWinCountsOnceWhenTheNextStartComesBeforeTheShotEndsHere ()
+	{
+		LoggedInAtTheVenues ();
+		Host.Click ("PublicControl.CallYesInviteTatTay");
+		using (Opponent o = Joined (7)) {
+			EightBallClientGamePlay.gamerule.setshottype (EightBallShotType.SHOT_BALL_HAS_SPEC);
+			EightBallClientGamePlay.mygroup = 1;
+			EightBallClientGamePlay.gamerule.setsmallbigball (new[] { 1, 2, 3, 4, 5, 6, 7 }, 7);
+			for (int i = 1; i < 8; i++) myProgram.balls.ball[i].in_game = 0;
+			EightBallClientGamePlay.isselecthole = CallHole.cantouch = true;
+			Host.Click ("CallHole.CallPocker02");
+			Place (0, -0.1, 0);
+			Place (8, -0.2, 0);
+			Shoot ((float)(Math.PI / 2));
+			Thread.Sleep (300);
+			o.Send (110, new Writer ().Int (1).Int (-1).Int (ShareNetWork.player.userid));
+			Thread.Sleep (300);
+			Assert.True (Harness.Until (() => Host.CurrentScene == "Game" && Harness.Script<GameOverTatTay> ().gameObject.activeInHierarchy));
+			Assert.False (ShareNetWork.player.table.tattay);
+			Assert.Equal (1, ShareNetWork.player.table.iwintattay1);
+		}
+	}
+
 	[Fact]
 	public void ACancelledSearchGoesBackToTheVenueList ()
 	{
