@@ -11,6 +11,8 @@ using UnityEngine;
 // "Class.field=value" a number the inspector sets ("Class.field=N": an array of N objects).
 // "^Object": that object stands at the top of the scene, not inside the frame of a script that
 // names it (a dialog shown while that frame is hidden; "^Object/Child": with that child in it).
+// "Class@Object!Other": the script's fields get objects of their own in its frame where the frame
+// Other already holds one of that name (two result screens with the same field names).
 // Scripts not yet in the build are skipped.
 public static class Scenes
 {
@@ -39,7 +41,7 @@ public static class Scenes
 			"PublicControl@FramePublic", "LoginControl@FrameLogin", "MenuControl@FrameMenu",
 			"Reconnect@FrameReconnect", "SelectSimpleTour@FrameSimple", "SelectTour@FrameTour",
 			"Luckybox@FrameLuckyBox", "MatchInvite@PanelInvite", "MatchInviteFriend@FrameInviteFriend",
-			"GameOver@FrameGameOver", "^sDialogLevelup/tvtitledialoglevelup", "GameOverTatTay@FrameGameOverTatTay", "ChatInGameOver@FrameChatGameOver",
+			"GameOver@FrameGameOver", "^sDialogLevelup/tvtitledialoglevelup", "GameOverTatTay@FrameGameOverTatTay!FrameGameOver", "GameOverTatTay.FrameGameOver=FrameGameOverTatTay", "ChatInGameOver@FrameChatGameOver",
 			// The result screen's phrase list (sent to the table, 100).
 			"ChatText@sFrameChat", "clickchat@itemchat", "@itemchat",
 			"@stvMessage", "@tvMoney", "@tvFreeGold", "@tvspin", "@tvchip", "@tvchipbonus", "@tvscrolltext",

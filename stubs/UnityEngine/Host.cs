@@ -52,6 +52,9 @@ namespace UnityEngine
 		static readonly List<Timer> timers = new List<Timer> ();
 		static readonly Dictionary<string, GameObject> named = new Dictionary<string, GameObject> ();
 		static readonly HashSet<string> shown = new HashSet<string> ();
+		// Scripts whose fields get objects of their own where another frame holds one of the same name
+		// ("Class@Object!Other"): script -> that other frame.
+		static readonly Dictionary<MonoBehaviour, string> ownFields = new Dictionary<MonoBehaviour, string> ();
 		static readonly Dictionary<string, string> aliases = new Dictionary<string, string> ();
 		static readonly object mainQueueLock = new object ();
 		static readonly List<Action> mainQueue = new List<Action> ();
@@ -89,7 +92,7 @@ namespace UnityEngine
 			pendingScene = null;
 			foreach (GameObject go in objects.ToArray ())
 				if (go.transform.parent == null && !go.destroyed) DestroyNow (go);
-			objects.Clear (); behaviours.Clear (); running.Clear (); timers.Clear (); named.Clear (); aliases.Clear ();
+			objects.Clear (); behaviours.Clear (); running.Clear (); timers.Clear (); named.Clear (); aliases.Clear (); ownFields.Clear ();
 			Camera.main = null;
 			CurrentScene = name;
 			Log ("[scene] " + name);
@@ -110,7 +113,7 @@ namespace UnityEngine
 					}
 					continue;
 				}
-				string[] parts = entry.Split ('@');
+				string[] parts = entry.Split ('!')[0].Split ('@');
 				if (parts[0].Length == 0) continue;
 				Type t = FindType (parts[0]);
 				if (t == null) { absent.Add (parts[0]); continue; }
@@ -118,6 +121,7 @@ namespace UnityEngine
 				GameObject owner = path == null ? SceneObject (parts[0], true) : SceneObject (path[0].TrimStart ('+'), path[0].StartsWith ("+") || shown.Contains (path[0]));
 				if (path != null && path.Length > 1) owner = owner.transform.Find (path[1]).gameObject;
 				scripts.Add ((MonoBehaviour)owner.AddComponent (t));
+				if (entry.Contains ("!")) ownFields[scripts[scripts.Count - 1]] = entry.Split ('!')[1];
 			}
 			if (absent.Count > 0) Log ("[host] not in the build yet: " + string.Join (", ", absent));
 			for (int i = 0; i < scripts.Count; i++) FillFields (scripts[i]);
@@ -187,6 +191,11 @@ namespace UnityEngine
 				bool known = named.ContainsKey (name);
 				GameObject go = SceneObject (name, shown.Contains (name) || !HiddenAtLoad (name));
 				if (!known) go.transform.parent = host.transform;
+				// An object inside that other frame is that screen's own: this script gets one of the same name.
+				else if (go.transform.parent != null && host.components.OfType<MonoBehaviour> ().Any (b => ownFields.TryGetValue (b, out string other) && go.transform.parent.gameObject.name == other)) {
+					go = new GameObject (name, !HiddenAtLoad (name));
+					go.transform.parent = host.transform;
+				}
 				return go;
 			}
 			if (typeof(Component).IsAssignableFrom (type)) {
