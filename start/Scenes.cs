@@ -11,6 +11,8 @@ using UnityEngine;
 // "Class.field=value" a number the inspector sets ("Class.field=N": an array of N objects).
 // "^Object": that object stands at the top of the scene, not inside the frame of a script that
 // names it (a dialog shown while that frame is hidden; "^Object/Child": with that child in it).
+// "Dialog/Button>-Object+Other": a button of that dialog the scene wires to hide and show objects
+// (no script handles it; "click Dialog/Button" touches it).
 // "Class@Object!Other": the script's fields get objects of their own in its frame where the frame
 // Other already holds one of that name (two result screens with the same field names).
 // Scripts not yet in the build are skipped.
@@ -42,6 +44,9 @@ public static class Scenes
 			"Reconnect@FrameReconnect", "SelectSimpleTour@FrameSimple", "SelectTour@FrameTour",
 			"Luckybox@FrameLuckyBox", "MatchInvite@PanelInvite", "MatchInviteFriend@FrameInviteFriend",
 			"GameOver@FrameGameOver", "^sDialogLevelup/tvtitledialoglevelup", "GameOverTatTay@FrameGameOverTatTay!FrameGameOver", "GameOverTatTay.FrameGameOver=FrameGameOverTatTay", "ChatInGameOver@FrameChatGameOver",
+			// Each result screen's level-up dialog; its button closes it and shows the result screen again.
+			"GameOverTatTay.sDialogLevelup=sDialogLevelupTatTay", "GameOverTatTay.tvtitledialoglevelup=tvtitlelevelupTatTay", "^sDialogLevelupTatTay/tvtitlelevelupTatTay",
+			"sDialogLevelup/btnok>-sDialogLevelup+FrameGameOver", "sDialogLevelupTatTay/btnok>-sDialogLevelupTatTay+FrameGameOverTatTay",
 			// The result screen's phrase list (sent to the table, 100).
 			"ChatText@sFrameChat", "clickchat@itemchat", "@itemchat",
 			"@stvMessage", "@tvMoney", "@tvFreeGold", "@tvspin", "@tvchip", "@tvchipbonus", "@tvscrolltext",

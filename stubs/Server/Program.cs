@@ -1,8 +1,8 @@
 // Stand-in game server (not the game's server, which is not rebuilt): the console program. Settings
 // (environment): GAME_PORT (TCP and UDP, default 2222); GAME_WEB_PORT (all web paths on that one
 // port; default 8082, the port the game's own web requests go to); MAINTENANCE_MINUTES (logins answered "maintenance");
-// MIN_VERSION (logins of a lower version answered "update", with UPDATE_LINK); NEW_PLAYER_JEWEL and
-// NEW_PLAYER_XP (what a new player starts with). Runs until killed.
+// MIN_VERSION (logins of a lower version answered "update", with UPDATE_LINK); NEW_PLAYER_GOLD,
+// NEW_PLAYER_JEWEL and NEW_PLAYER_XP (what a new player starts with). Runs until killed.
 using System;
 using System.Threading;
 
@@ -15,6 +15,7 @@ namespace ServerStandIn
 			GameServer s = new GameServer {
 				MaintenanceMinutes = Setting ("MAINTENANCE_MINUTES", 0),
 				MinVersion = Setting ("MIN_VERSION", 0),
+				NewPlayerGold = Setting ("NEW_PLAYER_GOLD", 10000),
 				NewPlayerJewel = Setting ("NEW_PLAYER_JEWEL", 0),
 				NewPlayerXp = Setting ("NEW_PLAYER_XP", 0),
 			};

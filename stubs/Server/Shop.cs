@@ -27,7 +27,8 @@ namespace ServerStandIn
 			{ "jewel2", Tuple.Create (1, 60L, 100000L) }, { "jewel3", Tuple.Create (1, 130L, 200000L) },
 		};
 
-		// What a new player starts with besides the 10000 gold (settings NEW_PLAYER_JEWEL, NEW_PLAYER_XP).
+		// What a new player starts with (settings NEW_PLAYER_GOLD, NEW_PLAYER_JEWEL, NEW_PLAYER_XP).
+		public long NewPlayerGold { get; set; } = 10000;
 		public long NewPlayerJewel { get; set; }
 		public long NewPlayerXp { get; set; }
 
@@ -38,6 +39,7 @@ namespace ServerStandIn
 
 		void NewPlayer (PlayerData p)
 		{
+			p.Moneys = p.MoneyMax = NewPlayerGold;
 			p.Jewel = NewPlayerJewel;
 			p.Record[PlayerData.Xp] = NewPlayerXp;
 		}

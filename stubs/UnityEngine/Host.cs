@@ -56,6 +56,8 @@ namespace UnityEngine
 		// ("Class@Object!Other"): script -> that other frame.
 		static readonly Dictionary<MonoBehaviour, string> ownFields = new Dictionary<MonoBehaviour, string> ();
 		static readonly Dictionary<string, string> aliases = new Dictionary<string, string> ();
+		// "Dialog/Button>-Object+Other": a button the scene wires to hide and show objects, with no script behind it.
+		static readonly Dictionary<string, string> buttons = new Dictionary<string, string> ();
 		static readonly object mainQueueLock = new object ();
 		static readonly List<Action> mainQueue = new List<Action> ();
 		static string pendingScene;
@@ -92,7 +94,7 @@ namespace UnityEngine
 			pendingScene = null;
 			foreach (GameObject go in objects.ToArray ())
 				if (go.transform.parent == null && !go.destroyed) DestroyNow (go);
-			objects.Clear (); behaviours.Clear (); running.Clear (); timers.Clear (); named.Clear (); aliases.Clear (); ownFields.Clear ();
+			objects.Clear (); behaviours.Clear (); running.Clear (); timers.Clear (); named.Clear (); aliases.Clear (); ownFields.Clear (); buttons.Clear ();
 			Camera.main = null;
 			CurrentScene = name;
 			Log ("[scene] " + name);
@@ -102,6 +104,7 @@ namespace UnityEngine
 			shown.Clear ();
 			foreach (string entry in Scenes[name]) if (entry.StartsWith ("@")) shown.Add (entry.Substring (1));
 			foreach (string entry in Scenes[name]) {
+				if (entry.Contains (">")) { buttons[entry.Split ('>')[0]] = entry.Split ('>')[1]; continue; }
 				if (entry.Contains ("=")) { aliases[entry.Split ('=')[0]] = entry.Split ('=')[1]; continue; }
 				// "^Object[/Child]": an object at the top of the scene, not inside the frame of the script that names it.
 				if (entry.StartsWith ("^")) {
@@ -539,6 +542,12 @@ namespace UnityEngine
 		// click Class.Method [arg]: an NGUI button bound to that handler.
 		public static bool Click (string target, params object[] args)
 		{
+			if (buttons.TryGetValue (target, out string wiring)) {
+				if (!FindObject (target.Split ('/')[0]).activeInHierarchy) { Log ("[host] " + target + " is not on screen"); return false; }
+				foreach (string step in wiring.Replace ("+", ",+").Replace ("-", ",-").Split (new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+					FindObject (step.Substring (1)).SetActive (step[0] == '+');
+				return true;
+			}
 			int dot = target.LastIndexOf ('.');
 			object script = FindScript (target.Substring (0, dot));
 			if (script == null) { Log ("[host] no " + target.Substring (0, dot) + " in scene " + CurrentScene); return false; }

@@ -206,14 +206,23 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void TheEightPottedLastWinsTheMatchForTheSamePlayerOnBothSides ()
+	public void TheEightPottedLastWinsTheMatchForTheSamePlayerOnBothSidesAndTheLevelUpDialogGoesBackToTheResult ()
 	{
-		using (Opponent o = MatchAtToronto ()) {
+		Harness.Server.NewPlayerXp = 990;
+		Opponent o = MatchAtToronto ();
+		Harness.Server.NewPlayerXp = 0;
+		using (o) {
 			long gold = ShareNetWork.player.moneys;
 			PotTheEightLast (o);
-			Assert.True (ResultScreen (), "result screen");
+			// The win's 100 xp make level 2: the dialog stands in for the result screen until closed.
+			Assert.True (Harness.Until (() => Host.CurrentScene == "Game" && GameObject.Find ("sDialogLevelup").activeInHierarchy), "level-up dialog");
+			Assert.False (Harness.Script<GameOver> ().gameObject.activeInHierarchy);
 			Assert.Equal (0, ShareNetWork.player.table.iwin);
 			Assert.Equal (gold + 1900, ShareNetWork.player.moneys);
+			Assert.True (Host.Click ("sDialogLevelup/btnok"));
+			Assert.True (ResultScreen (), "result screen again");
+			Host.Click ("GameOver.CallBack");
+			Assert.True (Harness.Until (() => ShareNetWork.iGameOver == 2 && Harness.Script<PublicControl> ().FrameMenu.activeSelf), "menu");
 		}
 	}
 
