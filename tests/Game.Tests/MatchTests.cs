@@ -248,6 +248,34 @@ public class MatchTests
 		Assert.Equal (ShareNetWork.player.userid, o.Wait (12).Int ());
 	}
 
+	// Rooms 4 to 6 call a pocket for every shot: our ball down in another pocket than the one
+	// called passes the turn.
+	[Fact]
+	public void InTheRoomsThatCallEveryPocketABallInAnotherPocketPassesTheTurn ()
+	{
+		Harness.Server.NewPlayerXp = 25000;
+		Harness.Server.NewPlayerGold = 60000;
+		try {
+			LoggedInAtTheVenues ();
+			Host.Click ("SelectSimpleTour.CallTokyo");
+			using (Opponent o = Joined (4)) {
+				EightBallClientGamePlay.gamerule.setshottype (EightBallShotType.SHOT_BALL_HAS_SPEC);
+				EightBallClientGamePlay.mygroup = 1;
+				EightBallClientGamePlay.isselecthole = CallHole.cantouch = true;
+				Host.Click ("CallHole.CallPocker01");
+				// Ball 1 goes into the side pocket, 2.
+				Place (0, -0.1, 0);
+				Place (1, -0.2, 0);
+				Shoot ((float)(Math.PI / 2));
+				Assert.True (NextTurn (1));
+				Assert.False (EightBallClientGamePlay.isshootable);
+			}
+		} finally {
+			Harness.Server.NewPlayerXp = 0;
+			Harness.Server.NewPlayerGold = 10000;
+		}
+	}
+
 	[Fact]
 	public void AllInIsTheBestOfThreeAndThePotGoesWithTheSecondWin ()
 	{

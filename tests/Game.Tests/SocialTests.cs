@@ -168,7 +168,8 @@ public class SocialTests
 		LogIn ();
 		using (Peer peer = new Peer ()) {
 			peer.Udp (52, new Writer ().Int (0));
-			Assert.True (Harness.Until (() => Text ("tvnamemoidau") == peer.Nick));
+			// The server's offer waits for its own clock, not the game's.
+			Assert.True (Harness.Until (() => Text ("tvnamemoidau") == peer.Nick, 120));
 			Host.Click ("PublicControl.CallYesInvite");
 			Assert.True (Harness.Until (() => Shown ("PanelInvite")));
 			Assert.True (Harness.Until (() => Host.CurrentScene == "GamePlayScene" && EightBallTimeLine.initsafetime), "the game starts");
