@@ -80,9 +80,12 @@ public class MatchTests
 		}
 	}
 
-	// A new guest, logged in, at the venue list (where the game returns with iGameOver 3).
-	static void LoggedInAtTheVenues ()
+	// A new guest, logged in, at the venue list (where the game returns with iGameOver 3); the
+	// players who come after it start with the same xp and gold.
+	static void LoggedInAtTheVenues (long xp = 0, long gold = 10000)
 	{
+		Harness.Server.NewPlayerXp = xp;
+		Harness.Server.NewPlayerGold = gold;
 		Environment.SetEnvironmentVariable ("DEVICE_ID", Guid.NewGuid ().ToString ());
 		Harness.NewDevice ();
 		// Two players' heartbeats and resends run in real time: a slower game clock keeps them
@@ -99,9 +102,9 @@ public class MatchTests
 	}
 
 	// This player waits at Toronto (room 0) first, so it breaks; the opponent joins.
-	static Opponent MatchAtToronto ()
+	static Opponent MatchAtToronto (long xp = 0)
 	{
-		LoggedInAtTheVenues ();
+		LoggedInAtTheVenues (xp);
 		Host.Click ("SelectSimpleTour.CallToronto");
 		return Joined (0);
 	}
@@ -208,10 +211,7 @@ public class MatchTests
 	[Fact]
 	public void TheEightPottedLastWinsTheMatchForTheSamePlayerOnBothSidesAndTheLevelUpDialogGoesBackToTheResult ()
 	{
-		Harness.Server.NewPlayerXp = 990;
-		Opponent o = MatchAtToronto ();
-		Harness.Server.NewPlayerXp = 0;
-		using (o) {
+		using (Opponent o = MatchAtToronto (990)) {
 			long gold = ShareNetWork.player.moneys;
 			PotTheEightLast (o);
 			// The win's 100 xp make level 2: the dialog stands in for the result screen until closed.
@@ -253,26 +253,19 @@ public class MatchTests
 	[Fact]
 	public void InTheRoomsThatCallEveryPocketABallInAnotherPocketPassesTheTurn ()
 	{
-		Harness.Server.NewPlayerXp = 25000;
-		Harness.Server.NewPlayerGold = 60000;
-		try {
-			LoggedInAtTheVenues ();
-			Host.Click ("SelectSimpleTour.CallTokyo");
-			using (Opponent o = Joined (4)) {
-				EightBallClientGamePlay.gamerule.setshottype (EightBallShotType.SHOT_BALL_HAS_SPEC);
-				EightBallClientGamePlay.mygroup = 1;
-				EightBallClientGamePlay.isselecthole = CallHole.cantouch = true;
-				Host.Click ("CallHole.CallPocker01");
-				// Ball 1 goes into the side pocket, 2.
-				Place (0, -0.1, 0);
-				Place (1, -0.2, 0);
-				Shoot ((float)(Math.PI / 2));
-				Assert.True (NextTurn (1));
-				Assert.False (EightBallClientGamePlay.isshootable);
-			}
-		} finally {
-			Harness.Server.NewPlayerXp = 0;
-			Harness.Server.NewPlayerGold = 10000;
+		LoggedInAtTheVenues (25000, 60000);
+		Host.Click ("SelectSimpleTour.CallTokyo");
+		using (Opponent o = Joined (4)) {
+			EightBallClientGamePlay.gamerule.setshottype (EightBallShotType.SHOT_BALL_HAS_SPEC);
+			EightBallClientGamePlay.mygroup = 1;
+			EightBallClientGamePlay.isselecthole = CallHole.cantouch = true;
+			Host.Click ("CallHole.CallPocker01");
+			// Ball 1 goes into the side pocket, 2.
+			Place (0, -0.1, 0);
+			Place (1, -0.2, 0);
+			Shoot ((float)(Math.PI / 2));
+			Assert.True (NextTurn (1));
+			Assert.False (EightBallClientGamePlay.isshootable);
 		}
 	}
 
