@@ -12,8 +12,15 @@ using Xunit;
 
 // Online matches (J16-J19): the game against a second player that this test plays by hand over
 // the wire (the game keeps its state in statics, so one game runs per process).
-public class MatchTests
+public class MatchTests : IDisposable
 {
+	// The new players' xp and gold that a test chose end with it (the other classes log in with the defaults).
+	public void Dispose ()
+	{
+		Harness.Server.NewPlayerXp = 0;
+		Harness.Server.NewPlayerGold = 10000;
+	}
+
 	// A second player: logs in as a guest over TCP and talks UDP as the game's client does.
 	sealed class Opponent : IDisposable
 	{
