@@ -120,7 +120,6 @@ public class LoginControl : MonoBehaviour,
 
 		isdangnhaptrung = false;
 		last_autologin = -1f;
-		iloginuser = 0;
 
 		ShareNetWork.isshowdialognotification = false;
 		ShareNetWork.iscalldrawiconpublicinvite = false;
@@ -135,7 +134,7 @@ public class LoginControl : MonoBehaviour,
 		}catch(System.Exception e) {}
 
 		
-		if(PlayerPrefs.GetInt("stylelogin")>0 && !ShareNetWork.isBackLogin && ShareNetWork.session != null){
+		if(PlayerPrefs.GetInt("stylelogin")>0 && !ShareNetWork.isBackLogin){
 			issansanglogin = true;
 			PanelLoading.SetActive(true);
 			DisButton();

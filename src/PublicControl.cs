@@ -1152,14 +1152,14 @@ public class PublicControl : MonoBehaviour, moidauListener, moidautattayListener
                         }
                         else
                         {
-                            // Remaining time is rebuilt from elapsed seconds. With 1530 elapsed,
-                            // minutes = 60 - 25 = 35 and seconds = 60 - 30 = 30, then both are
-                            // clamped into 0..59.
+                            // Remaining time is rebuilt from elapsed seconds, as a fresh 59:59
+                            // countdown would stand. With 1530 elapsed, minutes = 59 - 25 = 34 and
+                            // seconds = 59 - 30 = 29, then both are clamped into 0..59.
                             int amount = timestart - curgiay;
-                            ShareNetWork.minfreegold = 60 - amount / 60;
+                            ShareNetWork.minfreegold = 59 - amount / 60;
                             if (ShareNetWork.minfreegold < 0) ShareNetWork.minfreegold = 0;
                             if (ShareNetWork.minfreegold >= 60) ShareNetWork.minfreegold = 59;
-                            ShareNetWork.secfreegold = 60 - (amount % 60);
+                            ShareNetWork.secfreegold = 59 - (amount % 60);
                             if (ShareNetWork.secfreegold < 0) ShareNetWork.secfreegold = 0;
                             if (ShareNetWork.secfreegold >= 60) ShareNetWork.secfreegold = 59;
                             ShareNetWork.iscallfreegold = true;

@@ -201,7 +201,6 @@ public class TroGiupControl : MonoBehaviour
 							  "type=" + "GY" + "&" + "deviceId=" + SystemInfo.deviceUniqueIdentifier 
 							  + "&" + "title=" + Uri.EscapeDataString (tvlydoname.GetComponent<UILabel> ().text.ToString ())
 							  + "&" + "content=" + Uri.EscapeDataString (tvnoidung.GetComponent<UIInput> ().value.ToString ());
-			WWW www = new WWW (strurl);
 			HttpWebRequest req = (HttpWebRequest)WebRequest.Create (strurl);	
 			HttpWebResponse response = (HttpWebResponse)req.GetResponse ();
 			if ((int)response.StatusCode == 200) {

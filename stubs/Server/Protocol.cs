@@ -74,6 +74,8 @@
 // |      |          |   i32 room (a player waits) · 3 (all-in) · 4 u8 final; i64 fee; i32 tour   |
 // Client -> server 77 (TCP): str itemId; str transactionId, a purchase the store completed
 // (WinphoneBilling.vdamua "itemId:transactionId", forwarded by the Shop's gold and jewel tabs).
+// Client -> server 79 (TCP): i64 moneys, the gold left after offline games played logged out (the
+// client takes their fees at the next login); the server keeps it.
 // In a match each client judges every shot with the same rules and reports it: 110 i32 userid;
 // i32 turnnum; i32 nextShooter; i32 winner (-1 none); 111 i32 userid; i32 turnnum (time out).
 // Client -> server ACK of a server datagram with id >= 0: cmd 126, UDP, id -1, i32 userid; i32 id.
@@ -274,7 +276,8 @@ namespace ServerStandIn
 				case 99: Logout (c, r); break;
 				case 70: case 77: ShopTcp (c, f.Cmd, r); break;
 				case 83: Say ("feedback from " + r.Str () + " (" + r.Str () + "): " + r.Str ()); break;
-				case 105: case 10: case 79: case 85: case 127: break;
+				case 79: if (c.Player != null) { c.Player.Moneys = r.Long (); Say (c.Player.Nick + " offline games paid -> gold " + c.Player.Moneys); } break;
+				case 105: case 10: case 85: case 127: break;
 				default: Say ("tcp cmd " + f.Cmd + " not handled"); break;
 				}
 			} catch (EndOfStreamException) {

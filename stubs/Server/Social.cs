@@ -13,8 +13,8 @@
 //
 // Invitations: a player who searches a room (52) alone for InviteSeconds is offered to the idle
 // players (120 k=2, all-in room 7: k=3), and so is a bracket still filling (120 k=4). Accepting
-// (120) seats the guest as if it had searched that room 0.3 s later, once its invitation panel
-// is up (52 goes through the room search). A
+// (120) seats the guest as if it had searched that room at its second UDP keep-alive (105) since,
+// once its invitation panel is up (52 goes through the room search). A
 // friend invited to a room (88) gets it at once (89) when online, else through the push notice of
 // their device and a message in their inbox; accepting (91) opens the sync screen on both sides,
 // and when both are ready (92) both search the room; a sync not ready after SyncSeconds, or
@@ -38,8 +38,8 @@ namespace ServerStandIn
 		public int SearchRoom = -1;
 		public DateTime SearchSince, GoneSince;
 		public bool SearchOffered, Welcomed;
-		public int InviteFrom = -1, InviteRoom, SeatRoom = -1;
-		public DateTime InviteAt, SeatAt;
+		public int InviteFrom = -1, InviteRoom, SeatRoom = -1, SeatKeepAlives;
+		public DateTime InviteAt;
 		public Tourney Tour;
 		public int Lobby = -1;
 		public long SeenEarn, SeenWins;
@@ -236,14 +236,21 @@ namespace ServerStandIn
 			if (p == null || body.Length < 5) return;
 			Reader r = new Reader (body, 4);
 			SocialData s = S (p);
+			int room;
 			if (cmd == 52) {
-				int room = r.Int ();
+				room = r.Int ();
 				s.SearchRoom = room;
 				s.SearchSince = DateTime.Now;
 				s.SearchOffered = false;
 				// Two searching one room are matched by the room search.
-				foreach (SocialData o in social.Values)
-					if (o != s && o.SearchRoom == room) { o.SearchRoom = -1; s.SearchRoom = -1; }
+				foreach (PlayerData q in byId.Values)
+					if (q.Conn != null && S (q) != s && S (q).SearchRoom == room) { S (q).SearchRoom = -1; s.SearchRoom = -1; }
+			} else if (cmd == 105 && s.SeatRoom >= 0 && ++s.SeatKeepAlives == 2) {
+				// The second keep-alive since the accept is sent 2 s after the first, when the
+				// guest's invitation panel is up.
+				room = s.SeatRoom;
+				s.SeatRoom = -1;
+				Search (p, room);
 			} else if (cmd == 56 || cmd == 72) {
 				s.SearchRoom = -1;
 			} else if (cmd == 75) {
@@ -341,7 +348,7 @@ namespace ServerStandIn
 			Say (p.Nick + " accepts " + nick + "'s invitation to room " + room + " -> 120 k=1, both search the room");
 			// The guest searches once its invitation panel is up (it takes the game's start from then on).
 			S (p).SeatRoom = room;
-			S (p).SeatAt = DateTime.Now.AddSeconds (0.3);
+			S (p).SeatKeepAlives = 0;
 		}
 
 		// 88: u8 room; i32 friend.
@@ -777,10 +784,6 @@ namespace ServerStandIn
 				else if ((now - s.GoneSince).TotalSeconds > 30) Quit (p);
 			}
 			foreach (PlayerData p in byId.Values.Where (q => q.Conn != null)) S (p).GoneSince = default (DateTime);
-			foreach (PlayerData p in byId.Values.Where (q => q.Conn != null && S (q).SeatRoom >= 0 && now >= S (q).SeatAt).ToList ()) {
-				Search (p, S (p).SeatRoom);
-				S (p).SeatRoom = -1;
-			}
 			List<PlayerData> online = byId.Values.Where (q => q.Conn != null).ToList ();
 			foreach (PlayerData p in online) {
 				SocialData s = S (p);

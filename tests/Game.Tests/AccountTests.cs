@@ -84,6 +84,44 @@ public class AccountTests
 	}
 
 	[Fact]
+	public void SettingSwitchesToTheIdProviderWhichLogsInAgainWhenTheGameStartsAgain ()
+	{
+		LoginScreen ();
+		Host.Click ("LoginControl.CallLoginQuest");
+		Assert.True (Harness.Until (InMenu));
+		Host.LoadLevel ("Setting");
+		Assert.True (Harness.Until (() => Host.CurrentScene == "Setting"));
+		Host.Click ("SettingControl.CallSettingThapThanh");
+		Assert.True (Harness.Until (() => Host.CurrentScene == "Game" && Login.DialogLoginUser.activeSelf));
+		string name = "idp" + Guid.NewGuid ().ToString ("N").Substring (0, 6);
+		Type (Login.sUserName, name); Type (Login.sPass, "pw");
+		Host.Click ("LoginControl.CallNote");
+		Host.Click ("LoginControl.CallLogin");
+		Assert.True (Harness.Until (InMenu));
+		Assert.Equal (3, ShareNetWork.player.ilogin);
+		Harness.NewDevice (again: true);
+		Assert.True (Harness.Until (InMenu), "logged in with no click");
+		Assert.Equal (name, ShareNetWork.player.name);
+	}
+
+	[Fact]
+	public void OfflineGamesPlayedLoggedOutArePaidAtTheNextLoginAndStayPaid ()
+	{
+		LoginScreen ();
+		Host.Click ("LoginControl.CallPlayOffline");
+		Host.Click ("LoginControl.CallComPlay");
+		Assert.True (Harness.Until (() => Host.CurrentScene == "GamePlayLowAIComputerScene"));
+		Harness.NewDevice (again: true);
+		Assert.True (Harness.Until (() => ShareNetWork.isdoccongxong));
+		Host.Click ("LoginControl.CallLoginQuest");
+		Assert.True (Harness.Until (InMenu));
+		Assert.Equal (9950, ShareNetWork.player.moneys);
+		Harness.NewDevice (again: true);
+		Assert.True (Harness.Until (InMenu));
+		Assert.Equal (9950, ShareNetWork.player.moneys);
+	}
+
+	[Fact]
 	public void FacebookLoginSignsInTheTestIdentityAndCancelsWithoutOne ()
 	{
 		Environment.SetEnvironmentVariable ("FB_TEST_USER", null);

@@ -45,17 +45,18 @@ public static class Harness
 	}
 
 	// A fresh device (empty PlayerPrefs, no connection, game statics as at process start)
-	// showing the first scene, Game.
-	public static void NewDevice (string scene = "Game")
+	// showing the first scene, Game; again: the same device and PlayerPrefs, the game started anew.
+	public static void NewDevice (string scene = "Game", bool again = false)
 	{
+		string device = Environment.GetEnvironmentVariable ("DEVICE_ID"), prefs = PlayerPrefs.FilePath;
 		GameServer s = Server;
 		if (ShareNetWork.session != null) {
 			try { ShareNetWork.session.setnullTCP (); ShareNetWork.session.setnullUDP (); } catch (Exception) { }
 			// The server sees the last device leave (its searches and tables end) before the next comes.
 			System.Threading.Thread.Sleep (200);
 		}
-		Environment.SetEnvironmentVariable ("DEVICE_ID", "test-" + Guid.NewGuid ().ToString ("N"));
-		PlayerPrefs.FilePath = Path.Combine (Path.GetTempPath (), "prefs-" + Guid.NewGuid ().ToString ("N") + ".txt");
+		Environment.SetEnvironmentVariable ("DEVICE_ID", again ? device : "test-" + Guid.NewGuid ().ToString ("N"));
+		PlayerPrefs.FilePath = again ? prefs : Path.Combine (Path.GetTempPath (), "prefs-" + Guid.NewGuid ().ToString ("N") + ".txt");
 		PlayerPrefs.Reload ();
 		foreach (KeyValuePair<FieldInfo, object> kv in pristine) kv.Key.SetValue (null, Copy (kv.Value));
 		Host.Speed = 25f;
