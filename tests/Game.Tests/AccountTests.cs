@@ -1,4 +1,7 @@
 using System;
+using System.Collections;
+using System.Reflection;
+using ServerStandIn;
 using UnityEngine;
 using UnityPluginForWindowsPhone;
 using Xunit;
@@ -116,6 +119,9 @@ public class AccountTests
 		Host.Click ("LoginControl.CallLoginQuest");
 		Assert.True (Harness.Until (InMenu));
 		Assert.Equal (9950, ShareNetWork.player.moneys);
+		// The server reads the gold on its own thread; the game is started again once it has.
+		IDictionary players = (IDictionary)typeof(GameServer).GetField ("byId", BindingFlags.NonPublic | BindingFlags.Instance).GetValue (Harness.Server);
+		Assert.True (Harness.Until (() => ((PlayerData)players[ShareNetWork.player.userid]).Moneys == 9950, 250));
 		Harness.NewDevice (again: true);
 		Assert.True (Harness.Until (InMenu));
 		Assert.Equal (9950, ShareNetWork.player.moneys);

@@ -183,6 +183,8 @@ public class ShopTests
 		LogIn ();
 		Refresh ("2024:1:2:0:0:0", "2024:1:2:0:10:0", 0);
 		Assert.True (ShareNetWork.iscallfreegold && !ShareNetWork.isdonefreegold);
+		// 50 minutes left: the countdown stands as a fresh one (59:59) would after 10 minutes.
+		Assert.Equal (new[] { 49, 59 }, new[] { ShareNetWork.minfreegold, ShareNetWork.secfreegold });
 		Refresh ("2024:1:1:23:30:0", "2024:1:2:0:10:0", 0);
 		Assert.True (ShareNetWork.isdonefreegold);
 	}
