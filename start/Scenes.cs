@@ -105,10 +105,11 @@ public static class Scenes
 		Host.CameraPosition["GamePlayScene"] = Host.CameraPosition["GamePlayVirUserComputerScene"] = new Vector3 (1.25f, 0f, -10f);
 		Host.Scenes["FindPlayer"] = new[] { "FindPlayer@FindObject", "FindPublic", "ListAudio" };
 		// PublicTour stands on the panel RootTournament shows; the bracket (ViewTour, with the lobby
-		// chat's phrase list) is the prefab PublicTour and FindTour copy under CameraViewTour.
+		// chat's phrase list) is the prefab PublicTour and FindTour copy under CameraViewTour. Its
+		// player profile and add-friend button are its own, not StartTour's and GameOverTour's.
 		Host.Scenes["Tournament"] = new[] {
 			"RootTournament", "PublicTour@Tournament", "TourPublic", "StartTour@PanelStartTour", "FindTour@PanelFindTour",
-			"GameOverTour@PanelGameOver", "ViewTour@PanelViewTour", "FindTour.PanelTour=PanelViewTour",
+			"GameOverTour@PanelGameOver", "ViewTour@PanelViewTour!PanelStartTour", "ViewTour.saddfriend=saddfriendViewTour", "FindTour.PanelTour=PanelViewTour",
 			"ChatText@sFrameChat", "ChatText.isintable=1", "clickchat@itemchat", "@itemchat", "ViewTour.itemchat=itemchatlog",
 			"@itemchatlog", "GameOverTour.sFrameChat=sFrameChatGameOver",
 			"clickviewinfotour@itemrank", "@itemrank", "@CameraViewTour", "AudioTour", "MessagePublic", "@stvMessage",
@@ -130,13 +131,13 @@ public static class Scenes
 		}.Concat (Profile ()).ToArray ();
 		Host.Scenes["Setting"] = new[] { "SettingControl", "PublicSetting", "MessagePublic", "ListAudio", "@stvMessage" };
 		Host.Scenes["TroGiup"] = new[] { "TroGiupControl", "RootTroGiup", "MessagePublic", "@stvMessage", "tvlydoname=tvlydotext" };
-		// No controller of the Info scene is in the first commit.
-		Host.Scenes["Info"] = new[] { "MessagePublic", "ListAudio", "@stvMessage" };
+		// The own profile (InfoControl, written for this build: the first commit has no controller of the Info scene).
+		Host.Scenes["Info"] = new[] { "InfoControl", "MessagePublic", "ListAudio", "@stvMessage" }.Concat (Profile ()).ToArray ();
 		Host.Scenes["Inbox"] = new[] {
 			"Inbox", "MessagePublic", "ListAudio", "deletethongtin@itemthongtin/sdelete", "clickthuong@itemthuong/btnnhan",
 			"@itemthongtin", "@itemthuong", "@itemthanhtich", "@tvMoney", "@tvJewel", "@stvMessage",
 		};
-		// The friends list, opened from the menu (its name is not in the first commit).
+		// The friends list, opened from the menu and the own profile (its name is not in the first commit).
 		Host.Scenes["Friends"] = new[] {
 			"FriendsControl", "FriendsPublic", "MessagePublic", "ListAudio", "clicviewthongtinfriend@itembanbe",
 			"clickinvitefriend@itembanbe/sinviteplay", "@itembanbe", "@GridBanbe", "@FrameFriends", "@stvMessage",

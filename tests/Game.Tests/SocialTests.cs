@@ -263,6 +263,33 @@ public class SocialTests
 		Assert.False (ShareNetWork.iscallrank);
 	}
 
+	[Fact]
+	public void TheOwnProfileShowsOpensFriendsAndLeavesToTheMenu ()
+	{
+		LogIn ();
+		Host.Click ("PublicControl.CallInfo");
+		Assert.True (Harness.Until (() => Host.CurrentScene == "Info"));
+		Host.Wait (0.1f);
+		Assert.True (Shown ("tvname") && Text ("tvname") == ShareNetWork.player.name);
+		Host.Click ("InfoControl.CallFriends");
+		Assert.True (Harness.Until (() => Host.CurrentScene == "Friends"));
+		Host.Click ("FriendsControl.CallBack");
+		Assert.True (Harness.Until (() => Host.CurrentScene == "Info"));
+		Input.PressKey (KeyCode.Escape);
+		Assert.True (Harness.Until (() => Host.CurrentScene == "Game" && Shown ("FrameMenu")));
+	}
+
+	[Fact]
+	public void ABracketPlayersProfileShows ()
+	{
+		LogIn ();
+		Lobby ();
+		Host.Click ("PublicTour.CallVongLoai");
+		Assert.True (Harness.Until (() => Text ("nameP2Quarterfinals01") != ""));
+		Host.Click ("ViewTour.CallViewplayer2Tuket1");
+		Assert.True (Shown ("FrameInfo") && Shown ("tvname") && Shown ("saddfriendViewTour"));
+	}
+
 	// The other player of a two-player job: a device of its own speaking the game's wire format.
 	sealed class Peer : IDisposable
 	{
