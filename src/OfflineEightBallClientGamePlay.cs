@@ -267,8 +267,6 @@ public class OfflineEightBallClientGamePlay : MonoBehaviour {
 		yield return new WaitForSeconds (MESSAGE_TIME);
 		iTween.MoveTo (sFrameMessage, sPivotOffMessage.transform.position, 0.5f);
 		yield return new WaitForSeconds (0.5f);
-		stvMessage.SetActive (false);
-		sFrameMessage.SetActive (false);
 		stvMessage.GetComponent<UILabel> ().text = string.Empty;
 		messageon = false;
 	}

@@ -6,7 +6,8 @@ using UnityEngine;
 // stands on a named object of the scene is written "Class@Object": that object starts hidden
 // until the scene's code shows it ("Class@+Object": shown from the start; "Class@Object/Child" for a script on a child of it, such as a
 // row of a list). "@Object" names an object the scene shows from the start (a label, a list, a
-// panel). "field=Object": a field of that name means that object (the object the scene's
+// panel); "-Object" one that starts hidden though its name is not a frame's, dialog's or
+// panel's. "field=Object": a field of that name means that object (the object the scene's
 // inspector wired under another name), "Class.field=Object" only for that class, and
 // "Class.field=value" a number the inspector sets ("Class.field=N": an array of N objects).
 // "^Object": that object stands at the top of the scene, not inside the frame of a script that
@@ -83,14 +84,14 @@ public static class Scenes
 			"OfflineControl", "OfflineClientMoveBall", "OfflineStick", "OfflineHitPoint",
 			"OfflineEightBallMoveCueBall", "OfflineEightBallTimeLine", "OfflinePhysicCore",
 			"OfflineMessageManager", "OfflineListAudio", "OfflineLoadingControl@FrameLoading",
-			"OfflineEightBallClientGamePlay", "OfflineClientClickManager",
+			"OfflineEightBallClientGamePlay", "OfflineClientClickManager", "@sFrameMessage",
 		};
 		Host.Scenes["GamePlayLowAIComputerScene"] = new[] {
 			"OfflineLowAIControl", "OfflineLowAIClientMoveBall", "OfflineLowAIStick", "OfflineLowAIHitPoint",
 			"OfflineLowAIEightBall", "OfflineLowAIEightBallMoveCueBall", "OfflineLowAIEightBallTimeLine",
 			"OfflineLowAIPhysicCore", "OfflineLowAIMessageManager", "OfflineLowAIListAudio",
 			"OfflineLowAILoadingControl@FrameLoading", "OfflineLowAIEightBallClientGamePlay",
-			"OfflineLowAIClientClickManager",
+			"OfflineLowAIClientClickManager", "@sFrameMessage",
 		};
 		Host.Scenes["GamePlayHelpScene"] = new[] {
 			"OfflineHelpControl", "OfflineHelpEightBallClientGamePlay", "OfflineHelpClientMoveBall",
@@ -121,7 +122,7 @@ public static class Scenes
 			"MuaGoldControl@PanelMuaGold", "MuaKimCuong@PanelMuaJewel", "PanelGold=PanelMuaGold", "PanelKimCuong=PanelMuaJewel",
 			"@PanelShop", "@FrameBuyStick", "@PanelMuaGold", "@PanelMuaJewel", "@itemstick", "@GridStick",
 			"@tvTotalMoney", "@tvTotalJewel", "@itemgold", "@GridGold", "@tvmoneygold", "@itemjewel", "@GridJewel",
-			"@tvjewelkimcuong", "@stvMessage",
+			"@tvjewelkimcuong", "@stvMessage", "-bangvip",
 		};
 		Host.Scenes["Rank"] = new[] {
 			"RankControl", "PublicRank", "ListAudio", "clickviewinforank@itemrank", "clickviewinforank@itemrankother",

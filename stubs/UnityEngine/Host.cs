@@ -31,7 +31,8 @@ namespace UnityEngine
 		// (a label or panel the scene shows from the start), wherever a script's field puts it.
 		// "field=Object": a field of that name means that object; "Class.field=Object" only for
 		// that class, and "Class.field=value" sets a number or text field the inspector would set
-		// ("Class.field=N" for an array field: N objects named field0, field1...).
+		// ("Class.field=N" for an array field: N objects named field0, field1...). "-Object": an
+		// object that starts hidden, whatever its name.
 		public static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]> ();
 		// Scene name -> orthographic half-height of the scene's "Main Camera" (an object every
 		// Unity scene holds), made at the origin when none of the scene's fields gave a camera.
@@ -117,7 +118,7 @@ namespace UnityEngine
 					continue;
 				}
 				string[] parts = entry.Split ('!')[0].Split ('@');
-				if (parts[0].Length == 0) continue;
+				if (parts[0].Length == 0 || entry.StartsWith ("-")) continue;
 				Type t = FindType (parts[0]);
 				if (t == null) { absent.Add (parts[0]); continue; }
 				string[] path = parts.Length > 1 ? parts[1].Split ('/') : null;
@@ -222,12 +223,13 @@ namespace UnityEngine
 			return null;
 		}
 
-		// Frames, dialogs and panels wait hidden until the scripts show them; other objects of a
-		// scene (buttons, banners moved on and off screen, icons) are there from the start.
+		// Frames, dialogs and panels (whatever the case of the name) and the objects the table names
+		// "-Object" wait hidden until the scripts show them; other objects of a scene (buttons,
+		// banners moved on and off screen, icons) are there from the start.
 		static bool HiddenAtLoad (string name)
 		{
-			string n = name.StartsWith ("s") && name.Length > 1 && char.IsUpper (name[1]) ? name.Substring (1) : name;
-			return n.StartsWith ("Frame") || n.StartsWith ("Dialog") || n.StartsWith ("Panel");
+			string n = (name.StartsWith ("s") && name.Length > 1 && char.IsUpper (name[1]) ? name.Substring (1) : name).ToLowerInvariant ();
+			return n.StartsWith ("frame") || n.StartsWith ("dialog") || n.StartsWith ("panel") || Scenes[CurrentScene].Contains ("-" + name);
 		}
 
 		internal static void Register (GameObject go)

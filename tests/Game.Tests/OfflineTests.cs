@@ -84,6 +84,17 @@ public class OfflineTests
 	}
 
 	[Fact]
+	public void AGuestsCueButtonSaysToLogIn ()
+	{
+		ToOffline ("LoginControl.Call2Play", "GamePlayComputerScene");
+		Harness.Until (() => false, 4);	// the welcome message has slid off
+		OfflineClientMoveBall table = Harness.Script<OfflineClientMoveBall> ();
+		Host.Click ("OfflineClientMoveBall.CallSelectStick");
+		Assert.True (table.sFrameMessage.activeInHierarchy && table.stvMessage.activeInHierarchy);
+		Assert.Equal (VN.banphaidangnhap, table.stvMessage.GetComponent<UILabel> ().text);
+	}
+
+	[Fact]
 	public void TheTutorialRunsItsStepsAndReturnsToTheMenu ()
 	{
 		Harness.NewDevice ("GamePlayHelpScene");
@@ -92,8 +103,9 @@ public class OfflineTests
 		Press (new Vector3 (1.25f, 5f, 0));	// far from the cue ball
 		Assert.True (Harness.Until (() => OfflineHelpControl.numhelp == 3));
 		Press (OfflineHelpClientMoveBall.Ball[8].transform.position);
-		Shoot (4f);
 		OfflineHelpClientMoveBall table = Harness.Script<OfflineHelpClientMoveBall> ();
+		Assert.False (table.dialogdanhbongthanhcong.activeSelf);
+		Shoot (4f);
 		Assert.True (Harness.Until (() => table.dialogdanhbongthanhcong.activeSelf));
 		Host.Click ("OfflineHelpEightBallClientGamePlay.winlosegame");
 		Assert.True (Harness.Until (() => Host.CurrentScene == "Game"));

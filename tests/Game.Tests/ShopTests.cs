@@ -50,6 +50,7 @@ public class ShopTests
 		LogIn (11000, 25);
 		Host.Click ("PublicControl.CallShop");
 		Assert.True (Harness.Until (() => Host.FindScript ("buy3/clickbuystick") != null));
+		Assert.False (Harness.Script<ShopPublic> ().bangvip.activeSelf);	// the VIP table waits for its button
 		Host.Click ("buy1/clickbuystick.OnClick");
 		Assert.True (Harness.Until (() => ShareNetWork.player.shopstick == "1&1:2&0"));
 		Assert.Equal (5000, ShareNetWork.player.moneys);
