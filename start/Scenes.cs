@@ -15,7 +15,8 @@ using UnityEngine;
 // "Dialog/Button>-Object+Other": a button of that dialog the scene wires to hide and show objects
 // (no script handles it; "click Dialog/Button" touches it).
 // "Class@Object!Other": the script's fields get objects of their own in its frame where the frame
-// Other already holds one of that name (two result screens with the same field names).
+// Other already holds one of that name (two result screens with the same field names;
+// "!Other!More" for two such frames).
 // Scripts not yet in the build are skipped.
 public static class Scenes
 {
@@ -107,10 +108,10 @@ public static class Scenes
 		Host.Scenes["FindPlayer"] = new[] { "FindPlayer@FindObject", "FindPublic", "ListAudio" };
 		// PublicTour stands on the panel RootTournament shows; the bracket (ViewTour, with the lobby
 		// chat's phrase list) is the prefab PublicTour and FindTour copy under CameraViewTour. Its
-		// player profile and add-friend button are its own, not StartTour's and GameOverTour's.
+		// player profile, add-friend button and final are its own, not StartTour's and GameOverTour's.
 		Host.Scenes["Tournament"] = new[] {
 			"RootTournament", "PublicTour@Tournament", "TourPublic", "StartTour@PanelStartTour", "FindTour@PanelFindTour",
-			"GameOverTour@PanelGameOver", "ViewTour@PanelViewTour!PanelStartTour", "ViewTour.saddfriend=saddfriendViewTour", "FindTour.PanelTour=PanelViewTour",
+			"GameOverTour@PanelGameOver", "ViewTour@PanelViewTour!PanelStartTour!PanelGameOver", "ViewTour.saddfriend=saddfriendViewTour", "FindTour.PanelTour=PanelViewTour",
 			"ChatText@sFrameChat", "ChatText.isintable=1", "clickchat@itemchat", "@itemchat", "ViewTour.itemchat=itemchatlog",
 			"@itemchatlog", "GameOverTour.sFrameChat=sFrameChatGameOver",
 			"clickviewinfotour@itemrank", "@itemrank", "@CameraViewTour", "AudioTour", "MessagePublic", "@stvMessage",

@@ -125,7 +125,7 @@ namespace UnityEngine
 				GameObject owner = path == null ? SceneObject (parts[0], true) : SceneObject (path[0].TrimStart ('+'), path[0].StartsWith ("+") || shown.Contains (path[0]));
 				if (path != null && path.Length > 1) owner = owner.transform.Find (path[1]).gameObject;
 				scripts.Add ((MonoBehaviour)owner.AddComponent (t));
-				if (entry.Contains ("!")) ownFields[scripts[scripts.Count - 1]] = entry.Split ('!')[1];
+				if (entry.Contains ("!")) ownFields[scripts[scripts.Count - 1]] = entry.Substring (entry.IndexOf ('!'));
 			}
 			if (absent.Count > 0) Log ("[host] not in the build yet: " + string.Join (", ", absent));
 			for (int i = 0; i < scripts.Count; i++) FillFields (scripts[i]);
@@ -196,7 +196,7 @@ namespace UnityEngine
 				GameObject go = SceneObject (name, shown.Contains (name) || !HiddenAtLoad (name));
 				if (!known) go.transform.parent = host.transform;
 				// An object inside that other frame is that screen's own: this script gets one of the same name.
-				else if (go.transform.parent != null && host.components.OfType<MonoBehaviour> ().Any (b => ownFields.TryGetValue (b, out string other) && go.transform.parent.gameObject.name == other)) {
+				else if (go.transform.parent != null && host.components.OfType<MonoBehaviour> ().Any (b => ownFields.TryGetValue (b, out string other) && other.Split ('!').Contains (go.transform.parent.gameObject.name))) {
 					go = new GameObject (name, !HiddenAtLoad (name));
 					go.transform.parent = host.transform;
 				}

@@ -83,6 +83,8 @@ public class SocialTests
 		Assert.Equal (5000, ShareNetWork.player.moneys);
 		PlayTourGame (true);
 		PlayTourGame (true);
+		// The bracket shows the final with this player in it.
+		Assert.True (Harness.Until (() => Host.FindAll<UILabel> ().Any (l => l.gameObject.name.StartsWith ("nameP") && l.gameObject.name.EndsWith ("Final") && l.gameObject.activeInHierarchy && l.text == ShareNetWork.thugonten (ShareNetWork.player.name))), "the final in the bracket");
 		PlayTourGame (true);
 		Assert.True (Harness.Until (() => Shown ("PanelGameOver")));
 		Assert.True (Harness.Until (() => ShareNetWork.player.moneys == 10000), "prize paid");
