@@ -185,6 +185,7 @@ public class PublicControl : MonoBehaviour, moidauListener, moidautattayListener
     public void CallFaceRequest()
     {
         ListAudio.numsound.Add("3");
+        new Face(this).CallFBRequest();
     }
     public void CallCloseDialogInviteFriend()
     {

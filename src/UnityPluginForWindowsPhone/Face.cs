@@ -2,9 +2,12 @@
  * The game's Facebook wrapper. Made for a login (LoginControl, no post) or for a feed post (a
  * caption, a description and an optional picture). CallFBInit starts the SDK and signs in; a
  * login then goes on to the game server with the Facebook id and name, a post is published. Once
- * made, the wrapper is kept in ShareNative.face and later posts go through CallFBFeed. The login
- * screen is called back by its method names (CallLoginFaceToServer, CallCancelLoginFace), so this
- * wrapper does not depend on the login screen's class.
+ * made, the wrapper is kept in ShareNative.face and later posts go through CallFBFeed.
+ * CallFBRequest (the menu's friend invite) signs in if needed and sends an app request; its
+ * answer, JSON with the invited ids in "to", is handed to the menu in ShareNetWork.datainvitefriend
+ * with isinvitecommit set (nothing when cancelled). The login screen is called back by its method
+ * names (CallLoginFaceToServer, CallCancelLoginFace), so this wrapper does not depend on the login
+ * screen's class.
  */
 using System.Reflection;
 using UnityEngine;
@@ -14,7 +17,7 @@ namespace UnityPluginForWindowsPhone
     public class Face
     {
         private MonoBehaviour owner;
-        private bool islogin;
+        private bool islogin, isrequest;
         private string cap, des, picture;
 
         public Face(MonoBehaviour login)
@@ -69,6 +72,10 @@ namespace UnityPluginForWindowsPhone
             {
                 CallOwner("CallLoginFaceToServer", uid, name);
             }
+            else if (isrequest)
+            {
+                CallFBRequest();
+            }
             else
             {
                 CallFBFeed(cap, des, picture);
@@ -93,11 +100,30 @@ namespace UnityPluginForWindowsPhone
                 this.cap = cap;
                 this.des = des;
                 this.picture = picture;
-                islogin = false;
+                islogin = isrequest = false;
                 CallFBInit();
                 return;
             }
             FB.Feed(picture, cap, des);
+        }
+
+        public void CallFBRequest()
+        {
+            if (!FB.IsLoggedIn)
+            {
+                islogin = false;
+                isrequest = true;
+                CallFBInit();
+                return;
+            }
+            FB.AppRequest(LanguageScene.moiban, OnRequest);
+        }
+
+        private void OnRequest(string result)
+        {
+            if (result == null) return;
+            ShareNetWork.datainvitefriend = result;
+            ShareNetWork.isinvitecommit = true;
         }
     }
 }

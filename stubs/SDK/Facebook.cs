@@ -1,6 +1,7 @@
 // Stand-in for the Facebook SDK (a sign-in service, not rebuilt): one local test identity,
 // taken from the setting FB_TEST_USER as "uid:name"; with none set, sign-in answers cancelled.
-// Feed posts and invites are printed, not sent.
+// An app request invites the friends whose ids the setting FB_INVITE_FRIENDS lists (comma-separated);
+// with none set, it answers cancelled. Feed posts and invites are printed, not sent.
 using System;
 using UnityEngine;
 
@@ -29,6 +30,15 @@ public static class FB
 	public static void Feed (string link, string name, string caption)
 	{
 		Host.Log ("[facebook] feed " + name + " " + link + " " + caption);
+	}
+
+	// Calls back with the request's answer, {"request":"1","to":["id",...]}, or with null when the user cancels.
+	public static void AppRequest (string message, Action<string> done)
+	{
+		string[] to = (Environment.GetEnvironmentVariable ("FB_INVITE_FRIENDS") ?? "").Split (new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+		if (to.Length == 0) { Host.Log ("[facebook] app request cancelled"); done (null); return; }
+		Host.Log ("[facebook] app request " + message + " to " + string.Join (",", to));
+		done ("{\"request\":\"1\",\"to\":[\"" + string.Join ("\",\"", to) + "\"]}");
 	}
 
 	public static void Logout ()

@@ -243,6 +243,28 @@ public class ShopTests
 	}
 
 	[Fact]
+	public void AFacebookInviteOfFiveFriendsCreditsItsBonusSeenAtTheNextLogin ()
+	{
+		Environment.SetEnvironmentVariable ("FB_TEST_USER", "fb8:Hoa");
+		Environment.SetEnvironmentVariable ("FB_INVITE_FRIENDS", "f1,f2,f3,f4,f5");
+		try {
+			LogIn ();
+			Host.Click ("PublicControl.CallFaceRequest");
+			// The server has credited the bonus once it has acknowledged the invite's datagram.
+			Assert.True (Harness.Until (() => !ShareNetWork.isinvitecommit && ShareNetWork.session.lack.Count == 0));
+			Load ("Setting");
+			Host.Click ("SettingControl.CallSettingQuest");
+			Assert.True (Harness.Until (() => Host.CurrentScene == "Game" && !ShareNetWork.isLogin));
+			Host.Click ("LoginControl.CallLoginQuest");
+			Assert.True (Harness.Until (() => ShareNetWork.isLogin && ShareNetWork.player.moneys == 10500));
+		} finally {
+			Environment.SetEnvironmentVariable ("FB_TEST_USER", null);
+			Environment.SetEnvironmentVariable ("FB_INVITE_FRIENDS", null);
+			FB.Logout ();
+		}
+	}
+
+	[Fact]
 	public void MoreGamesRateAndShareLinksArePrinted ()
 	{
 		Environment.SetEnvironmentVariable ("FB_TEST_USER", "fb7:Lan");
