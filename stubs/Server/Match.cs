@@ -175,10 +175,16 @@ namespace ServerStandIn
 		void CancelFind (PlayerData p)
 		{
 			if (tableOf.ContainsKey (p.Userid)) return;
-			foreach (int k in waiting.Where (e => e.Value == p).Select (e => e.Key).ToList ()) waiting.Remove (k);
+			LeaveSearch (p);
 			p.Room = -1;
 			Send (p, 56, new Writer ());
 			Say (p.Nick + " cancels the search -> 56");
+		}
+
+		// The player leaves the room's search (cancelled, or a virtual opponent taken instead).
+		partial void LeaveSearch (PlayerData p)
+		{
+			foreach (int k in waiting.Where (e => e.Value == p).Select (e => e.Key).ToList ()) waiting.Remove (k);
 		}
 
 		static int StickOf (PlayerData q)

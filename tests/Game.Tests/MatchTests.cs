@@ -193,6 +193,18 @@ public class MatchTests : IDisposable
 	}
 
 	[Fact]
+	public void APlayerAtAVirtualOpponentsTableIsNotPairedWithTheNextSearch ()
+	{
+		LoggedInAtTheVenues ();
+		Host.Click ("SelectSimpleTour.CallToronto");
+		Assert.True (Harness.Until (() => Host.CurrentScene == "GamePlayVirUserComputerScene", 60));
+		using (Opponent o = new Opponent ()) {
+			o.Send (52, new Writer ().Int (0));
+			Assert.Equal (0, o.Wait (52).Byte ());
+		}
+	}
+
+	[Fact]
 	public void APottedBallKeepsTheTurnAndAFoulHandsItOverWhoeverCommitsIt ()
 	{
 		using (Opponent o = MatchAtToronto ()) {
