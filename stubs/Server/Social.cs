@@ -13,8 +13,8 @@
 //
 // Invitations: a player who searches a room (52) alone for InviteSeconds is offered to the idle
 // players (120 k=2, all-in room 7: k=3), and so is a bracket still filling (120 k=4). Accepting
-// (120) seats the guest as if it had searched that room at its second UDP keep-alive (105) since,
-// once its invitation panel is up (52 goes through the room search). A
+// (120) seats the guest as if it had searched that room, at its second UDP keep-alive (105) since
+// the accept, when its invitation panel is up (52 goes through the room search). A
 // friend invited to a room (88) gets it at once (89) when online, else through the push notice of
 // their device and a message in their inbox; accepting (91) opens the sync screen on both sides,
 // and when both are ready (92) both search the room; a sync not ready after SyncSeconds, or
