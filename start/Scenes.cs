@@ -14,6 +14,8 @@ using UnityEngine;
 // names it (a dialog shown while that frame is hidden; "^Object/Child": with that child in it).
 // "Dialog/Button>-Object+Other": a button of that dialog the scene wires to hide and show objects
 // (no script handles it; "click Dialog/Button" touches it).
+// "Dialog/Object": the object a script's field names stands inside the object of that script's
+// field Dialog (a dialog's labels), hidden and shown with it.
 // "Class@Object!Other": the script's fields get objects of their own in its frame where the frame
 // Other already holds one of that name (two result screens with the same field names;
 // "!Other!More" for two such frames).
@@ -31,11 +33,16 @@ public static class Scenes
 		yield return "@totalmoneytour";
 	}
 
-	// The labels of a player's profile dialog, shown.
-	static IEnumerable<string> Profile ()
+	// The labels of a player's profile, shown.
+	static readonly string[] Profile = { "tvname", "tvlevel", "tvachi", "totalball", "win", "wintour", "tilethang", "winconsec", "moneymax", "moneyearn", "moneywin" };
+
+	// A player's profile dialog (FrameInfo) holds its labels, badges and add-friend button.
+	static IEnumerable<string> ProfileDialog ()
 	{
-		foreach (string l in new[] { "tvname", "tvlevel", "tvachi", "totalball", "win", "wintour", "tilethang", "winconsec", "moneymax", "moneyearn", "moneywin" })
-			yield return "@" + l;
+		string[] badges = { "vietnam", "china", "india", "german", "america" };
+		foreach (string o in Profile.Concat (new[] { "chipmoneymax", "chipmoneyearn", "chipmoneywin", "sStatusOnline", "sstarinfo", "sProAvatar", "sproStick", "saddfriend" })
+			.Concat (badges.Select (b => "shuyhieu" + b)).Concat (badges.Select (b => "tvnumhuyhieu" + b)))
+			yield return "FrameInfo/" + o;
 	}
 
 	public static void Register ()
@@ -51,7 +58,7 @@ public static class Scenes
 			"sDialogLevelup/btnok>-sDialogLevelup+FrameGameOver", "sDialogLevelupTatTay/btnok>-sDialogLevelupTatTay+FrameGameOverTatTay",
 			// The result screen's phrase list (sent to the table, 100).
 			"ChatText@sFrameChat", "clickchat@itemchat", "@itemchat",
-			"@stvMessage", "@tvMoney", "@tvFreeGold", "@tvspin", "@tvchip", "@tvchipbonus", "@tvscrolltext",
+			"@stvMessage", "@tvMoney", "@tvFreeGold", "@tvspin", "@tvchip", "@tvscrolltext",
 			// The menu and the frames it opens, under the names the other screens give them.
 			"PanelMenu=FrameMenu", "ScrollMenuView=ScrollMenu", "LogoPublic=sPublicLogo", "TopLogo=sPublicLogo",
 			"PublicBottom=Bottom", "BottomPublic=Bottom", "PublicTotalMoney=TopTotalMoney", "TotalMoney=TopTotalMoney",
@@ -61,7 +68,10 @@ public static class Scenes
 			"MatchInvite.FrameMatchInvite=PanelInvite", "MatchInviteFriend.FrameMatchInviteFriend=FrameInviteFriend",
 			"SelectTour.NumPlayer=5", "SelectSimpleTour.NumPlayer=8", "SelectTour.sFrameReq=sFrameReqTour",
 			"SelectTour.tvReqMoney=tvReqMoneyTour",
-		};
+			// The lucky box's prize dialog, spin purchase dialog (in the profile's place) and bonus.
+			"sDialog/tvchipdialog", "sDialog/reward", "sDialog/ihavejustspinnedluckybox", "DialogBuySpin/spinpurchase",
+			"sprofile/tvname", "sprofile/tvlevel", "sbonus/tvchipbonus",
+		}.Concat (ProfileDialog ()).ToArray ();
 		Host.Scenes["GamePlayScene"] = new[] {
 			"LoadingControl@+loadingscript", "playcontrol@playcontrolscript", "loadingObject=loadingscript",
 			"totalObject=playcontrolscript", "ClientMoveBall@moveballscript", "CallHole", "CallHoleRecv",
@@ -69,7 +79,7 @@ public static class Scenes
 			"BallMenuManager", "TotalTimer", "BuyStickOnline", "ChatInGameControl", "GoiYChat", "WindownControl",
 			"DisConnectManager", "MainListAudio", "RangoaiControl@FrameRangoai", "CheatGame", "ClientClickManager",
 			"PhysicCore",
-		};
+		}.Concat (ProfileDialog ()).ToArray ();
 		// The game play sits on the object OfflineVirUserClientMoveBall shows once the rack is on
 		// the table; the pocket caller runs all the time, as the virtual user calls through it.
 		Host.Scenes["GamePlayVirUserComputerScene"] = new[] {
@@ -111,11 +121,11 @@ public static class Scenes
 		// player profile, add-friend button and final are its own, not StartTour's and GameOverTour's.
 		Host.Scenes["Tournament"] = new[] {
 			"RootTournament", "PublicTour@Tournament", "TourPublic", "StartTour@PanelStartTour", "FindTour@PanelFindTour",
-			"GameOverTour@PanelGameOver", "ViewTour@PanelViewTour!PanelStartTour!PanelGameOver", "ViewTour.saddfriend=saddfriendViewTour", "FindTour.PanelTour=PanelViewTour",
+			"GameOverTour@PanelGameOver!PanelStartTour", "ViewTour@PanelViewTour!PanelStartTour!PanelGameOver", "FindTour.PanelTour=PanelViewTour",
 			"ChatText@sFrameChat", "ChatText.isintable=1", "clickchat@itemchat", "@itemchat", "ViewTour.itemchat=itemchatlog",
 			"@itemchatlog", "GameOverTour.sFrameChat=sFrameChatGameOver",
 			"clickviewinfotour@itemrank", "@itemrank", "@CameraViewTour", "AudioTour", "MessagePublic", "@stvMessage",
-		}.Concat (Bracket ()).ToArray ();
+		}.Concat (Bracket ()).Concat (ProfileDialog ()).ToArray ();
 		// The Shop opens on its page and cue list, or on the tab ShareNetWork.iCallShop names (the
 		// tabs keep or hide themselves as they wake).
 		Host.Scenes["Shop"] = new[] {
@@ -130,11 +140,19 @@ public static class Scenes
 			"RankControl", "PublicRank", "ListAudio", "clickviewinforank@itemrank", "clickviewinforank@itemrankother",
 			"@itemrank", "@itemrankother", "@GridRank", "MessagePublic", "@stvMessage", "@tvnamemyrank", "@tvtopmyrank",
 			"@tvbonusrank1", "@tvbonusrank2", "@tvbonusrank3",
-		}.Concat (Profile ()).ToArray ();
-		Host.Scenes["Setting"] = new[] { "SettingControl", "PublicSetting", "MessagePublic", "ListAudio", "@stvMessage" };
-		Host.Scenes["TroGiup"] = new[] { "TroGiupControl", "RootTroGiup", "MessagePublic", "@stvMessage", "tvlydoname=tvlydotext" };
+		}.Concat (ProfileDialog ()).ToArray ();
+		// The change-password dialog holds its labels.
+		Host.Scenes["Setting"] = new[] {
+			"SettingControl", "PublicSetting", "MessagePublic", "ListAudio", "@stvMessage",
+			"^DialogRepass/cahngepasssetting", "^DialogRepass/oldpasssetting", "^DialogRepass/newpasssetting", "^DialogRepass/retynewpasssetting",
+		};
+		// The help screen's tabs and reason list hold their labels.
+		Host.Scenes["TroGiup"] = new[] {
+			"TroGiupControl", "RootTroGiup", "MessagePublic", "@stvMessage", "tvlydoname=tvlydotext",
+			"^obGioiThieu/about", "^obGoiy/tvLydo", "^obGoiy/tvlydotext", "^obGoiy/tvNoiDung", "^obGoiy/lbdefault",
+		}.Concat (new[] { "itemthich", "itemghet", "itemcantrogiup", "itemkhongvochoidc", "itemthongbaoloi", "itemgopynangcap", "itemlydokhac" }.Select (i => "^FrameListLyDo/" + i)).ToArray ();
 		// The own profile (InfoControl, written for this build: the first commit has no controller of the Info scene).
-		Host.Scenes["Info"] = new[] { "InfoControl", "MessagePublic", "ListAudio", "@stvMessage" }.Concat (Profile ()).ToArray ();
+		Host.Scenes["Info"] = new[] { "InfoControl", "MessagePublic", "ListAudio", "@stvMessage" }.Concat (Profile.Select (l => "@" + l)).ToArray ();
 		Host.Scenes["Inbox"] = new[] {
 			"Inbox", "MessagePublic", "ListAudio", "deletethongtin@itemthongtin/sdelete", "clickthuong@itemthuong/btnnhan",
 			"@itemthongtin", "@itemthuong", "@itemthanhtich", "@tvMoney", "@tvJewel", "@stvMessage",
@@ -143,6 +161,8 @@ public static class Scenes
 		Host.Scenes["Friends"] = new[] {
 			"FriendsControl", "FriendsPublic", "MessagePublic", "ListAudio", "clicviewthongtinfriend@itembanbe",
 			"clickinvitefriend@itembanbe/sinviteplay", "@itembanbe", "@GridBanbe", "@FrameFriends", "@stvMessage",
-		}.Concat (Profile ()).ToArray ();
+		}.Concat (ProfileDialog ())
+			// The invitation's venue dialog holds each venue's fee and stake.
+			.Concat (new[] { "hanoi", "jakatar", "moscow", "lasvegas", "tokyo", "london", "monaco", "hcm" }.SelectMany (v => new[] { "DialogInvite/tventryfree" + v, "DialogInvite/tvmoney" + v })).ToArray ();
 	}
 }

@@ -32,7 +32,8 @@ namespace UnityEngine
 		// "field=Object": a field of that name means that object; "Class.field=Object" only for
 		// that class, and "Class.field=value" sets a number or text field the inspector would set
 		// ("Class.field=N" for an array field: N objects named field0, field1...). "-Object": an
-		// object that starts hidden, whatever its name.
+		// object that starts hidden, whatever its name. "Dialog/Object": the object a script's field
+		// names stands inside the object of that script's field Dialog.
 		public static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]> ();
 		// Scene name -> orthographic half-height of the scene's "Main Camera" (an object every
 		// Unity scene holds), made at the origin when none of the scene's fields gave a camera.
@@ -59,6 +60,8 @@ namespace UnityEngine
 		static readonly Dictionary<string, string> aliases = new Dictionary<string, string> ();
 		// "Dialog/Button>-Object+Other": a button the scene wires to hide and show objects, with no script behind it.
 		static readonly Dictionary<string, string> buttons = new Dictionary<string, string> ();
+		// "Dialog/Object": an object that stands in a dialog, for a script with a field of each name.
+		static readonly HashSet<string> inside = new HashSet<string> ();
 		static readonly object mainQueueLock = new object ();
 		static readonly List<Action> mainQueue = new List<Action> ();
 		static string pendingScene;
@@ -95,7 +98,7 @@ namespace UnityEngine
 			pendingScene = null;
 			foreach (GameObject go in objects.ToArray ())
 				if (go.transform.parent == null && !go.destroyed) DestroyNow (go);
-			objects.Clear (); behaviours.Clear (); running.Clear (); timers.Clear (); named.Clear (); aliases.Clear (); ownFields.Clear (); buttons.Clear ();
+			objects.Clear (); behaviours.Clear (); running.Clear (); timers.Clear (); named.Clear (); aliases.Clear (); ownFields.Clear (); buttons.Clear (); inside.Clear ();
 			Camera.main = null;
 			CurrentScene = name;
 			Log ("[scene] " + name);
@@ -107,6 +110,7 @@ namespace UnityEngine
 			foreach (string entry in Scenes[name]) {
 				if (entry.Contains (">")) { buttons[entry.Split ('>')[0]] = entry.Split ('>')[1]; continue; }
 				if (entry.Contains ("=")) { aliases[entry.Split ('=')[0]] = entry.Split ('=')[1]; continue; }
+				if (entry.Contains ("/") && !entry.Contains ("@") && !entry.StartsWith ("^")) { inside.Add (entry); continue; }
 				// "^Object[/Child]": an object at the top of the scene, not inside the frame of the script that names it.
 				if (entry.StartsWith ("^")) {
 					GameObject top = null;
@@ -167,7 +171,8 @@ namespace UnityEngine
 
 		static void FillFields (MonoBehaviour mb)
 		{
-			foreach (FieldInfo f in mb.GetType ().GetFields (BindingFlags.Public | BindingFlags.Instance)) {
+			// A dialog's field is filled before the objects that stand in it.
+			foreach (FieldInfo f in mb.GetType ().GetFields (BindingFlags.Public | BindingFlags.Instance).OrderBy (f => inside.Any (e => e.StartsWith (f.Name + "/")) ? 0 : 1)) {
 				if (f.DeclaringType.Assembly == typeof(Host).Assembly) continue;
 				string own;
 				aliases.TryGetValue (mb.GetType ().Name + "." + f.Name, out own);
@@ -191,7 +196,11 @@ namespace UnityEngine
 		static object SceneValue (Type type, string name, GameObject host)
 		{
 			if (aliases.ContainsKey (name)) name = aliases[name];
+			// "Dialog/Object": inside the dialog the script's own field names, hidden and shown with it.
+			GameObject within = host.components.OfType<MonoBehaviour> ().SelectMany (b => b.GetType ().GetFields ().Where (f => inside.Contains (f.Name + "/" + name)).Select (f => f.GetValue (b)))
+				.OfType<GameObject> ().FirstOrDefault ()?.transform.Find (name).gameObject;
 			if (type == typeof(GameObject)) {
+				if (within != null) return within;
 				bool known = named.ContainsKey (name);
 				GameObject go = SceneObject (name, shown.Contains (name) || !HiddenAtLoad (name));
 				if (!known) go.transform.parent = host.transform;
@@ -208,8 +217,8 @@ namespace UnityEngine
 					foreach (MonoBehaviour b in behaviours)
 						if (type.IsInstanceOfType (b)) return b;
 				}
-				GameObject go = SceneObject (name, true);
-				if (!known) go.transform.parent = host.transform;
+				GameObject go = within ?? SceneObject (name, true);
+				if (!known && within == null) go.transform.parent = host.transform;
 				Component c = go.FindComponent (type) ?? go.AddComponent (type);
 				if (c is MonoBehaviour && type.Assembly != typeof(Host).Assembly) FillFields ((MonoBehaviour)c);
 				if (c is Camera && !Camera.HasMain) Camera.main = (Camera)c;

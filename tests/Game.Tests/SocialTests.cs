@@ -289,7 +289,10 @@ public class SocialTests
 		Host.Click ("PublicTour.CallVongLoai");
 		Assert.True (Harness.Until (() => Text ("nameP2Quarterfinals01") != ""));
 		Host.Click ("ViewTour.CallViewplayer2Tuket1");
-		Assert.True (Shown ("FrameInfo") && Shown ("tvname") && Shown ("saddfriendViewTour"));
+		Assert.True (Shown ("FrameInfo") && Shown ("tvname") && Shown ("saddfriend"));
+		// Its labels and button close with it.
+		Host.Click ("ViewTour.CallCloseDialogViewPlayer");
+		Assert.False (Shown ("tvname") || Shown ("saddfriend"));
 	}
 
 	// The other player of a two-player job: a device of its own speaking the game's wire format.

@@ -58,6 +58,11 @@ public class VirtualOpponentTests
 		Assert.True (Harness.Until (() => Host.CurrentScene == "Game" && ShareNetWork.iApps == 10, 20));
 		Assert.Equal (1, ShareNetWork.player.table.iwin);
 		Assert.Equal (9000, ShareNetWork.player.moneys);
+		// The opponent's profile on the result screen shows the opponent's name, in its dialog.
+		Host.Click ("GameOver.CallInfoOther");
+		Assert.True (Harness.Until (() => GameObject.Find ("tvname") is GameObject n && n.activeInHierarchy && n.GetComponent<UILabel> ().text == ShareNetWork.player.table.sale.name));
+		Host.Click ("GameOver.CallCloseDialogViewPlayer");
+		Assert.False (GameObject.Find ("tvname").activeInHierarchy);
 		Host.Click ("GameOver.CallBack");
 		Assert.True (Harness.Until (() => ShareNetWork.iGameOver == 2, 10));
 		Assert.Empty (Host.Errors.FindAll (e => e.Contains ("OfflineVirUser") || e.Contains ("BuyStickOffline")));
