@@ -71,6 +71,8 @@ public static class Scenes
 			// The lucky box's prize dialog, spin purchase dialog (in the profile's place) and bonus.
 			"sDialog/tvchipdialog", "sDialog/reward", "sDialog/ihavejustspinnedluckybox", "DialogBuySpin/spinpurchase",
 			"sprofile/tvname", "sprofile/tvlevel", "sbonus/tvchipbonus",
+			// A venue's entry requirement dialog, the fan page dialog.
+			"sFrameReq/tvReqContent", "sFrameReq/tvReqMoney", "sFrameReq/tvReqStar", "sFrameReq/tvReqMoneyTour", "sDialogFace/faceTxt",
 		}.Concat (ProfileDialog ()).ToArray ();
 		Host.Scenes["GamePlayScene"] = new[] {
 			"LoadingControl@+loadingscript", "playcontrol@playcontrolscript", "loadingObject=loadingscript",
@@ -78,7 +80,7 @@ public static class Scenes
 			"EightBallClientGamePlay@gameplayscript", "Stick", "HitPoint", "EightBallMoveCueBall", "EightBallTimeLine",
 			"BallMenuManager", "TotalTimer", "BuyStickOnline", "ChatInGameControl", "GoiYChat", "WindownControl",
 			"DisConnectManager", "MainListAudio", "RangoaiControl@FrameRangoai", "CheatGame", "ClientClickManager",
-			"PhysicCore",
+			"PhysicCore", "thongbaonetobj/thongbaonettxt",
 		}.Concat (ProfileDialog ()).ToArray ();
 		// The game play sits on the object OfflineVirUserClientMoveBall shows once the rack is on
 		// the table; the pocket caller runs all the time, as the virtual user calls through it.
@@ -125,6 +127,7 @@ public static class Scenes
 			"ChatText@sFrameChat", "ChatText.isintable=1", "clickchat@itemchat", "@itemchat", "ViewTour.itemchat=itemchatlog",
 			"@itemchatlog", "GameOverTour.sFrameChat=sFrameChatGameOver",
 			"clickviewinfotour@itemrank", "@itemrank", "@CameraViewTour", "AudioTour", "MessagePublic", "@stvMessage",
+			"PanelQuitGame/tvmoneynewtour",
 		}.Concat (Bracket ()).Concat (ProfileDialog ()).ToArray ();
 		// The Shop opens on its page and cue list, or on the tab ShareNetWork.iCallShop names (the
 		// tabs keep or hide themselves as they wake).
@@ -161,6 +164,9 @@ public static class Scenes
 		Host.Scenes["Friends"] = new[] {
 			"FriendsControl", "FriendsPublic", "MessagePublic", "ListAudio", "clicviewthongtinfriend@itembanbe",
 			"clickinvitefriend@itembanbe/sinviteplay", "@itembanbe", "@GridBanbe", "@FrameFriends", "@stvMessage",
+			// The friends list with its headers, hidden while the invitation's venue dialog shows.
+			"^FrameFriends/GridBanbe", "^FrameFriends/tvemptyfriend", "^FrameFriends/numberhoa", "^FrameFriends/playernamehoa",
+			"^FrameFriends/levelhoa", "^FrameFriends/achievementhoa", "^FrameFriends/inviteplayhoa",
 		}.Concat (ProfileDialog ())
 			// The invitation's venue dialog holds each venue's fee and stake.
 			.Concat (new[] { "hanoi", "jakatar", "moscow", "lasvegas", "tokyo", "london", "monaco", "hcm" }.SelectMany (v => new[] { "DialogInvite/tventryfree" + v, "DialogInvite/tvmoney" + v })).ToArray ();

@@ -115,7 +115,7 @@ namespace UnityEngine
 				if (entry.StartsWith ("^")) {
 					GameObject top = null;
 					foreach (string n in entry.Substring (1).Split ('/')) {
-						GameObject go = SceneObject (n, !HiddenAtLoad (n));
+						GameObject go = SceneObject (n, shown.Contains (n) || !HiddenAtLoad (n));
 						if (top != null) go.transform.parent = top.transform;
 						top = go;
 					}
