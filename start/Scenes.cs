@@ -120,7 +120,8 @@ public static class Scenes
 		Host.Scenes["FindPlayer"] = new[] { "FindPlayer@FindObject", "FindPublic", "ListAudio" };
 		// PublicTour stands on the panel RootTournament shows; the bracket (ViewTour, with the lobby
 		// chat's phrase list) is the prefab PublicTour and FindTour copy under CameraViewTour. Its
-		// player profile, add-friend button and final are its own, not StartTour's and GameOverTour's.
+		// player profile, add-friend button and final are its own, not StartTour's and GameOverTour's; the result
+		// panel's profile is its own, not the start panel's.
 		Host.Scenes["Tournament"] = new[] {
 			"RootTournament", "PublicTour@Tournament", "TourPublic", "StartTour@PanelStartTour", "FindTour@PanelFindTour",
 			"GameOverTour@PanelGameOver!PanelStartTour", "ViewTour@PanelViewTour!PanelStartTour!PanelGameOver", "FindTour.PanelTour=PanelViewTour",
