@@ -219,7 +219,7 @@ public class BuyStickOnline : MonoBehaviour, buystickgameplayListener {
 				// Only the local player's balance and inventory change. When another player at the
 				// table buys, only that player's cue id changes.
 				if (ShareNetWork.nick81.Equals(ShareNetWork.player.table.you.nick)) {
-					ismuathanhcong = true;
+					ismuathanhcong = false;
 					ShareNetWork.player.moneys -= ShareNetWork.money81;
 					ShareNetWork.player.shopstick = ShareNetWork.shopstick81;
 					ShareNetWork.player.idstick = ShareNetWork.idstick81;
@@ -236,7 +236,7 @@ public class BuyStickOnline : MonoBehaviour, buystickgameplayListener {
 			if (ShareNetWork.isdonebuystickjewel) {
 				ShareNetWork.isdonebuystickjewel = false;
 				if (ShareNetWork.nick81.Equals(ShareNetWork.player.table.you.nick)) {
-					ismuathanhcong = true;
+					ismuathanhcong = false;
 					ShareNetWork.player.jewel -= ShareNetWork.money81;
 					ShareNetWork.player.shopstick = ShareNetWork.shopstick81;
 					ShareNetWork.player.idstick = ShareNetWork.idstick81;
