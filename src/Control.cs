@@ -276,10 +276,15 @@ public class Control : MonoBehaviour {
 		
 		WWW www =new WWW(url,post);
 		yield return www;
-		if(www!=null && www.text!=null && !www.text.Equals(string.Empty)){
-			string data=www.text;
+		string wtext = www.text;
+		www.Dispose();
+		if(wtext!=null && !wtext.Equals(string.Empty)){
+			string data=wtext;
 			ischeckreadport=0;
 			
+			var oldIP = ShareNetWork.defIP;
+			int oldPort = ShareNetWork.port;
+			try{
 			ShareNetWork.defIP=data.Split('|')[0].Split(':')[0].Trim();
 			ShareNetWork.port=int.Parse(data.Split('|')[0].Split(':')[1]);
 			PlayerPrefs.SetInt("_port",ShareNetWork.port);
@@ -296,6 +301,10 @@ public class Control : MonoBehaviour {
 			
 			for(int i=0;i<data.Split('|')[4].Split(':').Length && i<ShareNative.numgetluckybox.Length;i++){
 				ShareNative.numgetluckybox[i]=int.Parse(data.Split('|')[4].Split(':')[i]);
+			}
+			}catch(Exception){
+				ShareNetWork.defIP = oldIP;
+				ShareNetWork.port = oldPort;
 			}
 			if(ShareNetWork.IsConnected()){
 				ShareNetWork.connectServer();

@@ -23,7 +23,7 @@ namespace UnityEngine
 
 	// The request runs to its end when made (the scripts always yield on it next), so a
 	// request costs one frame of game time whatever the real time it takes.
-	public class WWW
+	public class WWW : IDisposable
 	{
 		public static readonly string[] OwnHosts = { "203.0.113.10", "ids.idprovider.example", "feedback.example" };
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds (10) };
@@ -76,6 +76,8 @@ namespace UnityEngine
 			}
 #pragma warning restore SYSLIB0014
 		}
+
+		public void Dispose () { }
 
 		public void LoadImageIntoTexture (Texture2D tex)
 		{
