@@ -108,7 +108,6 @@ public class DisConnectManager : MonoBehaviour, disconnectListener, outhomeListe
         if (isrecv1)
         {
             isrecv1 = false;
-            outhome = false;
         }
 
         if (isrecvdiscon)
