@@ -173,6 +173,8 @@ public class EightBallMoveCueBall : MonoBehaviour, moveballListner {
 
 	void Update()
 	{
+		if(ClientMoveBall.shotdeal == true || ClientMoveBall.shoted == true)
+			oldpoint = null;
 		if(EightBallClientGamePlay.initflag == false)
 			return;
 		if(EightBallClientGamePlay.batmes == false)
