@@ -76,7 +76,7 @@ public class EightBallTimeLine : MonoBehaviour
             EightBallTimeLine.timeRemaining = playcontrol.timeremain;
             // Removes the time spent since entering gameplay, at 5 ticks per second, clamped at
             // zero.
-            EightBallTimeLine.timeRemaining -= 5f * num;
+            EightBallTimeLine.timeRemaining = Mathf.Floor(EightBallTimeLine.timeRemaining - 5f * num);
             if (EightBallTimeLine.timeRemaining < 0f)
             {
                 EightBallTimeLine.timeRemaining = 0f;

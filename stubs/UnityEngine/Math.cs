@@ -51,6 +51,7 @@ namespace UnityEngine
 	{
 		public static float Abs (float f) { return Math.Abs (f); }
 		public static float Sqrt (float f) { return (float)Math.Sqrt (f); }
+		public static float Floor (float f) { return (float)Math.Floor (f); }
 	}
 
 	public static class Random
