@@ -201,8 +201,8 @@ public class FindPlayer : MonoBehaviour, checkpoinrankListener, findplayerListen
 				youName.GetComponent<TextMesh> ().text = ShareNetWork.thugonten (ShareNetWork.player.name);
 				// For names whose first word equals VN.khach and whose second word is longer than
 				// 6 characters, the display is shortened to the first word plus 4 characters and
-				// "..". The code assumes a second word exists whenever the first matches.
-				if (ShareNetWork.player.name.Split (' ') [0].Equals (VN.khach) && ShareNetWork.player.name.Split (' ') [1].Length > 6) {
+				// "..". The second word is read only when the name has one.
+				if (ShareNetWork.player.name.Split (' ') [0].Equals (VN.khach) && ShareNetWork.player.name.Split (' ').Length > 1 && ShareNetWork.player.name.Split (' ') [1].Length > 6) {
 						youName.GetComponent<TextMesh> ().text = ShareNetWork.player.name.Split (' ') [0] + ShareNetWork.player.name.Split (' ') [1].Substring (0,4) + "..";
 				}
 
@@ -390,7 +390,7 @@ public class FindPlayer : MonoBehaviour, checkpoinrankListener, findplayerListen
 						findtime = Time.time;
 						needsetupudp = false;
 						CallBack ();
-				} else if (Time.time - findtime > numrandcallvirtual && !isxinchoivoimay && ShareNetWork.player.simpleplayId < 4) {
+				} else if (Time.time - findtime > numrandcallvirtual && !isxinchoivoimay && !isdangvaochoi && ShareNetWork.player.simpleplayId < 4) {
 						isxinchoivoimay = true;
 						Message m = new Message (72);
 						myIO.writeInt (ShareNetWork.player.userid, m);
