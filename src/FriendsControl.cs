@@ -264,12 +264,8 @@ public class FriendsControl : MonoBehaviour, addfriendListener, inviteplayListen
 				ShareNetWork.player.vFriends.Add(new UnityPluginForWindowsPhone.friends(userid, jsonMaps[i]["nick"].ToString(), (jsonMaps[i]["name"] != null) ? jsonMaps[i]["name"].ToString() : (UnityPluginForWindowsPhone.VN.khach + userid), Convert.ToInt64(jsonMaps[i]["xp"].ToString()), Convert.ToInt64(jsonMaps[i]["achievement"].ToString()), Convert.ToInt32(jsonMaps[i]["iLogin"].ToString()), Convert.ToInt64(jsonMaps[i]["vip"].ToString())));
 			}
 			ShareNetWork.isloadfriend = true;
-			// With zero friends nothing is drawn, so the empty-list label set in calldrawfriends
-			// is not shown on this path.
-			if (ShareNetWork.player.vFriends.Count > 0)
-			{
-				calldrawfriends();
-			}
+			// calldrawfriends also shows the empty-list label when there are zero friends.
+			calldrawfriends();
 		}
 		else
 		{
