@@ -413,6 +413,11 @@ public class GameOverTatTay : MonoBehaviour, noreplayListener, startgameListener
         yield return url;
         ShareNative.textFbOther = new Texture2D(145, 145, TextureFormat.DXT1, false);
         url.LoadImageIntoTexture(ShareNative.textFbOther);
+        if (avatar.GetComponent<UI2DSprite>() != null)
+        {
+            GetTextureUI2DSprite(avatar, ShareNative.textFbOther);
+            yield break;
+        }
         SpriteRenderer spriter = avatar.GetComponent<SpriteRenderer>();
         // The new sprite keeps the rect of the sprite already there, so the avatar keeps the size
         // set up in the scene.
@@ -425,6 +430,11 @@ public class GameOverTatTay : MonoBehaviour, noreplayListener, startgameListener
         yield return url;
         ShareNative.textFb2 = new Texture2D(145, 145, TextureFormat.DXT1, false);
         url.LoadImageIntoTexture(ShareNative.textFb2);
+        if (avatar.GetComponent<UI2DSprite>() != null)
+        {
+            GetTextureUI2DSprite(avatar, ShareNative.textFb2);
+            yield break;
+        }
         SpriteRenderer spriter = avatar.GetComponent<SpriteRenderer>();
         spriter.sprite = Sprite.Create(ShareNative.textFb2, spriter.sprite.rect, new Vector2(0.5f, 0.5f));
     }
@@ -884,7 +894,7 @@ public class GameOverTatTay : MonoBehaviour, noreplayListener, startgameListener
         ListAudio.numsound.Add("3");
 
         bool flag = false;
-        for (int i = 0; i < ShareNetWork.player.vFriends.Count; i++)
+        for (int i = 0; ShareNetWork.player.vFriends != null && i < ShareNetWork.player.vFriends.Count; i++)
         {
             if (ShareNetWork.player.vFriends[i].nick.Equals(ShareNetWork.player.table.sale.nick))
             {
@@ -1119,6 +1129,7 @@ public class GameOverTatTay : MonoBehaviour, noreplayListener, startgameListener
         if (last_timechoitieptattay > 0 && (Time.time - last_timechoitieptattay) > 10f)
         {
             ShareNetWork.dstr3 = "con28";
+            last_timechoitieptattay = -1f;
             ShareNetWork.session.setnullUDP();
             return;
         }
@@ -1317,7 +1328,6 @@ public class GameOverTatTay : MonoBehaviour, noreplayListener, startgameListener
         // by this value and shows 0% when it is 0, so a received total of 1 gives 0%.
         numtotal = total - 1;
         numwinconsec = winconsec;
-        isviewprofile = true;
         numwintour = wtour;
         numtotaltour = ttour;
         this.vip = vip;
@@ -1326,6 +1336,7 @@ public class GameOverTatTay : MonoBehaviour, noreplayListener, startgameListener
         numdanhhieuindia = ShareNetWork.getsohuyhieumodeplayer(2, numwinindia);
         numdanhhieugerman = ShareNetWork.getsohuyhieumodeplayer(3, numwingerman);
         numdanhhieuamerica = ShareNetWork.getsohuyhieumodeplayer(4, numwinamerica);
+        isviewprofile = true;
     }
     #endregion
 
