@@ -139,6 +139,13 @@ public class GameOverTour : MonoBehaviour, profilegameplayListener, addfriendLis
 		ismessother = false;
 		isshowchat = false;
 		isaddfriend = false;
+		lbmoney.SetActive (true);
+		schip01.SetActive (true);
+		schip02.SetActive (true);
+		schip03.SetActive (true);
+		schip04.SetActive (true);
+		schip05.SetActive (true);
+		schip06.SetActive (true);
 		// The local player is always drawn in the P1 slot. If they were player2 of the final
 		// match, the two sides are swapped, so avatarP1Final is always "me" for the chip
 		// animation.
@@ -264,7 +271,7 @@ public class GameOverTour : MonoBehaviour, profilegameplayListener, addfriendLis
 	public void Calladdfriend(){
 		AudioTour.numsound.Add("3");
 		bool ischecklen5 = false;
-		for (int i = 0; i < ShareNetWork.player.vFriends.Count; i++) {
+		for (int i = 0; ShareNetWork.player.vFriends != null && i < ShareNetWork.player.vFriends.Count; i++) {
 			if (ShareNetWork.player.vFriends [i].nick.Equals (ShareNetWork.player.table.sale.nick)) {
 				ischecklen5 = true;
 				break;
@@ -407,8 +414,8 @@ public class GameOverTour : MonoBehaviour, profilegameplayListener, addfriendLis
 		yield return url;
 		ShareNative.textFbOther = new Texture2D(145, 145, TextureFormat.DXT1, false);
 		url.LoadImageIntoTexture(ShareNative.textFbOther);
-        SpriteRenderer spriteRenderer = avatar.GetComponent<SpriteRenderer>();
-        spriteRenderer.sprite = Sprite.Create(ShareNative.textFbOther, spriteRenderer.sprite.rect, new Vector2(0.5f, 0.5f));
+        UI2DSprite spriteRenderer = avatar.GetComponent<UI2DSprite>();
+        spriteRenderer.sprite2D = Sprite.Create(ShareNative.textFbOther, spriteRenderer.sprite2D.rect, new Vector2(0.5f, 0.5f));
 	}
 
 	/// <summary>
@@ -883,7 +890,7 @@ public class GameOverTour : MonoBehaviour, profilegameplayListener, addfriendLis
 									sWin.transform.position=pivotp1win.transform.position;
 								}
 							}
-							if (isme) {
+							if (isme == ShareNetWork.player.tournament.finalmatch.player1.nick.Equals(ShareNetWork.player.nick)) {
 								// The share caption puts the winner's name first.
 								cap = ShareNetWork.player.tournament.finalmatch.player1.name + ShareNetWork.player.tournament.finalmatch.player2.name;
 								// The amount shared is moneytour for this tour times 6. For
