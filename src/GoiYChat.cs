@@ -39,6 +39,7 @@ public class GoiYChat : MonoBehaviour {
 	public static bool olp;
 	
 	float last_timesendgoiy;
+	static System.Random rand=new System.Random();
 	void Start () {
 		last_timesendgoiy=-1;
 		dongchattrong15s=goidongchat=goichat=false ;
@@ -63,7 +64,6 @@ public class GoiYChat : MonoBehaviour {
 	}
 	public void CallSetText1()
 	{
-		System.Random rand=new System.Random();
 		// Next(0,4) yields 0..3, so each suggestion group array must hold at least four entries.
 		int i=rand.Next(0,4);
 		socall1= ChatText.nhomgoiy1[i];
@@ -71,14 +71,12 @@ public class GoiYChat : MonoBehaviour {
 	}
 	public void CallSetText2()
 	{
-		System.Random rand=new System.Random();
 		int i=rand.Next(0,4);
 		socall2=ChatText.nhomgoiy2[i];
 		CallSetText(ChatText.dschat[socall2],objtext2);
 	}
 	public void CallSetText3()
 	{
-		System.Random rand=new System.Random();
 		int i=rand.Next(0,4);
 		// When olp is set, the third bubble always shows the first entry of its group instead of a
 		// random one.
