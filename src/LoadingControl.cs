@@ -249,12 +249,12 @@ public class LoadingControl : MonoBehaviour {
 		try {
 			long money = ShareNetWork.player.table.money;
 			tiencuoc = string.Empty + money;
-			// 25000 shows as "25K", and 12345 gives "12.345", which is cut to "12." and then "K"
+			// 25000 shows as "25K", and 12345 gives "12.345", which is cut to "12" and then "K"
 			// is added. Sums below 10000 are shown in full.
 			if (money >= 10000L && money < 1000000L) {
 				tiencuoc = string.Empty + money / 1000d;
 				if (tiencuoc.Length > 4) {
-					tiencuoc = tiencuoc.Substring(0, 3) + "K";
+					tiencuoc = tiencuoc.Substring(0, 3).TrimEnd('.') + "K";
 				} else {
 					tiencuoc += "K";
 				}
@@ -262,7 +262,7 @@ public class LoadingControl : MonoBehaviour {
 				// 1500000 shows as "1.5M"; long quotients are cut to their first 3 characters.
 				tiencuoc = string.Empty + money / 1e+06;
 				if (tiencuoc.Length > 4) {
-					tiencuoc = tiencuoc.Substring(0, 3) + "M";
+					tiencuoc = tiencuoc.Substring(0, 3).TrimEnd('.') + "M";
 				} else {
 					tiencuoc += "M";
 				}
