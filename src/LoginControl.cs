@@ -799,6 +799,9 @@ public class LoginControl : MonoBehaviour,
 			for (int i = 0; i < data.Split('|')[1].Split(':').Length; i++) {
 				ShareNetWork.moneysimple[i] = int.Parse (data.Split('|')[1].Split(':')[i])*1000;
 			}
+			for (int i = 0; i < data.Split('|')[2].Split(':').Length; i++) {
+				ShareNetWork.moneytour[i] = int.Parse (data.Split('|')[2].Split(':')[i])*1000;
+			}
 			for (int i = 0; i < data.Split('|')[3].Split(':').Length; i++) {
 				ShareNetWork.moneyresultchungkettour[i] = int.Parse (data.Split('|')[3].Split(':')[i])*1000;
 			}
@@ -854,6 +857,24 @@ public class LoginControl : MonoBehaviour,
 			}
 		} else {
 			Debug.Log("ERROR: " + www.error);
+			EnableButton();
+			PanelLoading.SetActive(false);
+			PublicControl.tvmessage=VN.ketnoithatbai;
+			PublicControl.iscallmessage=true;
+		}
+	}
+
+	private IEnumerator retrylogintelsavel(string username, string pass, string uid) {
+		yield return new WaitForSeconds(1f);
+		if (ShareNetWork.session != null && !ShareNetWork.disconnect) {
+			vualogintelsavel = -1f;
+			logintelsaveltoserver(username, pass, uid);
+		} else {
+			DisButton();
+			isnotconnected = true;
+			PanelLoading.SetActive(false);
+			closedialog ();
+			sFrameDialogReconnect.SetActive(true);
 		}
 	}
 
@@ -934,7 +955,7 @@ public class LoginControl : MonoBehaviour,
 			
 		}else{
 			CallCheckServer();
-			timetocallloginquest=Time.time;
+			StartCoroutine(retrylogintelsavel(username, pass, uid));
 		}
 
 	}
