@@ -181,7 +181,7 @@ public class MatchInvite : MonoBehaviour, checkpoinrankListener, findplayerListe
         // are kept, with "..", when it is longer than 6.
         if (ShareNetWork.player.name.Split(' ')[0].Equals(VN.khach) && ShareNetWork.player.name.Split(' ')[1].Length > 6)
         {
-            youName.GetComponent<TextMesh>().text = ShareNetWork.player.name.Split(' ')[0] + (ShareNetWork.player.name.Split(' ')[1]).Substring(0, 4)+"..";
+            youName.GetComponent<UILabel>().text = ShareNetWork.player.name.Split(' ')[0] + (ShareNetWork.player.name.Split(' ')[1]).Substring(0, 4)+"..";
         }
 
         // The listeners are registered before enabled is set at the end, so Update does not react
@@ -284,7 +284,7 @@ public class MatchInvite : MonoBehaviour, checkpoinrankListener, findplayerListe
 
         // The 30 seconds are measured from OnEnable, not from the last reply. Once isstartmatch is
         // set this check stops, so a long stake animation does not drop the connection.
-        if (Time.time - last_timeout > 30 && !isstartmatch)
+        if (Time.time - last_timeout > 30 && !isstartmatch && !ShareNetWork.disconnect)
         {
             // The TCP session is dropped with a reason code, as in OnApplicationPause.
             ShareNetWork.dstr3 = "con26";
