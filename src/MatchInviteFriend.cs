@@ -160,7 +160,7 @@ public class MatchInviteFriend : MonoBehaviour, findplayerListener, huyinvitefri
 		// This assumes a second word exists after the guest prefix; a one-word name throws when
 		// index 1 is read.
 		if (ShareNetWork.player.name.Split(' ')[0].Equals(VN.khach) && ShareNetWork.player.name.Split(' ')[1].Length > 6)
-			youName.GetComponent<TextMesh>().text = ShareNetWork.player.name.Split(' ')[0] + ShareNetWork.player.name.Split(' ')[1].Substring(0, 4) + "..";
+			youName.GetComponent<UILabel>().text = ShareNetWork.player.name.Split(' ')[0] + ShareNetWork.player.name.Split(' ')[1].Substring(0, 4) + "..";
 		
 		tvMyMoney.GetComponent<UILabel>().text = "" + ShareNetWork.player.moneys;
 		tvmyJewel.GetComponent<UILabel>().text = "" + ShareNetWork.player.jewel;
@@ -479,18 +479,18 @@ public class MatchInviteFriend : MonoBehaviour, findplayerListener, huyinvitefri
 			} else if (isStartGame) {
 				
 				// Each frame adds 1% of the stake, so a stake of 1000 climbs by 10 per frame and
-				// fills in about 100 frames. For stakes under 100 the step truncates to 0, and
-				// only the else branch can then reach the target.
+				// fills in about 100 frames. For stakes under 100 the step is raised to 1, and
+				// the else branch clamps the counter to the target.
 				if (currmoneyyou < moneyyou) {
-					currmoneyyou += (long) (0.02 * moneyyou/2);
-					mymoney -= (long) (0.02 * moneyyou/2);
+					currmoneyyou += Math.Max(1L, (long) (0.02 * moneyyou/2));
+					mymoney -= Math.Max(1L, (long) (0.02 * moneyyou/2));
 				} else {
 					currmoneyyou = moneyyou;
 					mymoney = ShareNetWork.player.moneys;
 				}
 
 				if (currmoneyother < moneyother) {
-					currmoneyother += (long) (0.02 * moneyother/2);
+					currmoneyother += Math.Max(1L, (long) (0.02 * moneyother/2));
 				} else {
 					currmoneyother = moneyother;
 				}
