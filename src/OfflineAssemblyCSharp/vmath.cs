@@ -266,7 +266,7 @@ namespace OfflineAssemblyCSharp
 	    {
 	      // Sine is odd, so a negative step reads the entry that many steps back from a full turn.
 	      // For i = −128 this is entry 384, sin(3π/2) = −1.
-	      return fast_cossin_table[-((-i) & MASK_MAX_CIRCLE_ANGLE) + MAX_CIRCLE_ANGLE];
+	      return fast_cossin_table[(-((-i) & MASK_MAX_CIRCLE_ANGLE) + MAX_CIRCLE_ANGLE) & MASK_MAX_CIRCLE_ANGLE];
 	    }
 	    else 
 	    {
