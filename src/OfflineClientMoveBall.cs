@@ -539,6 +539,7 @@ public class OfflineClientMoveBall : MonoBehaviour {
 			}
 			arrItemStick.Clear();
 			FrameStick.SetActive(false);
+			isshowstick = false;
 			
 			CameraNgui.GetComponent<BoxCollider>().enabled=true;
 			iTween.MoveTo(sFrameMenu,pivotmenuon.transform.position,1.2f);
@@ -632,13 +633,13 @@ public class OfflineClientMoveBall : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// When two items are shown, numstickshop holds the lower slot's index after CallStickShop, so
-	/// the upper (small) slot is one less.
+	/// When two items are shown, numstickshop holds the lower slot's index after CallStickShop, and
+	/// the upper (small) slot's index is numminstick.
 	/// </summary>
 	public void CallBuyStickSmall(){
 		int index= numstickshop;
 		if (t > 1) {
-			index = numstickshop - 1;
+			index = numminstick;
 		}
 		
 		callbuystick(index);
@@ -661,6 +662,7 @@ public class OfflineClientMoveBall : MonoBehaviour {
 			try{
 				for(int j=0;j<ShareNetWork.player.shopstick.Split(':').Length;j++){
 					if(Convert.ToInt16(ShareNetWork.player.shopstick.Split(':')[j].Split('&')[0]) == ShareNetWork.arrStick[i].id){
+						con=true;
 						
 						if (OfflineEightBallClientGamePlay.player1) {
 							if(OfflineEightBallClientGamePlay.idp1 == ShareNetWork.arrStick[i].id){
@@ -823,7 +825,7 @@ public class OfflineClientMoveBall : MonoBehaviour {
 										if (t == 1) {
 											initbuystick(j, true, itemstick1,0);
 											numminstick=j;
-											numstickshop=j;
+											numstickshop=nummaxstick;
 											t++;
 										} else {
 											initbuystick(j, true, itemstick2,1);
@@ -835,7 +837,7 @@ public class OfflineClientMoveBall : MonoBehaviour {
 										if (t == 1) {
 											initbuystick(j, false, itemstick1,0);
 											numminstick=j;
-											numstickshop=j;
+											numstickshop=nummaxstick;
 											t++;
 										} else {
 											initbuystick(j, false, itemstick2,1);
@@ -851,7 +853,7 @@ public class OfflineClientMoveBall : MonoBehaviour {
 										if (t == 1) {
 											initbuystick(j, true, itemstick1,0);
 											numminstick=j;
-											numstickshop=j;
+											numstickshop=nummaxstick;
 											t++;
 										} else {
 											initbuystick(j, true, itemstick2,1);
@@ -863,7 +865,7 @@ public class OfflineClientMoveBall : MonoBehaviour {
 										if (t == 1) {
 											initbuystick(j, false, itemstick1,0);
 											numminstick=j;
-											numstickshop=j;
+											numstickshop=nummaxstick;
 											t++;
 										} else {
 											initbuystick(j, false, itemstick2,1);
@@ -899,13 +901,15 @@ public class OfflineClientMoveBall : MonoBehaviour {
 			
 			return;
 		}
+		bool found = false;
 		for (int i = 0; i < ShareNetWork.arrStick.Count; i++) {
 			if (ShareNetWork.player.getLevel() >= ShareNetWork.arrStick[i].level) {
 				try{
 					for(int j=0;j<ShareNetWork.player.shopstick.Split(':').Length;j++){
 						if(Convert.ToInt16(ShareNetWork.player.shopstick.Split(':')[j].Split('&')[0]) == ShareNetWork.arrStick[i].id){
-							if (minstick == 0) {
+							if (!found) {
 								minstick = i;
+								found = true;
 							}
 							maxstick = i;
 						}
