@@ -102,6 +102,11 @@ public class OfflineHelpControl : MonoBehaviour {
 		
 		isgoihelpguidelong = false;
 		
+		ishelpcueball = false;
+		ishelpguidelinesort = false;
+		isgoihelpguideshort = false;
+		ishelpguidelinelong = false;
+		
 		isneeddisablehand = false;
 		isneedenabletroll = false;
 		isneeddisabletroll = false;
