@@ -279,9 +279,10 @@ public class OfflineHelpEightBallClientGamePlay : MonoBehaviour {
 	}
 
 	void Update(){
-		// Reruns reStart every frame while isrestart stays true; nothing here clears isrestart.
+		// Runs reStart once after setrestart, then clears isrestart.
 		if(OfflineHelpControl.initcontrol && isrestart){
 			reStart();
+			isrestart = false;
 		}
 		if(!initflag) init();
 		if(isrecv){
