@@ -99,8 +99,8 @@ public class OfflineHitPoint : MonoBehaviour
         OfflineHitPoint.RedCircle.transform.position = new Vector3(XPOINT_RC, YPOINT_RC, ZPOINT_RC);
         OfflineHitPoint.hitpoint_x = 0f;
         OfflineHitPoint.hitpoint_y = 0f;
-        OfflineHitPoint.xrate = 1f;
-        OfflineHitPoint.yrate = 1f;
+        OfflineHitPoint.xrate = 0f;
+        OfflineHitPoint.yrate = 0f;
         OfflineHitPoint.initpoint = new Vector3(1.3f, 1.3f, 1.3f);
         OfflineHitPoint.sethitpoint = 0;
     }
