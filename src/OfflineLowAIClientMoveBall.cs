@@ -306,6 +306,8 @@ public class OfflineLowAIClientMoveBall : MonoBehaviour,buystickgameplayListener
         if (ismualoi)
         {
             ismualoi = false;
+            stvMessage.GetComponent<UILabel>().text = messmualoi;
+            StartCoroutine(CallMessage());
             return;
         }
         if (ismuathanhcong)
@@ -515,6 +517,7 @@ public class OfflineLowAIClientMoveBall : MonoBehaviour,buystickgameplayListener
         if (!ismenu)
         {
             ismenu = true;
+            isshowstick = false;
             OfflineLowAIEightBallClientGamePlay.batmes = false;
             for (int i = 0; i < arrItemStick.Count; i++)
             {
@@ -646,6 +649,7 @@ public class OfflineLowAIClientMoveBall : MonoBehaviour,buystickgameplayListener
     private void getminmaxstick()
     {
         if (ShareNetWork.arrStick == null) return;
+        bool found = false;
         for (int i = 0; i < ShareNetWork.arrStick.Count; i++)
         {
             if (ShareNetWork.player.getLevel() >= ShareNetWork.arrStick[i].level)
@@ -656,9 +660,10 @@ public class OfflineLowAIClientMoveBall : MonoBehaviour,buystickgameplayListener
                     {
                         if (Convert.ToInt16(ShareNetWork.player.shopstick.Split(new char[] { ':' })[j].Split(new char[] { '&' })[0]) == ShareNetWork.arrStick[i].id)
                         {
-                            if (minstick == 0)
+                            if (!found)
                             {
                                 minstick = i;
+                                found = true;
                             }
                             maxstick = i;
                         }
@@ -747,7 +752,7 @@ public class OfflineLowAIClientMoveBall : MonoBehaviour,buystickgameplayListener
     }
 
     /// <summary>
-    /// With two rows shown, the lower button uses numstickshop - 1. With one row it uses
+    /// With two rows shown, the lower button uses numminstick, the stick in row 0. With one row it uses
     /// numstickshop.
     /// </summary>
     public void CallBuyStickSmall()
@@ -755,7 +760,7 @@ public class OfflineLowAIClientMoveBall : MonoBehaviour,buystickgameplayListener
         int i = numstickshop;
         if (t > 1)
         {
-            i = numstickshop - 1;
+            i = numminstick;
         }
         callbuystick(i);
     }
@@ -838,14 +843,15 @@ public class OfflineLowAIClientMoveBall : MonoBehaviour,buystickgameplayListener
                                     if (t == 0)
                                     {
                                         numminstick = i;
+                                        nummaxstick = i;
                                         initbuystick(i, true, itemstick1, 1);
                                     }
                                     else
                                     {
                                         initbuystick(i, true, itemstick2, 0);
-                                        nummaxstick = i;
+                                        numminstick = i;
                                     }
-                                    numstickshop = i;
+                                    numstickshop = nummaxstick;
                                     t++;
                                 }
                                 else
@@ -853,14 +859,15 @@ public class OfflineLowAIClientMoveBall : MonoBehaviour,buystickgameplayListener
                                     if (t == 0)
                                     {
                                         numminstick = i;
+                                        nummaxstick = i;
                                         initbuystick(i, false, itemstick1, 1);
                                     }
                                     else
                                     {
                                         initbuystick(i, false, itemstick2, 0);
-                                        nummaxstick = i;
+                                        numminstick = i;
                                     }
-                                    numstickshop = i;
+                                    numstickshop = nummaxstick;
                                     t++;
                                 }
                             }
