@@ -37,7 +37,7 @@ public class OfflineLowAIControl : MonoBehaviour
 	
 	void Update ()
 	{
-		if (ShareNetWork.session != null && !ShareNetWork.disconnect && lasttimetcpsyn < 0 || Time.time - lasttimetcpsyn > 5f) {
+		if (ShareNetWork.session != null && !ShareNetWork.disconnect && (lasttimetcpsyn < 0 || Time.time - lasttimetcpsyn > 5f)) {
 			// Message 105 carries a single byte 1. Once the timer is set, it is sent at most every
 			// 5 seconds.
 			lasttimetcpsyn = Time.time;
@@ -83,11 +83,16 @@ public class OfflineLowAIControl : MonoBehaviour
 	{
 		WWW url = new WWW("https://graph.facebook.com/" + uid + "/picture?height=145&type=normal&width=145");
 		yield return url;
+		if (!string.IsNullOrEmpty (url.error) || url.bytes == null || url.bytes.Length == 0) {
+			url.Dispose ();
+			yield break;
+		}
 		// The 145x145 size matches the requested picture. LoadImageIntoTexture then replaces the
 		// pixels of the texture that the sprite already points at.
 		ShareNative.textFb2 = new Texture2D (145, 145, TextureFormat.DXT1, false);
 		GetTexture (savataryou, ShareNative.textFb2);
 		url.LoadImageIntoTexture (ShareNative.textFb2);
+		url.Dispose ();
 	}
 	
 	void GetTexture (GameObject a, Texture2D t)
