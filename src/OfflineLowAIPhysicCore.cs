@@ -37,13 +37,16 @@ public class OfflineLowAIPhysicCore : MonoBehaviour
   			balls_moving = myProgram.proceed_dt(myProgram.balls, myProgram.walls, myProgram.outwalls, 0.013);
 			if ( balls_moving == 1)
 			{
-				for( int i=0; i <16; i++)
+				for( int i=0; i <16 && count < balllog.Length; i++)
 				{
 					balllog[count].registerPosLog(i,myProgram.balls.ball[i].r,myProgram.balls.ball[i].outwallfirstcollision);
 					balllog[count].registerRotateLog(i,myProgram.balls.ball[i].w);	
 					balllog[count].registerIngame(i, myProgram.balls.ball[i].in_game);
 				}
-				count++;
+				if (count < balllog.Length)
+				{
+					count++;
+				}
 			}
 			else
 			{
