@@ -220,9 +220,9 @@ public class OfflineLowAIStick : MonoBehaviour
             {
                 StickMove.transform.position = new Vector3(movestickx, initsticky, initstickz);
                 StickBg.transform.position = new Vector3(movestickbgx, initstickbgy, initstickbgz);
-                // The shadow's y and z are taken from the StickBg rest values here, not the
-                // shadow's own values, for every frame until the final snap.
-                StickBgShadow.transform.position = new Vector3(movestickbgshadowx, initstickbgy, initstickbgz);
+                // The shadow's y and z are taken from the shadow's own rest values here, for
+                // every frame until the final snap.
+                StickBgShadow.transform.position = new Vector3(movestickbgshadowx, initstickshadowbgy, initstickshadowbgz);
                 if (!stickactive)
                 {
                     stickactive = true;
