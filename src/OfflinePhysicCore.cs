@@ -58,13 +58,16 @@ public class OfflinePhysicCore : MonoBehaviour
             cochay = true;
             if (balls_moving == 1)
             {
-                for (int i = 0; i < 16; i++)
+                for (int i = 0; i < 16 && count < balllog.Length; i++)
                 {
                     balllog[count].registerPosLog(i, myProgram.balls.ball[i].r, myProgram.balls.ball[i].outwallfirstcollision);
                     balllog[count].registerRotateLog(i, myProgram.balls.ball[i].w);
                     balllog[count].registerIngame(i, myProgram.balls.ball[i].in_game);
                 }
-                count = count + 1;
+                if (count < balllog.Length)
+                {
+                    count = count + 1;
+                }
             }
             else
             {
