@@ -86,34 +86,42 @@ public class OfflineVirUserClientMoveBall : MonoBehaviour
 		{
 			string key,keyy,ingame;
 			key=PlayerPrefs.GetString("ballpositionx");
-			// Each key must hold 16 space-separated numbers. Fewer entries make the indexing
-			// throw, and a non-numeric entry makes Parse throw.
+			// Each key must hold 16 space-separated numbers. Otherwise the saved table is not
+			// restored and a new rack is started.
 			string[] keydata=key.Split(' ');
 			double[]bx=new double[16];
 			double[]by=new double[16];
 			int[]ballingame=new int[16];
-			for(int n=0;n<16;n++)
+			bool valid=keydata.Length>=16;
+			for(int n=0;n<16 && valid;n++)
 			{
-				bx[n]=double.Parse(keydata[n].Trim());
+				valid=double.TryParse(keydata[n].Trim(),out bx[n]);
 			}
 			keyy=PlayerPrefs.GetString("ballpositiony");
 			string[] keyydata=keyy.Split(' ');
-			for(int n=0;n<16;n++)
+			valid=valid && keyydata.Length>=16;
+			for(int n=0;n<16 && valid;n++)
 			{
-				by[n]=double.Parse(keyydata[n].Trim());
+				valid=double.TryParse(keyydata[n].Trim(),out by[n]);
 			}
 			ingame=PlayerPrefs.GetString("ballingame");
 			string[] ingamedata=ingame.Split(' ');
-			for(int n=0;n<16;n++)
+			valid=valid && ingamedata.Length>=16;
+			for(int n=0;n<16 && valid;n++)
 			{
-				ballingame[n]=int.Parse(ingamedata[n].Trim());
+				valid=int.TryParse(ingamedata[n].Trim(),out ballingame[n]);
 			}
-			if(bx==null || by==null || ballingame==null)
+			if(!valid || bx==null || by==null || ballingame==null)
 			{
 				//sai tu backup len phai quit ra menu
 				UnityPluginForWindowsPhone.ShareNetWork.session.setnullUDP();
+				OfflineVirUserAssemblyCSharp.myProgram.Init();
+				OfflineVirUserControl.danhlandau=true;
 			}
-			OfflineVirUserAssemblyCSharp.myProgram.Init(null,null,true,bx,by,ballingame);
+			else
+			{
+				OfflineVirUserAssemblyCSharp.myProgram.Init(null,null,true,bx,by,ballingame);
+			}
 			
 		}
 		else 
