@@ -254,13 +254,13 @@ public class OfflineVirUserEightBallTimeLine : MonoBehaviour {
 				// time, at 5 ticks per unit. For example, totaltime1 = 10 caps the turn at 50
 				// ticks.
 				if(OfflineVirUserTotalTimer.totaltime1*5 <timeRemaining){
-					timeRemaining = OfflineVirUserTotalTimer.totaltime1*5;
+					timeRemaining = Mathf.Max(OfflineVirUserTotalTimer.totaltime1*5, 1.0f);
 				}
 			}
 			else{
 				OfflineVirUserTotalTimer.starttotaltime2 = true;
 				if(OfflineVirUserTotalTimer.totaltime2*5 <timeRemaining){
-					timeRemaining = OfflineVirUserTotalTimer.totaltime2*5;
+					timeRemaining = Mathf.Max(OfflineVirUserTotalTimer.totaltime2*5, 1.0f);
 				}
 			}
 		}

@@ -52,6 +52,7 @@ namespace UnityEngine
 		public static float Abs (float f) { return Math.Abs (f); }
 		public static float Sqrt (float f) { return (float)Math.Sqrt (f); }
 		public static float Floor (float f) { return (float)Math.Floor (f); }
+		public static float Max (float a, float b) { return Math.Max (a, b); }
 	}
 
 	public static class Random
