@@ -264,11 +264,11 @@ public class PublicTour : MonoBehaviour
             else if (isclickhuytimkiem && Time.time - last_timebackgame > 5.000f)
             {
                 isclickhuytimkiem = false;
-                if (ShareNetWork.player.isdcchoichungkettour[ShareNetWork.player.tourId] || ShareNetWork.clickxinchoivodichgiaidau > 0)
+                if (ShareNetWork.clickxinchoivodichgiaidau > 0)
                 {
                     ShareNetWork.player.jewel += ShareNetWork.jeweltour[ShareNetWork.player.tourId];
                 }
-                else
+                else if (ShareNetWork.clickxinchoivodichgiaidau == 0 && !ShareNetWork.player.isdcchoichungkettour[ShareNetWork.player.tourId])
                 {
                     ShareNetWork.player.moneys += ShareNetWork.moneytour[ShareNetWork.player.tourId];
                 }
@@ -589,9 +589,9 @@ public class PublicTour : MonoBehaviour
             sgoogleanalytics.LogEvent("CHOI CHUNG KET TOUR " + ShareNetWork.player.tourId, "Call FIND CHUNG KET", "Tournament", 0);
             if (!ShareNetWork.player.isdcchoichungkettour[ShareNetWork.player.tourId])
             {
-                // Storing tourId marks a jewel payment. With tourId 0 it stays 0, so a cancel
-                // refunds coins instead of jewels.
-                ShareNetWork.clickxinchoivodichgiaidau = ShareNetWork.player.tourId;
+                // Storing tourId + 1 marks a jewel payment, so it is above 0 for every
+                // tournament and a cancel refunds jewels.
+                ShareNetWork.clickxinchoivodichgiaidau = ShareNetWork.player.tourId + 1;
                 ShareNetWork.player.jewel -= ShareNetWork.jeweltour[ShareNetWork.player.tourId];
             }
 
