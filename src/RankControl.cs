@@ -754,6 +754,9 @@ public class RankControl : MonoBehaviour,
 			// myrankday is set before the list arrives and Update draws the "my rank" panel from
 			// it.
 			StartCoroutine(readrankdoikhang("http://203.0.113.10:8082/WSMobile/webresources/ranking/getRankingDoiKhang"));
+		}else{
+			FrameLoading.SetActive(false);
+			ShareNetWork.iscallrank = false;
 		}
 	}
 
@@ -801,9 +804,11 @@ public class RankControl : MonoBehaviour,
 				gettimerefresh();
 				isnorank = true;
 			}
-			// This flag is cleared only on a successful response; if either request of the chain
-			// errors, iscallrank stays true and CallRankDay, CallRankWeek and CallRankMonth all
-			// return early until OnEnable resets it.
+			// This flag is cleared here on a successful response; if either request of the chain
+			// errors, the else branch hides the loading frame and clears it instead.
+			ShareNetWork.iscallrank = false;
+		}else{
+			FrameLoading.SetActive(false);
 			ShareNetWork.iscallrank = false;
 		}
 	}
@@ -846,6 +851,9 @@ public class RankControl : MonoBehaviour,
 			ShareNetWork.player.myrankweek = int.Parse(jsonMaps["status"].ToString());
 
 			StartCoroutine(readrankgiaidau("http://203.0.113.10:8082/WSMobile/webresources/ranking/getRankingGiaiDau"));
+		}else{
+			FrameLoading.SetActive(false);
+			ShareNetWork.iscallrank = false;
 		}
 	}
 
@@ -886,6 +894,9 @@ public class RankControl : MonoBehaviour,
 				gettimerefresh();
 				isnorank = true;
 			}
+			ShareNetWork.iscallrank = false;
+		}else{
+			FrameLoading.SetActive(false);
 			ShareNetWork.iscallrank = false;
 		}
 	}
@@ -928,6 +939,9 @@ public class RankControl : MonoBehaviour,
 			ShareNetWork.player.myrankmonth = int.Parse(jsonMaps["status"].ToString());
 
 			StartCoroutine(readrankcaothu("http://203.0.113.10:8082/WSMobile/webresources/ranking/getRankingCaoThu"));
+		}else{
+			FrameLoading.SetActive(false);
+			ShareNetWork.iscallrank = false;
 		}
 	}
 
@@ -968,6 +982,9 @@ public class RankControl : MonoBehaviour,
 				gettimerefresh();
 				isnorank = true;
 			}
+			ShareNetWork.iscallrank = false;
+		}else{
+			FrameLoading.SetActive(false);
 			ShareNetWork.iscallrank = false;
 		}
 	}
@@ -1033,7 +1050,6 @@ public class RankControl : MonoBehaviour,
 		numwin = win;
 		numtotal = total - 1;
 		numwinconsec = winconsec;
-		isviewprofile = true;
 		numwintour = wtour;
 		numtotaltour = ttour;
 		this.vip = vip;
@@ -1043,5 +1059,6 @@ public class RankControl : MonoBehaviour,
 		numdanhhieuindia = ShareNetWork.getsohuyhieumodeplayer(2, numwinindia);
 		numdanhhieugerman = ShareNetWork.getsohuyhieumodeplayer(3, numwingerman);
 		numdanhhieuamerica = ShareNetWork.getsohuyhieumodeplayer(4, numwinamerica);
+		isviewprofile = true;
 	}
 }
