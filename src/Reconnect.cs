@@ -321,7 +321,7 @@ public class Reconnect : MonoBehaviour, disvaolaiListner, reconnectstartgameList
 		                                         int login2, int idstick2, long vip2)
 		{
 
-				if (ShareNetWork.player.tourId >= 0) {
+				if (tourid >= 0) {
 						ShareNetWork.temptable = new Table ();
 						ShareNetWork.temptable.money = money;
 						ShareNetWork.temptable.tableId = tableid;
