@@ -51,6 +51,7 @@ public class ScrollTextOnGame : MonoBehaviour {
 	
 	public void completeScroll(){
 		isscrolling = false;
+		iscallscroll = false;
 	
 		if(UnityPluginForWindowsPhone.ShareNetWork.player.vNotificationOnGame.Count>0 && UnityPluginForWindowsPhone.ShareNetWork.isLogin && !UnityPluginForWindowsPhone.ShareNetWork.disconnect){
 			initscroll();
