@@ -594,6 +594,7 @@ public class SelectSimpleTour : MonoBehaviour {
 		if(isshowface) {
 			isshowface = false;
 			sDialogFace.SetActive(false);
+			scrollsimple.SetActive(true);
 		}
 
 		if(!isshowdialog) {
@@ -602,6 +603,8 @@ public class SelectSimpleTour : MonoBehaviour {
 			ScrollMenuView.SetActive(true);
 			PanelMenu.SetActive(true);
 		} else {
+			sDialogRate.SetActive(false);
+			scrollsimple.SetActive(true);
 			CallNo();
 		}
 	}
