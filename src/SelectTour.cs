@@ -238,8 +238,8 @@ public class SelectTour : UnityEngine.MonoBehaviour {
     public UnityEngine.GameObject samericalinfo;
 
     /// <summary>
-    /// Runs once, after the first OnEnable. Labels set here are not refreshed when doWWW later
-    /// changes the fee arrays while this screen stays loaded.
+    /// Runs once, after the first OnEnable. The fee and prize labels set here are set again by
+    /// doWWW after it changes the fee arrays while this screen stays loaded.
     /// </summary>
     private void Start() {
         isworld = true;
@@ -279,6 +279,11 @@ public class SelectTour : UnityEngine.MonoBehaviour {
         tylegameamerica.text = UnityPluginForWindowsPhone.LanguageScene.typegame8ball;
         luatchoitomtatamerica.text = UnityPluginForWindowsPhone.LanguageScene.callpocketnoguideline;
         luatchoilongamerica.text = UnityPluginForWindowsPhone.LanguageScene.americatour;
+        refreshTourMoney();
+        currView = 0;
+    }
+
+    private void refreshTourMoney() {
         // Concatenating with string.Empty turns the integer amount into its plain decimal text,
         // without grouping separators.
         lbmoneyvietnam.text = string.Empty + UnityPluginForWindowsPhone.ShareNetWork.moneytour[0];
@@ -294,7 +299,6 @@ public class SelectTour : UnityEngine.MonoBehaviour {
         lbtotalmoneyindia.text = string.Empty + (UnityPluginForWindowsPhone.ShareNetWork.moneyresultchungkettour[2] + UnityPluginForWindowsPhone.ShareNetWork.moneytour[2]);
         lbtotalmoneygerman.text = string.Empty + (UnityPluginForWindowsPhone.ShareNetWork.moneyresultchungkettour[3] + UnityPluginForWindowsPhone.ShareNetWork.moneytour[3]);
         lbtotalmoneyamerica.text = string.Empty + (UnityPluginForWindowsPhone.ShareNetWork.moneyresultchungkettour[4] + UnityPluginForWindowsPhone.ShareNetWork.moneytour[4]);
-        currView = 0;
     }
 
     /// <summary>
@@ -737,6 +741,7 @@ public class SelectTour : UnityEngine.MonoBehaviour {
                 }
             }
         }
+        refreshTourMoney();
         // baotri is cleared even when the reply was empty, so the next tap on a card goes through
         // the normal entry path.
         UnityPluginForWindowsPhone.ShareNetWork.baotri = 0;
