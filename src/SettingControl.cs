@@ -22,7 +22,7 @@ public class SettingControl : MonoBehaviour ,doimatkhauListener ,logoutListener{
 	public GameObject tvrenewpass;
 	public GameObject sCInviteTatTay;
 	private bool isLogout;
-	private int isdoimatkhau;
+	private volatile int isdoimatkhau;
 	private string messdoimatkhau;
 	string cap = VN.duongcohuyenao;
 	string des = VN.gamebiadinhcao;
@@ -277,11 +277,11 @@ public class SettingControl : MonoBehaviour ,doimatkhauListener ,logoutListener{
 	}
 
 	public void donedoimatkhau(string mess) {
-		isdoimatkhau=1;
 		messdoimatkhau = mess;
+		isdoimatkhau=1;
 	}
 	public void exceptiondoimatkhau(string mess) {
-		isdoimatkhau=2;
 		messdoimatkhau = mess;
+		isdoimatkhau=2;
 	}
 }
