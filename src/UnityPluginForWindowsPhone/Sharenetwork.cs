@@ -593,6 +593,11 @@ namespace UnityPluginForWindowsPhone
                                     }
                                 }
                             }
+                            else
+                            {
+                                // A resent duplicate means the earlier ACK was lost, so acknowledge it again.
+                                session.itsMessenger.sendACKtoServer(session, id);
+                            }
                         }
                         catch (Exception)
                         {
@@ -701,17 +706,42 @@ namespace UnityPluginForWindowsPhone
             {
                 secondqueue.Clear();
             }
+            lock (_lockerrevicemessage)
+            {
+                if (dulieuthotcpqueue != null)
+                {
+                    dulieuthotcpqueue.Clear();
+                }
+                vByteMessage = null;
+                numsize = 1;
+                countReceived = 0;
+                b1 = (byte)0;
+                lendata = new byte[4];
+                data = null;
+            }
+            lock (_lockerrevicemessageudp)
+            {
+                if (dulieuthoqueue != null)
+                {
+                    dulieuthoqueue.Clear();
+                }
+                if (session != null && session.lbytone != null)
+                {
+                    session.lbytone.Clear();
+                }
+                vByteMessageUDP = null;
+                numsizeUDP = 1;
+                countReceivedUDP = 0;
+                b1UDP = (byte)0;
+                lendataUDP = new byte[4];
+                dataUDP = null;
+            }
             if (messagequeue != null)
             {
-                messagequeue.Clear();
-            }
-            if (dulieuthoqueue != null)
-            {
-                dulieuthoqueue.Clear();
-            }
-            if (dulieuthotcpqueue != null)
-            {
-                dulieuthotcpqueue.Clear();
+                lock (messagequeue)
+                {
+                    messagequeue.Clear();
+                }
             }
             expectid=-1;
             nhan105 = gui105 = 0;
@@ -719,24 +749,10 @@ namespace UnityPluginForWindowsPhone
             {
                 session.lack.Clear();
             }
-            if (session != null && session.lbytone != null)
-            {
-                session.lbytone.Clear();
-
-            }
             if (session != null && session.lid != null)
             {
                 session.lid.Clear();
             }
-            vByteMessageUDP = null;
-            vByteMessage = null;
-            numsize = numsizeUDP = 1;
-            countReceived = countReceivedUDP = 0;
-            b1UDP = b1 = (byte)0;
-            lendata = new byte[4];
-            data = null;
-            lendataUDP = new byte[4];
-            dataUDP = null;
         }
         public static string dstr1 = string.Empty;
         public static string dstr2 = string.Empty;
