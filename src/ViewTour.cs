@@ -305,7 +305,7 @@ public class ViewTour : MonoBehaviour , addfriendListener , chatListener , profi
 
         // The final, or tour 0, shows the final prize pool and cup. Other tours show the qualifier
         // prize and logo. tourId indexes into these arrays.
-        if (ShareNetWork.player.tournament.ischungket || ShareNetWork.player.tourId == 0)
+        if ((ShareNetWork.player.tournament != null && ShareNetWork.player.tournament.ischungket) || ShareNetWork.player.tourId == 0)
         {
             totalmoneytour.GetComponent<UILabel>().text = "" + ShareNetWork.moneyresultchungkettour[ShareNetWork.player.tourId];
             slogocup.GetComponent<UISprite>().spriteName = "cup";
@@ -1198,12 +1198,14 @@ public class ViewTour : MonoBehaviour , addfriendListener , chatListener , profi
         {
             ShareNetWork.dstr3 = "con6";
             ShareNetWork.session.setnullUDP();
+            return;
         }
 
         if (ShareNetWork.player == null || ShareNetWork.player.tournament == null || ShareNetWork.player.tournament.getArrPlayer() == null || ShareNetWork.player.table == null)
         {
             ShareNetWork.dstr3 = "con7";
             ShareNetWork.session.setnullUDP();
+            return;
         }
 
         // The flag is cleared so the next round's join has to wait for its own table-created
@@ -1475,7 +1477,7 @@ public class ViewTour : MonoBehaviour , addfriendListener , chatListener , profi
         // both the collapsed and the expanded chat list, so the two stay in step.
         if (ismesschat)
         {
-            ismesschat = false;
+            ismesschat = messchat.Count > 1;
             callshowchattext(GridShowChatOff, ScrollBarChatOff, ScrollViewChatOff, itemchat, messchat[0]);
             callshowchattext(GridShowChatOn, ScrollBarChatOn, ScrollViewChatOn, itemchat, messchat[0]);
             messchat.RemoveAt(0);
