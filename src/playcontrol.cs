@@ -297,7 +297,12 @@ public class playcontrol : MonoBehaviour,addfriendListener,callholeListener,join
 
 			}
 			else
+			{
+				bool codulieubatdau = ShareNetWork.guigoitin5roi;
 				donestartgame ();
+				if (!codulieubatdau)
+					return;
+			}
 			
 			if (ShareNetWork.player.tourId >= 0) {
 				totaltimeobj.SetActive (true);
@@ -331,14 +336,14 @@ public class playcontrol : MonoBehaviour,addfriendListener,callholeListener,join
 			if (ShareNetWork.player.table.money >= 10000 && ShareNetWork.player.table.money < 1000000) {
 				tiencuoc = string.Empty + ShareNetWork.player.table.money / 1000.0;
 				if (tiencuoc.Length > 4) {
-					tiencuoc = tiencuoc.Substring (0, 3) + "K";
+					tiencuoc = tiencuoc.Substring (0, 3).TrimEnd ('.') + "K";
 				} else {
 					tiencuoc = tiencuoc + "K";
 				}
 			} else if (ShareNetWork.player.table.money >= 1000000) {
 				tiencuoc = string.Empty + ShareNetWork.player.table.money / 1000000.0;
 				if (tiencuoc.Length > 4) {
-					tiencuoc = tiencuoc.Substring (0, 3) + "M";
+					tiencuoc = tiencuoc.Substring (0, 3).TrimEnd ('.') + "M";
 				} else {
 					tiencuoc = tiencuoc + "M";
 				}
