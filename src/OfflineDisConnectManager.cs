@@ -95,11 +95,8 @@ public class OfflineDisConnectManager : MonoBehaviour, disconnectListener, outho
 		if (isrestart) {
 			reStart ();
 		}
-		// A received out-home value is cleared in the same frame it is noticed, so outhome stays
-		// set for at most one frame.
 		if (isrecv1) {
 			isrecv1 = false;
-			outhome = false;
 		}
 		// Only the fact of a disconnect is kept here; the received value stays in the disconnect
 		// field.
