@@ -229,16 +229,16 @@ public class LoadingControl : MonoBehaviour {
 	/// <summary>
 	/// A first name longer than 12 characters becomes its first 9 plus "..". A name starting with
 	/// VN.khach keeps its second word, cut to 4 characters plus ".." when that word is longer than
-	/// 6. That case needs at least two words.
+	/// 6, when the name has one.
 	/// </summary>
 	string rutgon(string name)
 	{
 		string[] parts = name.Split(new char[]{' '});
 		string first = parts[0].Trim();
 		string text = first.Length <= 12 ? first : first.Substring(0, 9) + "..";
-		if (parts[0].Equals(VN.khach) && parts[1].Length > 6) {
+		if (parts[0].Equals(VN.khach) && parts.Length > 1 && parts[1].Length > 6) {
 			text = parts[0] + parts[1].Substring(0, 4) + "..";
-		} else if (parts[0].Equals(VN.khach) && parts[1].Length <= 6) {
+		} else if (parts[0].Equals(VN.khach) && parts.Length > 1 && parts[1].Length <= 6) {
 			text = name;
 		}
 		return text;

@@ -177,9 +177,9 @@ public class MatchInvite : MonoBehaviour, checkpoinrankListener, findplayerListe
         // and if that word is longer than 12, it is cut to 9 characters plus "..". For example,
         // "Christopherson Lee" becomes "Christoph..".
         youName.GetComponent<UILabel>().text = ShareNetWork.player.name.Length <= 12 ? ShareNetWork.player.name : ((ShareNetWork.player.name.Split(' ')[0]).Length <= 12 ? ShareNetWork.player.name.Split(' ')[0] : (ShareNetWork.player.name.Split(' ')[0]).Substring(0, 9 ) + "..");
-        // A guest name (first word equal to VN.khach) needs a second word. Its first 4 characters
-        // are kept, with "..", when it is longer than 6.
-        if (ShareNetWork.player.name.Split(' ')[0].Equals(VN.khach) && ShareNetWork.player.name.Split(' ')[1].Length > 6)
+        // A guest name (first word equal to VN.khach) keeps the first 4 characters of its second
+        // word, with "..", when that word is longer than 6.
+        if (ShareNetWork.player.name.Split(' ')[0].Equals(VN.khach) && ShareNetWork.player.name.Split(' ').Length > 1 && ShareNetWork.player.name.Split(' ')[1].Length > 6)
         {
             youName.GetComponent<UILabel>().text = ShareNetWork.player.name.Split(' ')[0] + (ShareNetWork.player.name.Split(' ')[1]).Substring(0, 4)+"..";
         }

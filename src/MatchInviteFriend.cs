@@ -157,9 +157,8 @@ public class MatchInviteFriend : MonoBehaviour, findplayerListener, huyinvitefri
 		
 		youLevel.GetComponent<UILabel>().text = "" + ShareNetWork.player.getLevel();
 		youName.GetComponent<UILabel>().text = ShareNetWork.player.name.Length <= 12 ? ShareNetWork.player.name : ShareNetWork.player.name.Split(' ')[0].Length <= 12 ? ShareNetWork.player.name.Split(' ')[0] : ShareNetWork.player.name.Split(' ')[0].Substring(0, 9) + "..";
-		// This assumes a second word exists after the guest prefix; a one-word name throws when
-		// index 1 is read.
-		if (ShareNetWork.player.name.Split(' ')[0].Equals(VN.khach) && ShareNetWork.player.name.Split(' ')[1].Length > 6)
+		// The second word after the guest prefix is read only when the name has one.
+		if (ShareNetWork.player.name.Split(' ')[0].Equals(VN.khach) && ShareNetWork.player.name.Split(' ').Length > 1 && ShareNetWork.player.name.Split(' ')[1].Length > 6)
 			youName.GetComponent<UILabel>().text = ShareNetWork.player.name.Split(' ')[0] + ShareNetWork.player.name.Split(' ')[1].Substring(0, 4) + "..";
 		
 		tvMyMoney.GetComponent<UILabel>().text = "" + ShareNetWork.player.moneys;
