@@ -156,9 +156,10 @@ public class OfflineVirUserGoiYChat : MonoBehaviour {
 		goidongchat = true;
 	}
 
+    static System.Random cRan = new System.Random();
+
     public void CallSetText1()
     {
-        System.Random cRan = new System.Random();
         // Next(0, 4) returns 0 to 3, so each nhomgoiy group needs at least four entries.
         int b = cRan.Next(0, 4);
         socall1 = ChatText.nhomgoiy1[b];
@@ -167,7 +168,6 @@ public class OfflineVirUserGoiYChat : MonoBehaviour {
 
     public void CallSetText2()
     {
-        System.Random cRan = new System.Random();
         int b = cRan.Next(0, 4);
         socall2 = ChatText.nhomgoiy2[b];
         CallSetText(ChatText.dschat[socall2], objtext2);
@@ -175,7 +175,6 @@ public class OfflineVirUserGoiYChat : MonoBehaviour {
 
     public void CallSetText3()
     {
-        System.Random cRan = new System.Random();
         int b = cRan.Next(0, 4);
         // When olp is set, bubble 3 always shows the first entry of its group.
         if (olp)
