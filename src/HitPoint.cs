@@ -101,8 +101,8 @@ public class HitPoint : MonoBehaviour, UnityPluginForWindowsPhone.hitpointListen
         HitPoint.RedCircle.transform.position = new Vector3(XPOINT_RC, YPOINT_RC, ZPOINT_RC);
         HitPoint.hitpoint_x = 0f;
         HitPoint.hitpoint_y = 0f;
-        HitPoint.xrate = 1f;
-        HitPoint.yrate = 1f;
+        HitPoint.xrate = 0f;
+        HitPoint.yrate = 0f;
         HitPoint.initpoint = new Vector3(1.3f, 1.3f, 1.3f);
         HitPoint.sethitpoint = 0;
     }

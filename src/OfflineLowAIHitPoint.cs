@@ -124,8 +124,8 @@ public class OfflineLowAIHitPoint : MonoBehaviour
 		RedCircle.transform.position = new Vector3(XPOINT_RC,YPOINT_RC,ZPOINT_RC);
 		hitpoint_x = 0.0f;
 		hitpoint_y = 0.0f;	
-		xrate = 1f;
-		yrate = 1f;
+		xrate = 0f;
+		yrate = 0f;
 		initpoint = new UnityEngine.Vector3(1.3f,1.3f,1.3f);
 		sethitpoint = 0 ;
 	}

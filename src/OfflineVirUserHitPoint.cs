@@ -101,8 +101,8 @@ public class OfflineVirUserHitPoint : MonoBehaviour {
 
         hitpoint_x = 0;
         hitpoint_y = 0;
-        xrate = 1;
-        yrate = 1;
+        xrate = 0;
+        yrate = 0;
         initpoint = new Vector3(1.3f, 1.3f, 1.3f);
         sethitpoint = 0;
         needreset = false;
