@@ -19,9 +19,9 @@ public class OfflineControl : MonoBehaviour {
 
 	void Update () {
 		// The first keep-alive goes out once a live session exists; after that one goes every five
-		// seconds, and the timer resets even without a session.
-		if ((ShareNetWork.session != null && !ShareNetWork.disconnect && lasttimetcpsyn < 0f) 
-			|| (Time.time - lasttimetcpsyn > 5f))
+		// seconds while the session is live.
+		if (ShareNetWork.session != null && !ShareNetWork.disconnect && (lasttimetcpsyn < 0f 
+			|| (Time.time - lasttimetcpsyn > 5f)))
 		{
 			lasttimetcpsyn = Time.time;
 			Message m = new Message(105);
