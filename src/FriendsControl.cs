@@ -978,7 +978,6 @@ public class FriendsControl : MonoBehaviour, addfriendListener, inviteplayListen
 		numwin = win;
 		numtotal = total - 1;
 		numwinconsec = winconsec;
-		isviewprofile = true;
 		numwintour = wtour;
 		numtotaltour = ttour;
 		this.vip = vip;
@@ -990,6 +989,7 @@ public class FriendsControl : MonoBehaviour, addfriendListener, inviteplayListen
 		numdanhhieuindia = ShareNetWork.getsohuyhieumodeplayer(2, numwinindia);
 		numdanhhieugerman = ShareNetWork.getsohuyhieumodeplayer(3, numwingerman);
 		numdanhhieuamerica = ShareNetWork.getsohuyhieumodeplayer(4, numwinamerica);
+		isviewprofile = true;
 	}
 
 	public virtual void doneaddfriend(string mess)

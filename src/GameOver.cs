@@ -1624,7 +1624,6 @@ public class GameOver : MonoBehaviour, addfriendListener, chatListener, checkpoi
         this.numwin = win;
         this.numtotal = total - 1;
         this.numwinconsec = winconsec;
-        this.isviewprofile = true;
         this.numwintour = wtour;
         this.numtotaltour = ttour;
         this.vip = vip;
@@ -1633,6 +1632,7 @@ public class GameOver : MonoBehaviour, addfriendListener, chatListener, checkpoi
         this.numdanhhieuindia = ShareNetWork.getsohuyhieumodeplayer(2, numwinindia);
         this.numdanhhieugerman = ShareNetWork.getsohuyhieumodeplayer(3, numwingerman);
         this.numdanhhieuamerica = ShareNetWork.getsohuyhieumodeplayer(4, numwinamerica);
+        this.isviewprofile = true;
     }
 
     public virtual void doneaddfriend(string mess)

@@ -933,7 +933,6 @@ public class GameOverTour : MonoBehaviour, profilegameplayListener, addfriendLis
 		// as 10 for the win rate.
 		numtotal=total-1;
 		numwinconsec=winconsec;
-		isviewprofile=true;
 		numwintour=wtour;
 		numtotaltour=ttour;
 		this.vip=vip;
@@ -943,6 +942,7 @@ public class GameOverTour : MonoBehaviour, profilegameplayListener, addfriendLis
 		numdanhhieuindia = ShareNetWork.getsohuyhieumodeplayer (2, numwinindia);
 		numdanhhieugerman = ShareNetWork.getsohuyhieumodeplayer (3, numwingerman);
 		numdanhhieuamerica = ShareNetWork.getsohuyhieumodeplayer (4, numwinamerica);
+		isviewprofile=true;
 	}
 
 	/// <summary>

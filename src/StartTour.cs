@@ -550,7 +550,6 @@ public class StartTour : MonoBehaviour, profilegameplayListener,statusstartfromL
 		// divides by this reduced value, so a total of 1 gives numtotal 0 and a shown rate of 0%.
 		numtotal = total-1;
 		numwinconsec = winconsec;
-		isviewprofile = true;
 		numwintour = wtour;
 		numtotaltour = ttour;
 		this.vip = vip;
@@ -561,6 +560,7 @@ public class StartTour : MonoBehaviour, profilegameplayListener,statusstartfromL
 		numdanhhieuindia = ShareNetWork.getsohuyhieumodeplayer(2,numwinindia);
 		numdanhhieugerman = ShareNetWork.getsohuyhieumodeplayer(3,numwingerman);
 		numdanhhieuamerica = ShareNetWork.getsohuyhieumodeplayer(4,numwinamerica);
+		isviewprofile = true;
 	}
 
 }

@@ -2059,7 +2059,6 @@ public class ViewTour : MonoBehaviour , addfriendListener , chatListener , profi
         // divides by this adjusted value.
         this.numtotal = total - 1;
         this.numwinconsec = winconsec;
-        this.isviewprofile = true;
         this.numwintour = wtour;
         this.numtotaltour = ttour;
         this.vip = vip;
@@ -2069,6 +2068,7 @@ public class ViewTour : MonoBehaviour , addfriendListener , chatListener , profi
         this.numdanhhieuindia = ShareNetWork.getsohuyhieumodeplayer(2, numwinindia);
         this.numdanhhieugerman = ShareNetWork.getsohuyhieumodeplayer(3, numwingerman);
         this.numdanhhieuamerica = ShareNetWork.getsohuyhieumodeplayer(4, numwinamerica);
+        this.isviewprofile = true;
 
     }
 

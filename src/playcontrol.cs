@@ -1245,7 +1245,6 @@ public class playcontrol : MonoBehaviour,addfriendListener,callholeListener,join
 		// reduced value.
 		numtotal=total-1;
 		numwinconsec=winconsec;
-		isviewprofile=true;
 		numwintour = wtour;
 		numtotaltour = ttour;
 		this.vip = vip;
@@ -1257,6 +1256,7 @@ public class playcontrol : MonoBehaviour,addfriendListener,callholeListener,join
 		numdanhhieuindia=ShareNetWork.getsohuyhieumodeplayer(2,numwinindia);
 		numdanhhieugerman=ShareNetWork.getsohuyhieumodeplayer(3,numwingerman);
 		numdanhhieuamerica=ShareNetWork.getsohuyhieumodeplayer(4,numwinamerica);
+		isviewprofile=true;
 	}
 
 	bool isaddfriend;
