@@ -168,6 +168,8 @@ public static class Scenes
 			// The friends list with its headers, hidden while the invitation's venue dialog shows.
 			"^FrameFriends/GridBanbe", "^FrameFriends/tvemptyfriend", "^FrameFriends/numberhoa", "^FrameFriends/playernamehoa",
 			"^FrameFriends/levelhoa", "^FrameFriends/achievementhoa", "^FrameFriends/inviteplayhoa",
+			// The empty-list label shows only when the list comes back empty.
+			"-tvemptyfriend",
 		}.Concat (ProfileDialog ())
 			// The invitation's venue dialog holds each venue's fee and stake.
 			.Concat (new[] { "hanoi", "jakatar", "moscow", "lasvegas", "tokyo", "london", "monaco", "hcm" }.SelectMany (v => new[] { "DialogInvite/tventryfree" + v, "DialogInvite/tvmoney" + v })).ToArray ();

@@ -275,6 +275,7 @@ public class SocialTests
 		Assert.True (Shown ("tvname") && Text ("tvname") == ShareNetWork.player.name);
 		Host.Click ("InfoControl.CallFriends");
 		Assert.True (Harness.Until (() => Host.CurrentScene == "Friends"));
+		Assert.True (Harness.Until (() => Shown ("tvemptyfriend")));	// a new player has no friends
 		Host.Click ("FriendsControl.CallBack");
 		Assert.True (Harness.Until (() => Host.CurrentScene == "Info"));
 		Input.PressKey (KeyCode.Escape);
