@@ -160,7 +160,7 @@ public class OfflineHelpClientMoveBall : MonoBehaviour,buystickgameplayListener
 
         // Recording slots are recreated on every restart so that no positions are left from an
         // earlier shot.
-        for (int i = 0; i < 1000; i++)
+        for (int i = 0; i < ballstate.Length; i++)
         {
             ballstate[i] = new OfflineHelpAssemblyCSharp.BallStatLog();
         }

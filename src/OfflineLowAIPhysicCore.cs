@@ -23,7 +23,7 @@ public class OfflineLowAIPhysicCore : MonoBehaviour
 		// Starts at 1 so the first step after runflag is set runs; any other result from
 		// proceed_dt ends the run.
 		balls_moving = 1;
-		for (int i = 0; i < 1000; i++)
+		for (int i = 0; i < balllog.Length; i++)
 		{
 			balllog[i] = new BallStatLog();
 		}

@@ -37,7 +37,7 @@ public class OfflinePhysicCore : MonoBehaviour
         runflag = false;
         count = 0;
         balls_moving = 1;
-        for (int i = 0; i < 1000; i++)
+        for (int i = 0; i < balllog.Length; i++)
         {
             balllog[i] = new BallStatLog();
         }

@@ -27,7 +27,7 @@ public class PhysicCore : MonoBehaviour
 		count = 0;
 		t = 0;
 		balls_moving = 1;
-		for (int i = 0; i < 1000; i++) {
+		for (int i = 0; i < balllog.Length; i++) {
 			balllog[i] = new BallStatLog ();
 		}
 	}
