@@ -230,6 +230,17 @@ public class SocialTests
 		Host.Wait (0.2f);
 		Assert.True (Shown ("sFrameReqTour"));
 		Assert.Equal ("25000", Text ("tvReqMoneyTour"));
+		// Tour 0's final costs no jewels, and leaving its search gives back no gold either.
+		Host.Click ("SelectTour.CallNo");
+		Host.Click ("SelectTour.CallWorld");
+		Assert.True (Harness.Until (() => Host.CurrentScene == "Tournament"));
+		Host.Wait (0.5f);
+		Host.Click ("PublicTour.CallChungKet");
+		Assert.True (Shown ("PanelFindTour"));
+		Host.Click ("PublicTour.CallBack");
+		Assert.True (Harness.Until (() => !Shown ("PanelFindTour")));
+		Assert.Equal (10000, ShareNetWork.player.moneys);
+		Assert.Equal (15, ShareNetWork.player.jewel);
 	}
 
 	[Fact]
