@@ -151,7 +151,7 @@ public class OfflineHitPoint : MonoBehaviour
     {
         if (OfflineHitPoint.sethitpoint == 2)
         {
-            float aaa = OfflineHitPoint.MAX_ROTATION_1;
+            float rmax = OfflineHitPoint.MAX_ROTATION_1;
             OfflineHitPoint.WhiteBall.SetActive(true);
             WB.SetActive(false);
 
@@ -163,23 +163,23 @@ public class OfflineHitPoint : MonoBehaviour
 
             if (OfflineEightBallClientGamePlay.player1)
             {
-                aaa = OfflineHitPoint.loadMaxHP(OfflineEightBallClientGamePlay.idp1);
+                rmax = OfflineHitPoint.loadMaxHP(OfflineEightBallClientGamePlay.idp1);
             }
             else
             {
-                aaa = OfflineHitPoint.loadMaxHP(OfflineEightBallClientGamePlay.idp2);
+                rmax = OfflineHitPoint.loadMaxHP(OfflineEightBallClientGamePlay.idp2);
             }
 
-            OfflineHitPoint.hitpoint_x = (OfflineHitPoint.RedCircle.transform.position.y - YPOINT_RC)/HIT_RADIUS*aaa;
+            OfflineHitPoint.hitpoint_x = (OfflineHitPoint.RedCircle.transform.position.y - YPOINT_RC)/HIT_RADIUS*rmax;
             // Only the upper bound is clamped; negative values are left as they are.
-            if (OfflineHitPoint.hitpoint_x > aaa)
+            if (OfflineHitPoint.hitpoint_x > rmax)
             {
-                OfflineHitPoint.hitpoint_x = aaa;
+                OfflineHitPoint.hitpoint_x = rmax;
             }
-            OfflineHitPoint.hitpoint_y = (OfflineHitPoint.RedCircle.transform.position.x - XPOINT_RC)/HIT_RADIUS*aaa;
-            if (OfflineHitPoint.hitpoint_y > aaa)
+            OfflineHitPoint.hitpoint_y = (OfflineHitPoint.RedCircle.transform.position.x - XPOINT_RC)/HIT_RADIUS*rmax;
+            if (OfflineHitPoint.hitpoint_y > rmax)
             {
-                OfflineHitPoint.hitpoint_y = aaa;
+                OfflineHitPoint.hitpoint_y = rmax;
             }
             OfflineEightBallClientGamePlay.arraymes.Add(VN.danhxoaydebilechdich);
             OfflineHitPoint.initpoint = new Vector3(1.3f, 1.3f, 1.3f);
