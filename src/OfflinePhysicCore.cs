@@ -56,20 +56,17 @@ public class OfflinePhysicCore : MonoBehaviour
             
             
             cochay = true;
-            if (balls_moving == 1)
+            if (balls_moving == 1 && count < balllog.Length)
             {
-                for (int i = 0; i < 16 && count < balllog.Length; i++)
+                for (int i = 0; i < 16; i++)
                 {
                     balllog[count].registerPosLog(i, myProgram.balls.ball[i].r, myProgram.balls.ball[i].outwallfirstcollision);
                     balllog[count].registerRotateLog(i, myProgram.balls.ball[i].w);
                     balllog[count].registerIngame(i, myProgram.balls.ball[i].in_game);
                 }
-                if (count < balllog.Length)
-                {
-                    count = count + 1;
-                }
+                count = count + 1;
             }
-            else
+            else if (balls_moving != 1)
             {
                 runflag = false;
             }
