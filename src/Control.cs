@@ -276,13 +276,12 @@ public class Control : MonoBehaviour {
 		
 		WWW www =new WWW(url,post);
 		yield return www;
-		string wtext = www.text;
+		string data=www.text;
 		www.Dispose();
-		if(wtext!=null && !wtext.Equals(string.Empty)){
-			string data=wtext;
+		if(data!=null && !data.Equals(string.Empty)){
 			ischeckreadport=0;
 			
-			var oldIP = ShareNetWork.defIP;
+			string oldIP = ShareNetWork.defIP;
 			int oldPort = ShareNetWork.port;
 			try{
 			ShareNetWork.defIP=data.Split('|')[0].Split(':')[0].Trim();
