@@ -924,9 +924,14 @@ public class PublicControl : MonoBehaviour, moidauListener, moidautattayListener
         // dropped below instead of being queued.
         if (isconguoimoidau && (!MenuControl.goiluckyboxomenucontrol))
         {
-            // A tour id of -1 keeps the flag set. The invite will be tried again next frame.
+            // An invite with tour id -1 names no venue: it is dropped, and the next one is taken once
+            // the 30-second gap below has passed.
             if (touridmoidau == -1)
+            {
+                isconguoimoidau = false;
+                istatusmoi = 0;
                 return;
+            }
             isconguoimoidau = false;
             last_timemoidau = Time.time;
             tvnamemoidau.GetComponent<UILabel>().text = namemoidau; tvchipmoidau.GetComponent<UILabel>().text = "" + ShareNetWork.moneysimple[touridmoidau];

@@ -168,6 +168,9 @@ public class SocialTests
 	public void AMatchInvitationIsAcceptedOnTheMenu ()
 	{
 		LogIn ();
+		// An invite that names no venue (-1) is dropped, and the next one shows after the gap.
+		Harness.Script<PublicControl> ().donemoidau ("x", "X", -1);
+		Host.Wait (31f);
 		using (Peer peer = new Peer ()) {
 			peer.Udp (52, new Writer ().Int (0));
 			// The server's offer waits for its own clock, not the game's.
