@@ -202,7 +202,15 @@ public class TroGiupControl : MonoBehaviour
 							  + "&" + "title=" + Uri.EscapeDataString (tvlydoname.GetComponent<UILabel> ().text.ToString ())
 							  + "&" + "content=" + Uri.EscapeDataString (tvnoidung.GetComponent<UIInput> ().value.ToString ());
 			HttpWebRequest req = (HttpWebRequest)WebRequest.Create (strurl);	
-			HttpWebResponse response = (HttpWebResponse)req.GetResponse ();
+			HttpWebResponse response;
+			try {
+				response = (HttpWebResponse)req.GetResponse ();
+			} catch (WebException) {
+				// Unreachable, or an error status: the send failed.
+				MessagePublic.tvmessage = VN.guigopykhongthanhcong;
+				MessagePublic.iscallmessage = true;
+				return;
+			}
 			if ((int)response.StatusCode == 200) {
 				// connection was successful 
 				Stream stream = response.GetResponseStream ();	

@@ -240,6 +240,15 @@ public class ShopTests
 		Host.Click ("TroGiupControl.CallSendServer");
 		Assert.Equal (VN.noidunggopykodetrong, Banner ());
 		Harness.Script<TroGiupControl> ().tvnoidung.GetComponent<UIInput> ().value = "Không vào được bàn";
+		// The feedback host unreachable: the send fails and says so.
+		string port = Environment.GetEnvironmentVariable ("GAME_WEB_PORT");
+		Environment.SetEnvironmentVariable ("GAME_WEB_PORT", "1");
+		try {
+			Host.Click ("TroGiupControl.CallSendServer");
+		} finally {
+			Environment.SetEnvironmentVariable ("GAME_WEB_PORT", port);
+		}
+		Assert.Equal (VN.guigopykhongthanhcong, Banner ());
 		Host.Click ("TroGiupControl.CallSendServer");
 		Assert.Equal (VN.camonbangopy, Banner ());
 		Assert.Equal (string.Empty, Harness.Script<TroGiupControl> ().tvnoidung.GetComponent<UIInput> ().value);
