@@ -832,7 +832,7 @@ public class LoginControl : MonoBehaviour,
 
 	public void CallLoginTelsaVel(string user,string pass) {
 		ListAudio.numsound.Add("3");
-		StartCoroutine(readtelsaveldata("http://ids.idprovider.example/users/login",user,pass));
+		StartCoroutine(readtelsaveldata("https://ids.idprovider.example/users/login",user,pass));
 	}
 
 	IEnumerator readtelsaveldata(string url, string username, string pass) {

@@ -1,11 +1,12 @@
 // Stand-in for the Unity engine (UnityEngine): WWW and WWWForm make real HTTP requests.
 // The hosts the game names for its own services (the game server's fixed address, the ID
 // provider and the feedback host) are sent to GAME_SERVER_IP (default 127.0.0.1) instead, all on
-// one port, GAME_WEB_PORT (default 8082, where the server stand-in answers every web path). Other
-// hosts (pictures on the social network) answer with an error, as on a device with no route to
-// them. The same route holds for System.Net.WebRequest (a script's own blocking HttpWebRequest):
-// Host.Start registers the game's own hosts with WebRequest.RegisterPrefix, so WebRequest.Create
-// of such a URL makes the HttpWebRequest for the routed address.
+// one port, GAME_WEB_PORT (default 8082, where the server stand-in answers every web path, in
+// plain HTTP, an https address too). Other hosts (pictures on the social network) answer with an
+// error, as on a device with no route to them. The same route holds for System.Net.WebRequest (a
+// script's own blocking HttpWebRequest): Host.Start registers the game's own hosts with
+// WebRequest.RegisterPrefix, so WebRequest.Create of such a URL makes the HttpWebRequest for the
+// routed address.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -56,7 +57,7 @@ namespace UnityEngine
 		public static Uri Route (Uri u)
 		{
 			if (Array.IndexOf (OwnHosts, u.Host) < 0) return null;
-			UriBuilder b = new UriBuilder (u) { Host = Environment.GetEnvironmentVariable ("GAME_SERVER_IP") ?? "127.0.0.1" };
+			UriBuilder b = new UriBuilder (u) { Scheme = "http", Host = Environment.GetEnvironmentVariable ("GAME_SERVER_IP") ?? "127.0.0.1" };
 			string port = Environment.GetEnvironmentVariable ("GAME_WEB_PORT");
 			b.Port = string.IsNullOrEmpty (port) ? 8082 : int.Parse (port);
 			return b.Uri;
